@@ -1,0 +1,402 @@
+using System;
+using System.Windows.Forms;
+using System.Net;
+using System.Runtime;
+using System.Threading;
+using System.Text;
+using Aspose.Email.Clients.Exchange.WebService;
+using Microsoft.Win32;
+using System.Resources;
+using Localization;
+namespace MBOXConverterWizard
+{
+    partial class MainWindow : System.Windows.Forms.Form
+    {
+        public void IMAPOption()
+        {
+            string strMessage;
+            MessageBoxButtons msgBoxButtons;
+            try
+            {
+                if ((passwordTextBox.Text.Trim() != string.Empty) && (confirmTextBox.Text.Trim() != string.Empty))
+                {
+                    Chilkat.Imap imap;
+                    try
+                    {
+                        imap = new Chilkat.Imap();
+                        // Unlock the component the first time
+                        bool success;
+                        success = imap.UnlockComponent(StringTable.GetString(22430));
+                        if (success != true)
+                        {
+                            msgBoxButtons = MessageBoxButtons.OK;
+                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22485),
+                                this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Error);
+                            return;
+                        }
+                    }
+                    catch
+                    {
+                        msgBoxButtons = MessageBoxButtons.OK;
+                        MessageBox.Show(StringTable.GetString(22485), this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Error);
+                        return;
+                    }
+
+                    try
+                    {
+                        this.SetServerState(-1);
+                        if (exportMode == 22 || exportMode == 23)
+                        {
+                            this.host = StringTable.GetString(22593);
+                            this.port = 993;
+                        }
+                        else if (exportMode == 24)
+                        {
+                            this.host = StringTable.GetString(22643);
+                            this.port = 993;
+                        }
+                        else if (exportMode == 25)
+                        {
+                            if (domainTextBox.Text.Trim() == string.Empty || filterTextBox.Text.Trim() == string.Empty)
+                            {
+                                if (domainTextBox.Text.Trim() == string.Empty)
+                                    strMessage = StringTable.GetString(22682);
+                                else
+                                    strMessage = StringTable.GetString(22739);
+                                msgBoxButtons = MessageBoxButtons.OK;
+                                MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                                this.EnableDisableControls();
+                                return;
+                            }
+                            this.host = domainTextBox.Text;
+                            int.TryParse(filterTextBox.Text, out this.port);
+                        }
+                        this.userName = passwordTextBox.Text;
+                        this.password = confirmTextBox.Text;
+                        string strLoginName = this.userName;
+                        imap.Ssl = true;
+                        imap.Port = this.port;
+                        bool bIsConnected = imap.Connect(this.host);
+                        bool bIsLoggedIn = true;
+                        if (bIsConnected == true)
+                        {
+                            bIsLoggedIn = imap.Login(strLoginName, this.password);
+                            if (bIsLoggedIn == true)
+                            {
+                                bool bDisconnect = imap.Disconnect();
+                            }
+                        }
+                        if (!bIsConnected || !bIsLoggedIn)
+                        {
+                            msgBoxButtons = MessageBoxButtons.OK;
+                            if (exportMode == 22 || exportMode == 23)
+                            {
+                                DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22804),
+                                   this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                            }
+                            else if (exportMode == 24)
+                            {
+                                DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23244),
+                                    this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                            }
+                            else if (exportMode == 25)
+                            {
+                                MessageBox.Show(StringTable.GetString(23750),
+                                     this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                            }
+                            this.EnableDisableControls();
+                            return;
+                        }
+                        else
+                        {
+                            this.userName = strLoginName;
+                        }
+                    }
+                    catch (Exception logonException)
+                    {
+                        msgBoxButtons = MessageBoxButtons.OK;
+                        if (exportMode == 22 || exportMode == 23)
+                        {
+                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22804), MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                        }
+                        else if (exportMode == 24)
+                        {
+                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23244), MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                        }
+                        else if (exportMode == 25)
+                        {
+                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23750),
+                                 this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                        }
+                        this.EnableDisableControls();
+                        return;
+                    }
+                    this.FinishClickMethod();
+                }
+                else
+                {
+                    strMessage = string.Empty;
+                    if (exportMode == 22)
+                        strMessage = StringTable.GetString(22046);
+                    else if (exportMode == 23)
+                        strMessage = StringTable.GetString(22141);
+                    else if (exportMode == 24)
+                        strMessage = StringTable.GetString(22240);
+                    else if (exportMode == 25)
+                        strMessage = StringTable.GetString(22335);
+                    msgBoxButtons = MessageBoxButtons.OK;
+                    DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                    this.EnableDisableControls();
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+                strMessage = StringTable.GetString(21661);
+                msgBoxButtons = MessageBoxButtons.OK;
+                DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                this.EnableDisableControls();
+            }
+        }
+
+        public void Office365Option()
+        {
+            string strMessage;
+            MessageBoxButtons msgBoxButtons;
+            try
+            {
+                if ((this.passwordTextBox.Text.Trim() != string.Empty) && (this.confirmTextBox.Text.Trim() != string.Empty))
+                {
+                    try
+                    {
+                        this.SetServerState(-1);
+                        System.Net.NetworkCredential o365Creds = new System.Net.NetworkCredential(this.passwordTextBox.Text, this.confirmTextBox.Text, "");
+                        try
+                        {
+                            this.Client = EWSClient.GetEWSClient(StringTable.GetString(21388), o365Creds);
+                        }
+                        catch
+                        {
+                            this.Client = EWSClient.GetEWSClient(StringTable.GetString(21483), o365Creds);
+                        }
+                        this.Client.UseSlashAsFolderSeparator = true;
+                        mailboxInfo = this.Client.GetMailboxInfo(this.passwordTextBox.Text);
+
+                        if (this.Client == null)
+                        {
+                            strMessage = StringTable.GetString(21570);
+                            msgBoxButtons = MessageBoxButtons.OK;
+                            DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            this.EnableDisableControls();
+                            return;
+                        }
+                        this.primaryMailboxInfo = mailboxInfo;
+
+                        if (ImpersonateCheckBox.Checked)
+                        {
+                            try
+                            {
+                                this.mailboxes = this.Client.GetMailboxes();
+                                this.mailboxesLoaded = true;
+                                this.EXCHANGE_SERVERBASEDORWEBSERVICEID(1);
+                                return;
+                            }
+                            catch//catch to proceed into the normal flow 
+                            {
+                            }
+                        }
+                        else
+                            mailboxesLoaded = false;
+                    }
+                    catch
+                    {
+                        if (this.Client == null)
+                        {
+                            strMessage = StringTable.GetString(21570);
+                            msgBoxButtons = MessageBoxButtons.OK;
+                            DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            this.EnableDisableControls();
+                            return;
+                        }
+                    }
+                    this.StartOffice365Thread();
+                    return;
+                }
+
+                strMessage = StringTable.GetString(21313);
+                msgBoxButtons = MessageBoxButtons.OK;
+                MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                this.EnableDisableControls();
+                return;
+            }
+            catch (Exception)
+            {
+                strMessage = StringTable.GetString(21661);
+                msgBoxButtons = MessageBoxButtons.OK;
+                DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                this.EnableDisableControls();
+            }
+        }
+
+        private void StartOffice365Thread()
+        {
+            try
+            {
+                if (this.uiPanel.InvokeRequired)
+                {
+                    StartHandler startOffice365CallBack = new StartHandler(StartOffice365Thread);
+                    object objRetVal = this.Invoke(startOffice365CallBack, new object[] { });
+                }
+                else
+                {
+                    this.connectButton.Enabled = true;
+                    this.workerThread = new Thread(new ThreadStart(ConvertMailboxes));
+                    if (this.workerThread != null)
+                    {
+                        this.connectButton.Text = StringTable.GetString(5287);
+                        this.browseOutputButton.Enabled = false;
+                        this.passwordTextBox.Enabled = false;
+                        this.confirmTextBox.Enabled = false;
+                    }
+                    this.workerThread.Start();
+                }
+            }
+            catch
+            {
+                this.EnableDisableControls();
+            }
+        }
+
+        public void ExchangeServerOption()
+        {
+            string strMessage;
+            MessageBoxButtons msgBoxButtons;
+            try
+            {
+                if ((this.domainTextBox.Text.Trim() != string.Empty) && (this.passwordTextBox.Text.Trim() != string.Empty) && (this.confirmTextBox.Text.Trim() != string.Empty))
+                {
+                    try
+                    {
+                        if (ImpersonateCheckBox.Checked)
+                            EXCHANGE_SERVERBASEDORWEBSERVICEID(0);
+                        else
+                            SetServerState(-1);
+                        string strEXExchSvrString = StringTable.GetString(21872) + this.domainTextBox.Text + StringTable.GetString(21889);
+                        int index;
+                        index = passwordTextBox.Text.IndexOf(StringTable.GetString(5469));
+                        if (index == -1)
+                        {
+                            index = passwordTextBox.Text.IndexOf(StringTable.GetString(21926));
+                        }
+                        string strUName = string.Empty;
+                        string strDomainName = string.Empty;
+                        if (index != -1)
+                        {
+                            strDomainName = passwordTextBox.Text.Substring(0, index);
+                            strUName = passwordTextBox.Text.Substring(index + 1);
+                        }
+                        else
+                        {
+                            strUName = passwordTextBox.Text;
+                        }
+                        try
+                        {
+                            strDomainName = strDomainName.Trim();
+                            strUName = strUName.Trim();
+                        }
+                        catch
+                        {
+                        }
+                        this.Client = EWSClient.GetEWSClient(strEXExchSvrString, strUName, confirmTextBox.Text, strDomainName);
+
+                        this.Client.UseSlashAsFolderSeparator = true;
+                        mailboxInfo = this.Client.GetMailboxInfo();
+
+                        if (this.Client == null)
+                        {
+                            strMessage = StringTable.GetString(21929);
+                            msgBoxButtons = MessageBoxButtons.OK;
+                            DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            this.EnableDisableControls();
+                            return;
+                        }
+                        this.primaryMailboxInfo = mailboxInfo;
+
+                        if (ImpersonateCheckBox.Checked)
+                        {
+                            try
+                            {
+                                this.mailboxes = this.Client.GetMailboxes();
+                                this.mailboxesLoaded = true;
+                                this.EXCHANGE_SERVERBASEDORWEBSERVICEID(1);
+                                return;
+                            }
+                            catch//catch to proceed into the normal flow 
+                            {
+                            }
+                        }
+                        else
+                            mailboxesLoaded = false;
+                    }
+                    catch (Exception)
+                    {
+                        if (this.Client == null)
+                        {
+                            strMessage = StringTable.GetString(21929);
+                            msgBoxButtons = MessageBoxButtons.OK;
+                            MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            this.EnableDisableControls();
+                            return;
+                        }
+                    }
+                    this.StartExchangeThread();
+                }
+                else
+                {
+                    strMessage = StringTable.GetString(21734);
+                    msgBoxButtons = MessageBoxButtons.OK;
+                    MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                    this.EnableDisableControls();
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+                strMessage = StringTable.GetString(21661);
+                msgBoxButtons = MessageBoxButtons.OK;
+                DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                this.EnableDisableControls();
+            }
+        }
+
+        private void StartExchangeThread()
+        {
+            try
+            {
+                if (this.uiPanel.InvokeRequired)
+                {
+                    CancelHandler startExchangeCallBack = new CancelHandler(StartExchangeThread);
+                    this.Invoke(startExchangeCallBack, new object[] { });
+                }
+                else
+                {
+                    this.connectButton.Enabled = true;
+                    this.workerThread = new Thread(new ThreadStart(ConvertMailboxes2));
+                    if (this.workerThread != null)
+                    {
+                        this.connectButton.Text = StringTable.GetString(5287);
+                        this.browseOutputButton.Enabled = false;
+                        this.passwordTextBox.Enabled = false;
+                        this.confirmTextBox.Enabled = false;
+                        this.domainTextBox.Enabled = false;
+                    }
+                    this.workerThread.Start();
+                }
+            }
+            catch
+            {
+                this.EnableDisableControls();
+            }
+        }
+    }
+}
