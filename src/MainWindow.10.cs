@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.IO;
-using Aspose.Email.Exchange;
-using Aspose.Email.Outlook;
 using Aspose.Email.Mapi;
 using System.Data;
 using System.Data.OleDb;
 using Aspose.Email;
-using Aspose.Email.Outlook.Pst;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 

@@ -29,7 +29,7 @@ namespace MBOXConverterWizard
                         // Set when the job is stopped or a file could not be opened; checked at
                         // the top so a stop takes effect between files, never in the middle of
                         // one.
-                        if (cc2bdb9a632010a1d97f9e4b59996be05 == true) break;
+                        if (isCancelClicked == true) break;
 
                         bool bMacMBoxFile = false;
 
@@ -47,13 +47,13 @@ namespace MBOXConverterWizard
 
                         string strPstFileNamex = string.Empty;
                         // Splits the file name from its directory and then drops the extension,
-                        // e.g. "Inbox.pst" becomes "Inbox"; c29a129fb550a4fad8f65f3f64e9ee774
+                        // e.g. "Inbox.pst" becomes "Inbox"; ShortFolderName
                         // keeps the name with the extension.
                         int iBeginGetFileName = srcMboxFiles[strIndex].ToString().LastIndexOf('\\');
                         if ((iBeginGetFileName) != -1)
                         {
                             strPstFileNamex = srcMboxFiles[strIndex].ToString().Substring((iBeginGetFileName + 1));
-                            c29a129fb550a4fad8f65f3f64e9ee774 = strPstFileNamex;
+                            ShortFolderName = strPstFileNamex;
                             iBeginGetFileName = strPstFileNamex.ToString().LastIndexOf('.');
                             if ((iBeginGetFileName) != -1)
                                 strPstFileNamex = strPstFileNamex.ToString().Substring(0, iBeginGetFileName);
@@ -84,7 +84,7 @@ namespace MBOXConverterWizard
                                 // Output goes under "<target>\<strImportFiles>\<source folder
                                 // name>"; this import folder is deleted after the last file, so
                                 // nothing meant to be kept may be written only there.
-                                string strFolderToCreate = cdb2c8f9995e562a0b415ec26f8a189f5.Text + "\\" + strImportFiles + "\\" + strPstFolder;
+                                string strFolderToCreate = DestinationTextBox.Text + "\\" + strImportFiles + "\\" + strPstFolder;
                                 strPstFolder = strFolderToCreate;
                                 bool bFileExists = System.IO.Directory.Exists(strFolderToCreate);
                                 if (!bFileExists)
@@ -96,7 +96,7 @@ namespace MBOXConverterWizard
                             { }
                         }
                         else
-                            strPstFolder = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
+                            strPstFolder = DestinationTextBox.Text;
 
                         // Relative path of the file below the source root, with ".pst" removed,
                         // e.g. "Work\Inbox.pst" becomes "Work\Inbox".
@@ -170,9 +170,9 @@ namespace MBOXConverterWizard
                     {
                         try
                         {
-                            string strBasePSTName = c29a129fb550a4fad8f65f3f64e9ee774;
+                            string strBasePSTName = ShortFolderName;
                             // Strips the extension from the last file name recorded in
-                            // c29a129fb550a4fad8f65f3f64e9ee774.
+                            // ShortFolderName.
                             int nName = strBasePSTName.LastIndexOf(".");
                             if ((nName) != -1)
                             {
@@ -185,8 +185,8 @@ namespace MBOXConverterWizard
                             string date = oDateTimeNow.ToString("yyyy-M-d");
                             string reporthead = "PST_Error-" + date + "_for-";
 
-                            string reportfile = cdb2c8f9995e562a0b415ec26f8a189f5.Text.ToString() + "\\" + reporthead;
-                            string strReportFolder = cdb2c8f9995e562a0b415ec26f8a189f5.Text.ToString();
+                            string reportfile = DestinationTextBox.Text.ToString() + "\\" + reporthead;
+                            string strReportFolder = DestinationTextBox.Text.ToString();
 
                             SaveErrorReport(strReportFolder, reportfile);
                         }
@@ -196,10 +196,10 @@ namespace MBOXConverterWizard
                         // Delete Error Report dir...
                         try
                         {
-                            string strPathFolder = cdb2c8f9995e562a0b415ec26f8a189f5.Text.ToString() + "\\" + strImportFiles;
+                            string strPathFolder = DestinationTextBox.Text.ToString() + "\\" + strImportFiles;
                             // Progress is set to -2 before the import folder tree is removed
                             // recursively.
-                            SetProgress(-2);
+                            SetServerState(-2);
                             System.IO.Directory.Delete(strPathFolder, true);
                         }
                         catch
@@ -211,20 +211,20 @@ namespace MBOXConverterWizard
                 string strMsg;
                 // The same flag that stops the loop decides whether the message says stopped or
                 // converted.
-                if (cc2bdb9a632010a1d97f9e4b59996be05 == true) strMsg = "Job has been stopped successfully !"; else strMsg = "Data has been converted successfully. ";
-                strMsg += String.Concat("\n\nPST Path:  ", cdb2c8f9995e562a0b415ec26f8a189f5.Text.Trim());
+                if (isCancelClicked == true) strMsg = "Job has been stopped successfully !"; else strMsg = "Data has been converted successfully. ";
+                strMsg += String.Concat("\n\nPST Path:  ", DestinationTextBox.Text.Trim());
 
-                string strFolderToOpen = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
+                string strFolderToOpen = DestinationTextBox.Text;
                 // Cleanup runs before the modal messages so the worker state is reset even while
                 // the dialog waits for the user.
                 ThreadCleanup();
-                DialogResult r = TopMostMessageBox.Show(strMsg, c6b5780eb452f7c54997065c97d769388);
-                // c45420289c15eb67a6ec3447b8e463700 adds a second message after the first one
+                DialogResult r = TopMostMessageBox.Show(strMsg, messageTitle);
+                // isDemoVersion adds a second message after the first one
                 // whenever errors were recorded.
-                if (c45420289c15eb67a6ec3447b8e463700 == true)
+                if (isDemoVersion == true)
                 {
                     strMsg = "PST has been converted successfully but has some errors.\n\nPlease, check the PST Report !";
-                    DialogResult r2 = TopMostMessageBox.Show(strMsg, c6b5780eb452f7c54997065c97d769388);
+                    DialogResult r2 = TopMostMessageBox.Show(strMsg, messageTitle);
                 }
                 // Explorer is opened only if the target folder still exists.
                 if (Directory.Exists(strFolderToOpen))
@@ -248,7 +248,7 @@ namespace MBOXConverterWizard
                 bool bEnable = true;
                 // The checked box selects the Chilkat client; otherwise the Aspose ImapClient is
                 // used, and every later branch must follow the same choice.
-                if (cf4444d22010ba34bfe27c221426820d0.Checked)
+                if (advancedCheckBox.Checked)
                 {
                     try
                     {
@@ -261,39 +261,39 @@ namespace MBOXConverterWizard
                     catch
                     {
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                        DialogResult result = MessageBox.Show("Cannot load IMAP module!", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Error);
+                        DialogResult result = MessageBox.Show("Cannot load IMAP module!", messageTitle, messageBoxButtons, MessageBoxIcon.Error);
                         return;
                     }
 
                     // Set SSL protocol
                     imap.Ssl = true;
 
-                    imap.Port = ca2c41731fae38e9b0a8f6dc47ee55c09;
+                    imap.Port = port;
                     //Connect to the server/port
-                    bEnable = imap.Connect(cb98f1d3b3034086a77574c5c06107af4);
+                    bEnable = imap.Connect(imapServer);
 
                     // Login is tried only after a successful Connect, so bEnable false covers both
                     // failures.
                     if (bEnable == true)
                     {
-                        bEnable = imap.Login(cf8ca0b458cfcf6f743be6ddb6d20a5ed, c11d4b75ac38f495b802b191cf9ca8ea7);
+                        bEnable = imap.Login(mailfolder, password);
                     }
                     if (bEnable == false)
                     {
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                        // c1337c47ca37ff023861a130677aecb68 picks the warning text; other values
+                        // index1 picks the warning text; other values
                         // show no message but still end the job.
-                        if (c1337c47ca37ff023861a130677aecb68 == 22 || c1337c47ca37ff023861a130677aecb68 == 23)
+                        if (index1 == 22 || index1 == 23)
                         {
-                            DialogResult result = MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                            DialogResult result = MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         }
-                        else if (c1337c47ca37ff023861a130677aecb68 == 24)
+                        else if (index1 == 24)
                         {
-                            DialogResult result = MessageBox.Show("Please check the IMAP server name and the user name.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                            DialogResult result = MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         }
-                        else if (c1337c47ca37ff023861a130677aecb68 == 25)
+                        else if (index1 == 25)
                         {
-                            DialogResult result = MessageBox.Show("Cannot connect to the server !", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                            DialogResult result = MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         }
                         ThreadCleanup();
                         return;
@@ -302,19 +302,19 @@ namespace MBOXConverterWizard
                     //Create Mailbox
                     try
                     {
-                        string strNewFolder = cdb2c8f9995e562a0b415ec26f8a189f5.Text.ToString();
+                        string strNewFolder = DestinationTextBox.Text.ToString();
                         // If the target cannot be created at the top level it is retried under
                         // "INBOX.", e.g. "Backup" becomes "INBOX.Backup"; only that second form
-                        // calls CreateTagFolder and sets ca1a2a295180405862f6509c6333a6a73.
+                        // calls SetTargetFolder and sets isFolderExist.
                         bEnable = imap.CreateMailbox(strNewFolder);
                         if (bEnable == false)
                         {
-                            strNewFolder = "INBOX." + cdb2c8f9995e562a0b415ec26f8a189f5.Text.ToString();
+                            strNewFolder = "INBOX." + DestinationTextBox.Text.ToString();
                             bEnable = imap.CreateMailbox(strNewFolder);
                             if (bEnable == true)
                             {
-                                CreateTagFolder(strNewFolder);
-                                ca1a2a295180405862f6509c6333a6a73 = true;
+                                SetTargetFolder(strNewFolder);
+                                isFolderExist = true;
                             }
                         }
                     }
@@ -324,12 +324,12 @@ namespace MBOXConverterWizard
                     if (bEnable == false)
                     {
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                        if (c1337c47ca37ff023861a130677aecb68 == 22 || c1337c47ca37ff023861a130677aecb68 == 23)
-                            MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (c1337c47ca37ff023861a130677aecb68 == 24)
-                            MessageBox.Show("Please check the IMAP server name and the user name.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (c1337c47ca37ff023861a130677aecb68 == 25)
-                            MessageBox.Show("Cannot connect to the server !", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                        if (index1 == 22 || index1 == 23)
+                            MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
+                        else if (index1 == 24)
+                            MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
+                        else if (index1 == 25)
+                            MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         ThreadCleanup();
                         return;
                     }
@@ -338,19 +338,19 @@ namespace MBOXConverterWizard
                 {
                     try
                     {
-                        ipmap = new Aspose.Email.Clients.Imap.ImapClient(cb98f1d3b3034086a77574c5c06107af4, ca2c41731fae38e9b0a8f6dc47ee55c09, cf8ca0b458cfcf6f743be6ddb6d20a5ed, c11d4b75ac38f495b802b191cf9ca8ea7);
+                        ipmap = new Aspose.Email.Clients.Imap.ImapClient(imapServer, port, mailfolder, password);
                         // Timeout is in milliseconds here, 400000 being 400 seconds.
                         ipmap.Timeout = 400000;
                     }
                     catch
                     {
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                        if (c1337c47ca37ff023861a130677aecb68 == 22 || c1337c47ca37ff023861a130677aecb68 == 23)
-                            MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (c1337c47ca37ff023861a130677aecb68 == 24)
-                            MessageBox.Show("Please check the IMAP server name and the user name.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (c1337c47ca37ff023861a130677aecb68 == 25)
-                            MessageBox.Show("Cannot connect to the server !", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                        if (index1 == 22 || index1 == 23)
+                            MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
+                        else if (index1 == 24)
+                            MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
+                        else if (index1 == 25)
+                            MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         ThreadCleanup();
                         return;
                     }
@@ -364,7 +364,7 @@ namespace MBOXConverterWizard
                 {
                     try
                     {
-                        if (cc2bdb9a632010a1d97f9e4b59996be05 == true) break;
+                        if (isCancelClicked == true) break;
 
                         bool bMacMBoxFile = false;
 
@@ -377,7 +377,7 @@ namespace MBOXConverterWizard
                         {
                             bMacMBoxFile = true;
                         }
-                        if (cf4444d22010ba34bfe27c221426820d0.Checked)
+                        if (advancedCheckBox.Checked)
                         {
                             string strPSTFolder = string.Empty;
                             string strPath = srcMboxFiles[strIndex].ToString().Substring(strBaseDir + 1);
@@ -411,7 +411,7 @@ namespace MBOXConverterWizard
                                         strBaseFilePath2 = "..." + strBaseFilePath2;
 
                                     }
-                                    c29a129fb550a4fad8f65f3f64e9ee774 = strBaseFilePath2;
+                                    ShortFolderName = strBaseFilePath2;
                                 }
                                 // Each "^EcdmeFS^" in the relative path becomes a separator, so it
                                 // splits into further nested folders below.
@@ -444,14 +444,14 @@ namespace MBOXConverterWizard
                                 strPSTFolder = strPSTFolder.Remove(strPSTFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = cdb2c8f9995e562a0b415ec26f8a189f5.Text.ToString() + "\\" + strPSTFolder;
+                            string strDestinationFolder = DestinationTextBox.Text.ToString() + "\\" + strPSTFolder;
 
                             // bEnable still holds the connect, login and create result from above.
                             if (bEnable == true)
                             {
-                                // c83022cb09d90be2af1e567134c87ec86 is set to the current file
+                                // CurrentMboxPath is set to the current file
                                 // before ReadFolderStructure runs.
-                                c83022cb09d90be2af1e567134c87ec86 = srcMboxFiles[strIndex].ToString();
+                                CurrentMboxPath = srcMboxFiles[strIndex].ToString();
                                 // Mode 21 is the IMAP mode; the Chilkat client goes in the Chilkat
                                 // slot and the Aspose slot stays null.
                                 ReadFolderStructure(strIndex, 21, null, strDestinationFolder, srcMboxFiles[strIndex].ToString(), "", null, imap, null);
@@ -459,17 +459,17 @@ namespace MBOXConverterWizard
                             else
                             {
                                 MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                                if (c1337c47ca37ff023861a130677aecb68 == 22 || c1337c47ca37ff023861a130677aecb68 == 23)
+                                if (index1 == 22 || index1 == 23)
                                 {
-                                    DialogResult result = MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                                    DialogResult result = MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                                 }
-                                else if (c1337c47ca37ff023861a130677aecb68 == 24)
+                                else if (index1 == 24)
                                 {
-                                    DialogResult result = MessageBox.Show("Please check the IMAP server name and the user name.", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                                    DialogResult result = MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                                 }
-                                else if (c1337c47ca37ff023861a130677aecb68 == 25)
+                                else if (index1 == 25)
                                 {
-                                    DialogResult result = MessageBox.Show("Cannot connect to the server !", c6b5780eb452f7c54997065c97d769388, messageBoxButtons, MessageBoxIcon.Warning);
+                                    DialogResult result = MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                                 }
 
                                 ThreadCleanup();
@@ -508,7 +508,7 @@ namespace MBOXConverterWizard
                                         strBaseFilePath2 = "..." + strBaseFilePath2;
 
                                     }
-                                    c29a129fb550a4fad8f65f3f64e9ee774 = strBaseFilePath2;
+                                    ShortFolderName = strBaseFilePath2;
                                 }
                                 strPath = strPath.Replace("^EcdmeFS^", "\\");
 
@@ -535,9 +535,9 @@ namespace MBOXConverterWizard
                                 strFolder = strFolder.Remove(strFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = cdb2c8f9995e562a0b415ec26f8a189f5.Text.ToString() + "\\" + strFolder;
+                            string strDestinationFolder = DestinationTextBox.Text.ToString() + "\\" + strFolder;
 
-                            c83022cb09d90be2af1e567134c87ec86 = srcMboxFiles[strIndex].ToString();
+                            CurrentMboxPath = srcMboxFiles[strIndex].ToString();
                             // Same mode 21 with the Aspose client in its own slot; the Chilkat
                             // slot stays null.
                             ReadFolderStructure(strIndex, 21, null, strDestinationFolder, srcMboxFiles[strIndex].ToString(), "", ipmap, null, null);
@@ -554,7 +554,7 @@ namespace MBOXConverterWizard
                 }
                 // Closes whichever client was opened, matching the choice made at the start;
                 // errors on close are ignored.
-                if (cf4444d22010ba34bfe27c221426820d0.Checked)
+                if (advancedCheckBox.Checked)
                 {
                     try
                     {
@@ -573,18 +573,18 @@ namespace MBOXConverterWizard
                     { }
                 }
                 string strMsg;
-                if (cc2bdb9a632010a1d97f9e4b59996be05 == true) strMsg = "Job has been stopped successfully !"; else strMsg = "Data has been converted successfully. ";
-                string strTarget = cdb2c8f9995e562a0b415ec26f8a189f5.Text.Trim();
+                if (isCancelClicked == true) strMsg = "Job has been stopped successfully !"; else strMsg = "Data has been converted successfully. ";
+                string strTarget = DestinationTextBox.Text.Trim();
                 strMsg += String.Concat("\n\nIMAP Folder Path : ", strTarget);
 
                 // Cleanup again runs before the blocking dialogs.
                 ThreadCleanup();
-                DialogResult r1 = TopMostMessageBox.Show(strMsg, c6b5780eb452f7c54997065c97d769388);
+                DialogResult r1 = TopMostMessageBox.Show(strMsg, messageTitle);
 
-                if (c45420289c15eb67a6ec3447b8e463700 == true)
+                if (isDemoVersion == true)
                 {
                     strMsg = "PST has been converted successfully but has some errors.\n\nPlease, check the PST Report !";
-                    DialogResult r2 = TopMostMessageBox.Show(strMsg, c6b5780eb452f7c54997065c97d769388);
+                    DialogResult r2 = TopMostMessageBox.Show(strMsg, messageTitle);
                 }
 
 
@@ -635,11 +635,11 @@ namespace MBOXConverterWizard
                     }
                     catch (Exception e1)
                     {
-                        // A file that cannot be opened sets cc2bdb9a632010a1d97f9e4b59996be05, so
+                        // A file that cannot be opened sets isCancelClicked, so
                         // the loops in ProcessFilesLocal and ProcessFiles break before the next
                         // file, and -1 is returned after the message.
-                        cc2bdb9a632010a1d97f9e4b59996be05 = true;
-                        DialogResult r = TopMostMessageBox.Show(e1.Message, c6b5780eb452f7c54997065c97d769388);
+                        isCancelClicked = true;
+                        DialogResult r = TopMostMessageBox.Show(e1.Message, messageTitle);
                         return -1; // return with error information
                     }
 

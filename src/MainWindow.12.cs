@@ -261,11 +261,11 @@ namespace MBOXConverterWizard
 		/// </summary>
 		string getFieldInformation(DataRow dataRow, string sFieldName)
 		{
-		    for (int i = 0; i < cff8bfec31b331819ae0f4f31d853a820.Rows.Count; i++)
+		    for (int i = 0; i < fileGrid.Rows.Count; i++)
 		    {
 		        try
 		        {
-		            if (cff8bfec31b331819ae0f4f31d853a820.Rows[i].Cells[1].Value.ToString().IndexOf(sFieldName) != -1)
+		            if (fileGrid.Rows[i].Cells[1].Value.ToString().IndexOf(sFieldName) != -1)
 		            {
 		                return dataRow[i].ToString().Replace("\"\"", "\"").Trim();
 		            }
@@ -288,10 +288,10 @@ namespace MBOXConverterWizard
 		        sLowerName = sLowerName.Substring(8).Trim();
 		    }
 		
-		    for (int i = 0; i < ce481b3a7a7a67224061e79e771620335.GetLength(0); i++)
+		    for (int i = 0; i < folderTable.GetLength(0); i++)
 		    {
 		        // Rows with an empty column 1 are never matched.
-		        if (ce481b3a7a7a67224061e79e771620335[i, 1] != "")
+		        if (folderTable[i, 1] != "")
 		        {
 		            // Rows 15, 18 and 19 also answer to one fixed name each, checked before the
 		            // general comparisons.
@@ -299,50 +299,50 @@ namespace MBOXConverterWizard
 		            {
 		                if (string.Equals(sFieldName, "HTML", StringComparison.CurrentCultureIgnoreCase))
 		                {
-		                    return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                    return folderTable[i, 1];
 		                }
 		            }
 		            else if (i == 18)
 		            {
 		                if (string.Equals(sFieldName, "IsMDNSent", StringComparison.CurrentCultureIgnoreCase))
 		                {
-		                    return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                    return folderTable[i, 1];
 		                }
 		            }
 		            else if (i == 19)
 		            {
 		                if (string.Equals(sFieldName, "RecipientList", StringComparison.CurrentCultureIgnoreCase))
 		                {
-		                    return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                    return folderTable[i, 1];
 		                }
 		            }
 		
 		            // Checks run in order: exact match on column 1, then column 3, then a name
 		            // followed by "*" anywhere in column 3. The same checks are then repeated with
 		            // the lowered name. The first matching row wins, and its column 1 is returned.
-		            if (string.Equals(ce481b3a7a7a67224061e79e771620335[i, 1], sFieldName, StringComparison.CurrentCultureIgnoreCase))
+		            if (string.Equals(folderTable[i, 1], sFieldName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                return folderTable[i, 1];
 		            }
-		            else if (string.Equals(ce481b3a7a7a67224061e79e771620335[i, 3], sFieldName, StringComparison.CurrentCultureIgnoreCase))
+		            else if (string.Equals(folderTable[i, 3], sFieldName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                return folderTable[i, 1];
 		            }
-		            else if (ce481b3a7a7a67224061e79e771620335[i, 3].IndexOf(sFieldName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
+		            else if (folderTable[i, 3].IndexOf(sFieldName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
 		            {
-		                return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                return folderTable[i, 1];
 		            }
-		            else if (string.Equals(ce481b3a7a7a67224061e79e771620335[i, 1], sLowerName, StringComparison.CurrentCultureIgnoreCase))
+		            else if (string.Equals(folderTable[i, 1], sLowerName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                return folderTable[i, 1];
 		            }
-		            else if (string.Equals(ce481b3a7a7a67224061e79e771620335[i, 3], sLowerName, StringComparison.CurrentCultureIgnoreCase))
+		            else if (string.Equals(folderTable[i, 3], sLowerName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                return folderTable[i, 1];
 		            }
-		            else if (ce481b3a7a7a67224061e79e771620335[i, 3].IndexOf(sLowerName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
+		            else if (folderTable[i, 3].IndexOf(sLowerName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
 		            {
-		                return ce481b3a7a7a67224061e79e771620335[i, 1];
+		                return folderTable[i, 1];
 		            }
 		        }
 		    }

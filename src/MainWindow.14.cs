@@ -15,91 +15,91 @@ namespace MBOXConverterWizard
 			{
 				// Disposing the previous table first keeps a failed load from leaving stale data
 				// in the field.
-				if (c2010451bdc771dffda7ec291b7d38ef5 != null)
+				if (csvDataTable != null)
 				{
-					c2010451bdc771dffda7ec291b7d38ef5.Dispose();
-					c2010451bdc771dffda7ec291b7d38ef5 = null;
+					csvDataTable.Dispose();
+					csvDataTable = null;
 				}
-				cc2cef79b71726049393ff5287a6bfc40(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30554), false);
-				c2010451bdc771dffda7ec291b7d38ef5 = c1cf08789c04882b862d08a3e0c1eb576(sourceFile, false, true);
-				if (c2010451bdc771dffda7ec291b7d38ef5 == null)
+				SetStatus(StringTable.GetString(30554), false);
+				csvDataTable = FillDataTable(sourceFile, false, true);
+				if (csvDataTable == null)
 				{
 					return false;
 				}
 				// A source without records produces no mapping grid and reports failure.
-				if (c2010451bdc771dffda7ec291b7d38ef5.Rows.Count == 0)
+				if (csvDataTable.Rows.Count == 0)
 				{
 					return false;
 				}
-				if (c2010451bdc771dffda7ec291b7d38ef5.Columns.Count > 0)
+				if (csvDataTable.Columns.Count > 0)
 				{
-					if (c2010451bdc771dffda7ec291b7d38ef5.Columns[0].ColumnName == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30297))
+					if (csvDataTable.Columns[0].ColumnName == StringTable.GetString(30297))
 					{
-						c03edea0ed6107213f6cfe14454b1f8c9 = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30271);
-						c7cecdd11c1ef1b12b86f7891c6433cea();
+						currentMode = StringTable.GetString(30271);
+						BuildStringTable();
 					}
 				}
 				// Grid rows are added in column order, so Rows[column] addresses the row just
 				// added for that column.
-				cff8bfec31b331819ae0f4f31d853a820.Rows.Clear();
-				for (int column = 0; column < c2010451bdc771dffda7ec291b7d38ef5.Columns.Count; column++)
+				fileGrid.Rows.Clear();
+				for (int column = 0; column < csvDataTable.Columns.Count; column++)
 				{
-					string mappedField = cded6f555e3adfc91febf8db1dcc124f1(c2010451bdc771dffda7ec291b7d38ef5.Columns[column].ColumnName);
-					cff8bfec31b331819ae0f4f31d853a820.Rows.Add();
-					cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[0].Value = c2010451bdc771dffda7ec291b7d38ef5.Columns[column].ColumnName;
-					cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = mappedField;
-					cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[2].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16589);
+					string mappedField = getFieldInformation(csvDataTable.Columns[column].ColumnName);
+					fileGrid.Rows.Add();
+					fileGrid.Rows[column].Cells[0].Value = csvDataTable.Columns[column].ColumnName;
+					fileGrid.Rows[column].Cells[1].Value = mappedField;
+					fileGrid.Rows[column].Cells[2].Value = StringTable.GetString(16589);
 					// Only columns from index 2 onward are inspected, since the lookup reads
 					// column - 1 and the pairs checked need a preceding partner column.
-					if (mappedField == "" && (c2010451bdc771dffda7ec291b7d38ef5.Rows.Count > 0) && (column > 1))
+					if (mappedField == "" && (csvDataTable.Rows.Count > 0) && (column > 1))
 					{
 						try
 						{
 							// The record taken is indexed by column - 1 as well, so this reads a
 							// different row for each column; an index past the row count throws
 							// and is swallowed by the inner catch, leaving the default mapping.
-							DataRow previousRow = c2010451bdc771dffda7ec291b7d38ef5.Rows[column - 1];
+							DataRow previousRow = csvDataTable.Rows[column - 1];
 							string previousValue = previousRow[column - 1].ToString();
 							// Suffix numbers 1 to 9 are tried; a column matches only when it and
 							// the column before it carry the same number with their respective
 							// suffixes.
 							for (int index = 1; index < 10; index++)
 							{
-								if ((c2010451bdc771dffda7ec291b7d38ef5.Columns[column].ColumnName == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30619) + index.ToString() + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30632)) && (c2010451bdc771dffda7ec291b7d38ef5.Columns[column - 1].ColumnName == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30619) + index.ToString() + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30649)))
+								if ((csvDataTable.Columns[column].ColumnName == StringTable.GetString(30619) + index.ToString() + StringTable.GetString(30632)) && (csvDataTable.Columns[column - 1].ColumnName == StringTable.GetString(30619) + index.ToString() + StringTable.GetString(30649)))
 								{
-									if (string.Equals(previousValue, A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30664), StringComparison.CurrentCultureIgnoreCase))
+									if (string.Equals(previousValue, StringTable.GetString(30664), StringComparison.CurrentCultureIgnoreCase))
 									{
-										cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6898);
+										fileGrid.Rows[column].Cells[1].Value = StringTable.GetString(6898);
 									}
-									if (string.Equals(previousValue, A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30677), StringComparison.CurrentCultureIgnoreCase))
+									if (string.Equals(previousValue, StringTable.GetString(30677), StringComparison.CurrentCultureIgnoreCase))
 									{
-										cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(8607);
+										fileGrid.Rows[column].Cells[1].Value = StringTable.GetString(8607);
 									}
-									if (string.Equals(previousValue, A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30686), StringComparison.CurrentCultureIgnoreCase))
+									if (string.Equals(previousValue, StringTable.GetString(30686), StringComparison.CurrentCultureIgnoreCase))
 									{
-										cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6702);
+										fileGrid.Rows[column].Cells[1].Value = StringTable.GetString(6702);
 									}
-									if (string.Equals(previousValue, A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(8691), StringComparison.CurrentCultureIgnoreCase))
+									if (string.Equals(previousValue, StringTable.GetString(8691), StringComparison.CurrentCultureIgnoreCase))
 									{
-										cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(8691);
+										fileGrid.Rows[column].Cells[1].Value = StringTable.GetString(8691);
 									}
-									if (string.Equals(previousValue, A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30695), StringComparison.CurrentCultureIgnoreCase))
+									if (string.Equals(previousValue, StringTable.GetString(30695), StringComparison.CurrentCultureIgnoreCase))
 									{
-										cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6807);
+										fileGrid.Rows[column].Cells[1].Value = StringTable.GetString(6807);
 									}
 								}
 							}
 							for (int index = 1; index < 10; index++)
 							{
-								if ((c2010451bdc771dffda7ec291b7d38ef5.Columns[column].ColumnName == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30712) + index.ToString() + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30632)) && (c2010451bdc771dffda7ec291b7d38ef5.Columns[column - 1].ColumnName == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30712) + index.ToString() + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30649)))
+								if ((csvDataTable.Columns[column].ColumnName == StringTable.GetString(30712) + index.ToString() + StringTable.GetString(30632)) && (csvDataTable.Columns[column - 1].ColumnName == StringTable.GetString(30712) + index.ToString() + StringTable.GetString(30649)))
 								{
-									if (string.Equals(previousValue, A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30729), StringComparison.CurrentCultureIgnoreCase))
+									if (string.Equals(previousValue, StringTable.GetString(30729), StringComparison.CurrentCultureIgnoreCase))
 									{
-										cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(8532);
+										fileGrid.Rows[column].Cells[1].Value = StringTable.GetString(8532);
 									}
 									else if (index == 1)
 									{
-										cff8bfec31b331819ae0f4f31d853a820.Rows[column].Cells[1].Value = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(8369);
+										fileGrid.Rows[column].Cells[1].Value = StringTable.GetString(8369);
 									}
 								}
 							}
@@ -117,80 +117,80 @@ namespace MBOXConverterWizard
 			// disposing the table used to build the grid.
 			try
 			{
-				if (c2010451bdc771dffda7ec291b7d38ef5 != null)
+				if (csvDataTable != null)
 				{
-					c2010451bdc771dffda7ec291b7d38ef5.Dispose();
-					c2010451bdc771dffda7ec291b7d38ef5 = null;
+					csvDataTable.Dispose();
+					csvDataTable = null;
 				}
-				c2010451bdc771dffda7ec291b7d38ef5 = c1cf08789c04882b862d08a3e0c1eb576(sourceFile, false, false);
-				if (c2010451bdc771dffda7ec291b7d38ef5 == null)
+				csvDataTable = FillDataTable(sourceFile, false, false);
+				if (csvDataTable == null)
 				{
 					return false;
 				}
 				List<string> lines = new List<string>();
 				// Row 0 is never exported, so the first exported record is row 1; with a 25-record
 				// limit, rows 1 through 25 are written and row 26 triggers the break.
-				for (int row = 1; row < c2010451bdc771dffda7ec291b7d38ef5.Rows.Count; row++)
+				for (int row = 1; row < csvDataTable.Rows.Count; row++)
 				{
-					string status = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30738) + (row.ToString() + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(21926) + c2010451bdc771dffda7ec291b7d38ef5.Rows.Count) + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30763);
-					cc2cef79b71726049393ff5287a6bfc40(status, false);
+					string status = StringTable.GetString(30738) + (row.ToString() + StringTable.GetString(21926) + csvDataTable.Rows.Count) + StringTable.GetString(30763);
+					SetStatus(status, false);
 					// The status message is sent before this check, so in trial mode the progress
 					// line for row 26 appears even though that row is not written.
-					if (c45420289c15eb67a6ec3447b8e463700 && (row > 25))
+					if (isDemoVersion && (row > 25))
 					{
 						break;
 					}
-					lines.Add(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30818));
-					lines.Add(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30841));
+					lines.Add(StringTable.GetString(30818));
+					lines.Add(StringTable.GetString(30841));
 					string groupPrefix = "";
 					string groupValue = "";
-					for (int field = 0; field < ce481b3a7a7a67224061e79e771620335.GetLength(0); field++)
+					for (int field = 0; field < folderTable.GetLength(0); field++)
 					{
 						// A pending group is flushed as soon as a field of a different kind
 						// follows it, so grouped values must sit contiguously in the field table
 						// to share one output line.
-						if ((ce481b3a7a7a67224061e79e771620335[field, 0] != A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6067)) && (groupPrefix != "") && (groupValue.Replace(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(27527), "").Trim() != ""))
+						if ((folderTable[field, 0] != StringTable.GetString(6067)) && (groupPrefix != "") && (groupValue.Replace(StringTable.GetString(27527), "").Trim() != ""))
 						{
 							lines.Add(groupPrefix + groupValue);
 							groupPrefix = "";
 							groupValue = "";
 						}
-						if ((ce481b3a7a7a67224061e79e771620335[field, 0] == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6006)) && (ce481b3a7a7a67224061e79e771620335[field, 2] != ""))
+						if ((folderTable[field, 0] == StringTable.GetString(6006)) && (folderTable[field, 2] != ""))
 						{
-							string value = cded6f555e3adfc91febf8db1dcc124f1(c2010451bdc771dffda7ec291b7d38ef5.Rows[row], ce481b3a7a7a67224061e79e771620335[field, 1]);
+							string value = getFieldInformation(csvDataTable.Rows[row], folderTable[field, 1]);
 							if (value != "")
 							{
-								value = value.Replace(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(27533), A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(925)).Trim();
+								value = value.Replace(StringTable.GetString(27533), StringTable.GetString(925)).Trim();
 								// These two comparisons blank a value that equals a fixed
 								// placeholder for specific targets, so the line is skipped instead
 								// of written with that placeholder.
-								if (ce481b3a7a7a67224061e79e771620335[field, 2] == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6378) && value == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30864))
+								if (folderTable[field, 2] == StringTable.GetString(6378) && value == StringTable.GetString(30864))
 								{
 									value = "";
 								}
-								if (ce481b3a7a7a67224061e79e771620335[field, 2] == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6332) && value == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30887))
+								if (folderTable[field, 2] == StringTable.GetString(6332) && value == StringTable.GetString(30887))
 								{
 									value = "";
 								}
 								if (value != "")
 								{
-									lines.Add(ce481b3a7a7a67224061e79e771620335[field, 2] + value);
+									lines.Add(folderTable[field, 2] + value);
 								}
 							}
 							else
 							{
-								if (ce481b3a7a7a67224061e79e771620335[field, 1] == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6224))
+								if (folderTable[field, 1] == StringTable.GetString(6224))
 								{
 									// Fixed rows 2 and 3 of the field table are read here
 									// regardless of the current field, so this branch depends on
 									// the table keeping those entries at those positions.
-									value = cded6f555e3adfc91febf8db1dcc124f1(c2010451bdc771dffda7ec291b7d38ef5.Rows[row], ce481b3a7a7a67224061e79e771620335[2, 1]);
+									value = getFieldInformation(csvDataTable.Rows[row], folderTable[2, 1]);
 									string[] parts = new string[]
 									{
-										cded6f555e3adfc91febf8db1dcc124f1(c2010451bdc771dffda7ec291b7d38ef5.Rows[row], ce481b3a7a7a67224061e79e771620335[3, 1]),
-										A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(925),
-										cded6f555e3adfc91febf8db1dcc124f1(c2010451bdc771dffda7ec291b7d38ef5.Rows[row], A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6154)),
-										A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(925),
+										getFieldInformation(csvDataTable.Rows[row], folderTable[3, 1]),
+										StringTable.GetString(925),
+										getFieldInformation(csvDataTable.Rows[row], StringTable.GetString(6154)),
+										StringTable.GetString(925),
 										value
 									};
 									value = string.Concat(parts);
@@ -201,23 +201,23 @@ namespace MBOXConverterWizard
 										// consecutive occurrences collapsed once can be collapsed
 										// again; the final Trim drops separators left at either
 										// end when some parts were empty.
-										value = value.Replace(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(27533), A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(925)).Replace(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30900), A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(925)).Replace(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30900), A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(925)).Trim();
-										lines.Add(ce481b3a7a7a67224061e79e771620335[field, 2] + value);
+										value = value.Replace(StringTable.GetString(27533), StringTable.GetString(925)).Replace(StringTable.GetString(30900), StringTable.GetString(925)).Replace(StringTable.GetString(30900), StringTable.GetString(925)).Trim();
+										lines.Add(folderTable[field, 2] + value);
 									}
 								}
 							}
 						}
-						if (ce481b3a7a7a67224061e79e771620335[field, 0] == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6024) && (ce481b3a7a7a67224061e79e771620335[field, 2] != ""))
+						if (folderTable[field, 0] == StringTable.GetString(6024) && (folderTable[field, 2] != ""))
 						{
-							groupPrefix = ce481b3a7a7a67224061e79e771620335[field, 2];
+							groupPrefix = folderTable[field, 2];
 							groupValue = "";
 						}
-						if (ce481b3a7a7a67224061e79e771620335[field, 0] == A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(6067) && (groupPrefix != ""))
+						if (folderTable[field, 0] == StringTable.GetString(6067) && (groupPrefix != ""))
 						{
-							string value = cded6f555e3adfc91febf8db1dcc124f1(c2010451bdc771dffda7ec291b7d38ef5.Rows[row], ce481b3a7a7a67224061e79e771620335[field, 1]);
+							string value = getFieldInformation(csvDataTable.Rows[row], folderTable[field, 1]);
 							if (groupValue != "")
 							{
-								groupValue += A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(27533);
+								groupValue += StringTable.GetString(27533);
 							}
 							groupValue += value;
 						}
@@ -225,7 +225,7 @@ namespace MBOXConverterWizard
 					// Flushes a group that runs to the end of the field table, which the in-loop
 					// check never reaches; without this the last group of each record would be
 					// lost.
-					if ((groupPrefix != "") && (groupValue.Replace(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(27527), "").Trim() != ""))
+					if ((groupPrefix != "") && (groupValue.Replace(StringTable.GetString(27527), "").Trim() != ""))
 					{
 						lines.Add(groupPrefix + groupValue);
 						groupPrefix = "";
@@ -238,10 +238,10 @@ namespace MBOXConverterWizard
 					{
 						return false;
 					}
-					lines.Add(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30905));
+					lines.Add(StringTable.GetString(30905));
 				}
-				string finished = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30924);
-				cc2cef79b71726049393ff5287a6bfc40(finished, false);
+				string finished = StringTable.GetString(30924);
+				SetStatus(finished, false);
 				// Encoding.Default is the system ANSI code page, so the output differs between
 				// machines with different regional settings.
 				Encoding encoding = Encoding.Default;
@@ -269,7 +269,7 @@ namespace MBOXConverterWizard
 			{
 				StreamWriter writer;
 				FileStream stream = null;
-				string logPath = c73570f00b2ceb278996c895111f9fbf6 + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(30989);
+				string logPath = strLogDirectory + StringTable.GetString(30989);
 				FileInfo logFile = new FileInfo(logPath);
 				// A new log file is created on first use; later calls open it in append mode so
 				// earlier messages are kept.

@@ -76,7 +76,7 @@ namespace MBOXConverterWizard
                     {
                         // A file that cannot be opened cancels the whole run, not just this file.
                         isCancelClicked = true;
-                        DialogResult iResult = MBOXConverterWizard.MainWindow.TopMostMessageBox.Show(exception.Message, strMessageCaption);
+                        DialogResult iResult = MBOXConverterWizard.MainWindow.TopMostMessageBox.Show(exception.Message, messageTitle);
                         return;
                     }
 
@@ -259,7 +259,7 @@ namespace MBOXConverterWizard
                             // deleted after all cards are processed (line 683).
                             strTempFilePath = strTempFilePath + "////Tempmbox" + iCurrentFileNo + ".txt";
                             bool blnCall = ExtractMimeFromWords(strTreePath, strTempFilePath);
-                            initializeTimerRange("", true);
+                            SetStatus("", true);
 
                             if (System.IO.File.Exists(strTempFilePath))
                             {
@@ -973,7 +973,7 @@ namespace MBOXConverterWizard
                     int nNoDone = 1;
                     folderPath = string.Empty;
 
-                    if (cbxCreateSubfolders.Checked)
+                    if (advancedCheckBox.Checked)
                     {
                         // Each pass handles one '/' segment. Text after '!' and from the last
                         // "[.sbd]" on is cut off. Segments are joined with "." or, when
@@ -1247,11 +1247,11 @@ namespace MBOXConverterWizard
                                                             catch { }
                                                             try
                                                             {
-                                                                bool success1 = clientImapTargetChilkat.Connect(strIMAPPop3Server);
+                                                                bool success1 = clientImapTargetChilkat.Connect(imapServer);
                                                                 bool success2 = true;
                                                                 if (success1)
                                                                 {
-                                                                    success2 = clientImapTargetChilkat.Login(strUserName, strPassword);
+                                                                    success2 = clientImapTargetChilkat.Login(mailfolder, password);
                                                                 }
                                                             }
                                                             catch { }
@@ -1513,7 +1513,7 @@ namespace MBOXConverterWizard
                             string strTempMessage = string.Empty;
 
                             string strTempPath = string.Empty;
-                            strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                            strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
 
                             strTempPath = folderPath + "\\" + strTempMessage + ".msg";
 
@@ -1550,11 +1550,11 @@ namespace MBOXConverterWizard
                         }
                         else if ((iSavingType == 3))
                         {
-                            if ((iExportFormatIndex == 7))  // save as MHTML selected
+                            if ((index1 == 7))  // save as MHTML selected
                             {
                                 string strTempMessage = string.Empty;
                                 string strTempPath = string.Empty;
-                                strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                                strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                                 strTempPath = folderPath + "\\" + strTempMessage + ".mhtml";
 
                                 if (System.IO.File.Exists(strTempPath))
@@ -1601,7 +1601,7 @@ namespace MBOXConverterWizard
 
                                 try
                                 {
-                                    string strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                                    string strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                                     string strTempPath = folderPath + "\\" + strTempMessage + ".html";
                                     if (System.IO.File.Exists(strTempPath))
                                     {
@@ -1708,7 +1708,7 @@ namespace MBOXConverterWizard
                         }
                         else if ((iSavingType == 2))
                         {
-                            string strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                            string strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                             string strTempPath = folderPath + "\\" + strTempMessage + ".eml";
 
                             if (System.IO.File.Exists(strTempPath))
@@ -1732,7 +1732,7 @@ namespace MBOXConverterWizard
                                 strTempPath = folderPath + "\\" + nNoText + ".eml";
                             }
 
-                            if (iExportFormatIndex == 3)
+                            if (index1 == 3)
                             {
                                 strTempPath = strTempPath + ".txt";
                             }
@@ -1847,7 +1847,7 @@ namespace MBOXConverterWizard
                                 tempMessage = tempMessage + "</body></html>";
                                 System.IO.File.WriteAllBytes(StrConvertedMessage, System.Text.Encoding.UTF8.GetBytes(tempMessage));
 
-                                string strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                                string strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                                 string strPdfPath = folderPath + "\\" + strTempMessage + ".pdf";
                                 if (System.IO.File.Exists(strPdfPath))
                                 {
@@ -2064,7 +2064,7 @@ namespace MBOXConverterWizard
                                 rvMailMessage.HtmlBody = tempMessage;
                                 System.IO.File.WriteAllBytes(StrConvertedMessage, System.Text.Encoding.UTF8.GetBytes(tempMessage));
 
-                                string strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                                string strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                                 string strPrintPath = folderPath + "\\" + strTempMessage + ".tiff";
                                 if (System.IO.File.Exists(strPrintPath))
                                 {
@@ -2218,7 +2218,7 @@ namespace MBOXConverterWizard
                                 // Type 7 writes .doc and type 8 writes .rtf. Both are converted
                                 // from the same decorated HTML.
                                 string strExtension = (iSavingType == 7) ? ".doc" : ".rtf";
-                                string strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                                string strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                                 string strDocumentPath = folderPath + "\\" + strTempMessage + strExtension;
                                 if (System.IO.File.Exists(strDocumentPath))
                                 {
@@ -2262,7 +2262,7 @@ namespace MBOXConverterWizard
 
                             string strTempMessage = string.Empty;
                             string strTempPath = string.Empty;
-                            strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                            strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                             strTempPath = folderPath + "\\" + strTempMessage + ".eml";
 
                             if (System.IO.File.Exists(strTempPath))
@@ -2440,7 +2440,7 @@ namespace MBOXConverterWizard
 
                                 string strTempMessage = string.Empty;
                                 string strTempPath = string.Empty;
-                                strTempMessage = GetMessageFileName(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
+                                strTempMessage = getFilePrefix(rvMapiMessage, rvMailMessage, nNoText, strTreePath);
                                 // The name joins number, message name, source file name without
                                 // its extension, and byte size. Example:
                                 // "3[.Hello[.inbox.2048.eml". If that name is not valid,
@@ -2585,7 +2585,7 @@ namespace MBOXConverterWizard
                                 newsMessage.HtmlBody = tempMessage;
                                 System.IO.File.WriteAllBytes(ConvertedHtmlMessage, System.Text.Encoding.UTF8.GetBytes(tempMessage));
 
-                                string strTempMessage = GetMessageFileName(rvMapiMessage, newsMessage, nNoText, strTreePath);
+                                string strTempMessage = getFilePrefix(rvMapiMessage, newsMessage, nNoText, strTreePath);
                                 string strDocumentPath = folderPath + "\\" + strTempMessage + ".docx";
                                 if (System.IO.File.Exists(strDocumentPath))
                                 {
@@ -2618,7 +2618,7 @@ namespace MBOXConverterWizard
                         }
                         else if ((iSavingType == 21))
                         {
-                            if (cbxCreateSubfolders.Checked)
+                            if (advancedCheckBox.Checked)
                             {
                                 bool fileSizeMatching = false;
                                 string strSavePath = string.Empty;
@@ -2662,7 +2662,7 @@ namespace MBOXConverterWizard
                                     // deletes the temp copy and moves on.
                                     if (!fileUploaded)
                                     {
-                                        DialogResult iResult = MBOXConverterWizard.MainWindow.TopMostMessageBox.Show("The message could not be uploaded to the server.", strMessageCaption, System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore);
+                                        DialogResult iResult = MBOXConverterWizard.MainWindow.TopMostMessageBox.Show("The message could not be uploaded to the server.", messageTitle, System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore);
                                         if (iResult == System.Windows.Forms.DialogResult.Abort)
                                         {
                                             isCancelClicked = true;
@@ -2678,11 +2678,11 @@ namespace MBOXConverterWizard
 
                                             try
                                             {
-                                                bool success = clientImapTargetChilkat.Connect(strIMAPPop3Server);
+                                                bool success = clientImapTargetChilkat.Connect(imapServer);
                                                 bool success2 = true;
                                                 if (success)
                                                 {
-                                                    success2 = clientImapTargetChilkat.Login(strUserName, strPassword);
+                                                    success2 = clientImapTargetChilkat.Login(mailfolder, password);
                                                 }
                                             }
                                             catch { }
@@ -2722,7 +2722,7 @@ namespace MBOXConverterWizard
                                     }
                                     catch (Exception)
                                     {
-                                        DialogResult iResult = MBOXConverterWizard.MainWindow.TopMostMessageBox.Show("The message could not be uploaded to the server.", strMessageCaption, System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore);
+                                        DialogResult iResult = MBOXConverterWizard.MainWindow.TopMostMessageBox.Show("The message could not be uploaded to the server.", messageTitle, System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore);
                                         if (iResult == System.Windows.Forms.DialogResult.Abort)
                                         {
                                             isCancelClicked = true;
@@ -2735,7 +2735,7 @@ namespace MBOXConverterWizard
                                             try
                                             {
                                                 // reconnect to resolve the server's timeout issue
-                                                clientImapTarget = new ImapClient(strIMAPPop3Server, iImapPort, strUserName, strPassword);
+                                                clientImapTarget = new ImapClient(imapServer, port, mailfolder, password);
                                                 clientImapTarget.SecurityOptions = SecurityOptions.Auto;
                                             }
                                             catch { }
@@ -2757,7 +2757,7 @@ namespace MBOXConverterWizard
                         else if ((iSavingType == 22))
                         {
                             string StrExportMessage1 = folderPath + "\\" + "MobileWait" + Convert.ToString(nNoText) + ".msg";
-                            SaveMessageWithMetadata(rvMessage, rvMapiMessage, StrExportMessage1, folderPath);
+                            ConvertMessageToHtml(rvMessage, rvMapiMessage, StrExportMessage1, folderPath);
                             totalEmailCount++;
 
                         }

@@ -8,9 +8,7 @@ using Chilkat;
 using Aspose.Pdf;
 
 using Aspose.Email.Mapi;
-using Aspose.Email.Outlook;
 
-using OfficeConverter;
 
 using Localization;
 

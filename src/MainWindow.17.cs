@@ -1,14 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using UtilityClass;
-using MBOXtoNotes;
-using MBOXConverterWizard.Resources.Classes;
-using PstSettings;
 using Domino;
 using System.Security.Cryptography;
-using EmailConverter;
-using SubSonicMboxClass;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -33,11 +27,11 @@ namespace MBOXConverterWizard
                 {
                     // When the warning prompt was answered Yes this flag is true, and every loop
                     // in this method stops at its next check, leaving a partly filled tree.
-                    if (c513d739a3c3a02d77c26520a3f82abfe == true) break;
+                    if (isScanStopped == true) break;
                     childrenStr = files[i];
                     // With this box checked only .pab and .nsf files are listed; otherwise only
                     // mailbox-style files are, never both.
-                    if (c07d4c68773b2c14562f3e72021194128.Checked)
+                    if (relayRadio.Checked)
                     {
                         if (childrenStr.ToLower().EndsWith(Name.cs_pab) || childrenStr.ToLower().EndsWith(Name.cs_nsf))
                         {
@@ -46,7 +40,7 @@ namespace MBOXConverterWizard
                             int lio = childrenStr.ToString().LastIndexOf('\\');
                             if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
 
-                            c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, strName, 22, 22);
+                            folderTree.Invoke(new Add(Add1), root, strName, 22, 22);
                             #endregion
                         }
                     }
@@ -62,7 +56,7 @@ namespace MBOXConverterWizard
                             int lio = childrenStr.ToString().LastIndexOf('\\');
                             if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
 
-                            c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, strName, 22, 22);
+                            folderTree.Invoke(new Add(Add1), root, strName, 22, 22);
                             #endregion
                         }
                         else
@@ -98,7 +92,7 @@ namespace MBOXConverterWizard
                                     }
                                 }
 
-                                c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, strName, 22, 22);
+                                folderTree.Invoke(new Add(Add1), root, strName, 22, 22);
                             }
                             #endregion
                         }
@@ -113,12 +107,12 @@ namespace MBOXConverterWizard
                 string[] dirs = System.IO.Directory.GetDirectories(sourceDir, "*", System.IO.SearchOption.TopDirectoryOnly);
                 for (int i = 0; i < dirs.Length; i++)
                 {
-                    if (c513d739a3c3a02d77c26520a3f82abfe == true) break;
+                    if (isScanStopped == true) break;
                     childrenStr = dirs[i];
                     string strName = string.Empty;
                     int lio = childrenStr.ToString().LastIndexOf('\\');
                     if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
-                    if (c07d4c68773b2c14562f3e72021194128.Checked)
+                    if (relayRadio.Checked)
                     {
                         // This scans the whole subtree, which can be slow on large folders; a
                         // folder is shown only if something below it qualifies, so empty or
@@ -129,7 +123,7 @@ namespace MBOXConverterWizard
                             bool isFileExist = false;
                             for (int j = 0; j < subFiles.Length; j++)
                             {
-                                if (c513d739a3c3a02d77c26520a3f82abfe == true) break;
+                                if (isScanStopped == true) break;
                                 string subChild = subFiles[j];
                                 if (subChild.ToLower().EndsWith(Name.cs_pab) || subChild.ToLower().EndsWith(Name.cs_nsf))
                                 {
@@ -140,11 +134,11 @@ namespace MBOXConverterWizard
                             // check for files first
                             if (isFileExist == true)
                             {
-                                c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, strName, 21, 21);
+                                folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
                                 // The node added by the Add1 call is read back from this field, so
                                 // the Invoke must finish before it is read; Invoke is synchronous,
                                 // which keeps this order.
-                                TreeNode tn = c92542ed4d2f26f24d736f54392ba4521;
+                                TreeNode tn = lastAddedNode;
                                 FillTreeNode(childrenStr, tn);
                             }
                         }
@@ -155,7 +149,7 @@ namespace MBOXConverterWizard
                         // recursed into.
                         if (childrenStr.ToLower().EndsWith(Name.tb_outlookfolder))
                         {
-                            c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, strName, 21, 21);
+                            folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
                         }
                         else
                         {
@@ -169,7 +163,7 @@ namespace MBOXConverterWizard
                                 #region - check to see if folder containers atleast one file -
                                 for (int j = 0; j < subFiles.Length; j++)
                                 {
-                                    if (c513d739a3c3a02d77c26520a3f82abfe == true) break;
+                                    if (isScanStopped == true) break;
                                     string subChild = subFiles[j];
                                     if (subChild.ToLower().EndsWith(Name.cs_mbox) || subChild.ToLower().EndsWith(Name.cs_wab) || subChild.ToLower().EndsWith(Name.cs_mbx) || subChild.ToLower().StartsWith(Name.cs_mbox))
                                     {
@@ -203,7 +197,7 @@ namespace MBOXConverterWizard
                                     if (strName != Name.cs_InboxFolder && strName != Name.cs_OutboxFrom7 && strName != Name.cs_SentItemsFolder)
                                     {
                                         // if it is outlook "Inbox" then don't show it as separate node
-                                        c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, strName, 21, 21);
+                                        folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
                                     }
                                     else
                                     {
@@ -220,8 +214,8 @@ namespace MBOXConverterWizard
                                         // the same base name end up in one node.
                                         if (!root.Nodes.ContainsKey(strName))
                                         {
-                                            c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, strName, 21, 21);
-                                            tn = c92542ed4d2f26f24d736f54392ba4521;
+                                            folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
+                                            tn = lastAddedNode;
                                         }
                                         else tn = root.Nodes[strName];
 
@@ -293,8 +287,8 @@ namespace MBOXConverterWizard
                     // child instead of adding a duplicate.
                     if (!root.Nodes.ContainsKey(s))
                     {
-                        c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, s, imageIndex, imageIndex);
-                        child = c92542ed4d2f26f24d736f54392ba4521;
+                        folderTree.Invoke(new Add(Add1), root, s, imageIndex, imageIndex);
+                        child = lastAddedNode;
                     }
                     else
                         child = root.Nodes[s];
@@ -351,17 +345,17 @@ namespace MBOXConverterWizard
                 // When no files were picked through the open dialog, the whole folder from the
                 // path box is scanned; otherwise only the picked files are listed under their
                 // common folder.
-                if (!c04a7c6c18279818d075bba54ff26415d)
+                if (!hasPendingChanges)
                 {
-                    c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), null, strSourceDirectory, 0, 0);
-                    root = c92542ed4d2f26f24d736f54392ba4521;
-                    FillTreeNode(cae1fbbe55b14322af430f3e036fa4e95.Text, root);
+                    folderTree.Invoke(new Add(Add1), null, strSourceDirectory, 0, 0);
+                    root = lastAddedNode;
+                    FillTreeNode(sourcePathTextBox.Text, root);
                     ShowTree();
                 }
                 else
                 {
                     string fileNames = string.Empty;
-                    string[] filenames = cab50bca02870d2c3d2433c1475beaba8.FileNames;
+                    string[] filenames = sourceFileDialog.FileNames;
                     int len = filenames.Length;
                     if (filenames.Length > 0)
                     {
@@ -371,8 +365,8 @@ namespace MBOXConverterWizard
                         if (pos != -1)
                         {
                             strSourceDirectory = filenames[0].ToString().Substring(0, pos);
-                            c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), null, strSourceDirectory, 0, 0);
-                            root = c92542ed4d2f26f24d736f54392ba4521;
+                            folderTree.Invoke(new Add(Add1), null, strSourceDirectory, 0, 0);
+                            root = lastAddedNode;
 
                             for (int i = 0; i < len; i++)
                             {
@@ -393,13 +387,13 @@ namespace MBOXConverterWizard
                                     if (exttn == Name.cs_dB) name = name.Replace(Name.cs_dB, "");
                                 }
 
-                                c7ebaea06114992ed7eaa0c8abb7fc2fd.Invoke(new Add(Add1), root, name, 22, 22);
+                                folderTree.Invoke(new Add(Add1), root, name, 22, 22);
                             }
                         }
                         // The first picked file is made the dialog's current file and the
                         // remembered selection, so later steps start from it.
-                        cab50bca02870d2c3d2433c1475beaba8.FileName = filenames[0];
-                        cb73f45d251956265c1ad57cf188d0f78 = cab50bca02870d2c3d2433c1475beaba8.FileName;
+                        sourceFileDialog.FileName = filenames[0];
+                        strSelectedPath = sourceFileDialog.FileName;
                         ShowTree();
                     } // if files found
                 }
@@ -416,28 +410,28 @@ namespace MBOXConverterWizard
             {
                 // This may be called from the background worker, so when called off the UI thread
                 // it re-invokes itself on the UI thread before touching any control.
-                if (!c7ebaea06114992ed7eaa0c8abb7fc2fd.InvokeRequired)
+                if (!folderTree.InvokeRequired)
                 {
-                    cfe89880222a2529463e7450eec46db4d.Visible = false;
+                    detailsNextButton.Visible = false;
                     // The stop flag is cleared here so the next fill is not cut short by an
                     // earlier answer.
-                    c513d739a3c3a02d77c26520a3f82abfe = false;
-                    cc6c4b328bdd101c21886add093ca6f23.Visible = false;
-                    c7ebaea06114992ed7eaa0c8abb7fc2fd.Sort();
+                    isScanStopped = false;
+                    detailsGroupBox.Visible = false;
+                    folderTree.Sort();
                     // With at least one node the first root becomes the selection; with an empty
                     // tree the source folder is remembered instead so a path is still available.
-                    if (c7ebaea06114992ed7eaa0c8abb7fc2fd.Nodes.Count > 0)
+                    if (folderTree.Nodes.Count > 0)
                     {
-                        cb73f45d251956265c1ad57cf188d0f78 = c7ebaea06114992ed7eaa0c8abb7fc2fd.Nodes[0].FullPath;
-                        c7ebaea06114992ed7eaa0c8abb7fc2fd.ExpandAll();
-                        c7ebaea06114992ed7eaa0c8abb7fc2fd.SelectedNode = c7ebaea06114992ed7eaa0c8abb7fc2fd.Nodes[0];
-                        c7ebaea06114992ed7eaa0c8abb7fc2fd.Focus();
+                        strSelectedPath = folderTree.Nodes[0].FullPath;
+                        folderTree.ExpandAll();
+                        folderTree.SelectedNode = folderTree.Nodes[0];
+                        folderTree.Focus();
                     }
                     else
                     {
-                        cb73f45d251956265c1ad57cf188d0f78 = strSourceDirectory;
-                        c7ebaea06114992ed7eaa0c8abb7fc2fd.ExpandAll();
-                        c7ebaea06114992ed7eaa0c8abb7fc2fd.Focus();
+                        strSelectedPath = strSourceDirectory;
+                        folderTree.ExpandAll();
+                        folderTree.Focus();
                     }
                 }
                 else
@@ -452,7 +446,7 @@ namespace MBOXConverterWizard
         /// Runs on the worker thread; errors are swallowed so a failed fill never reaches the
         /// worker's completed handler as an error.
         /// </summary>
-        private void bgWorkerFillTree_DoWork(object sender, DoWorkEventArgs e)
+        private void ScanFolders(object sender, DoWorkEventArgs e)
         {
             try
             {
@@ -461,27 +455,27 @@ namespace MBOXConverterWizard
             catch { }
         }
 
-        private void btnOpen_Click(object sender, EventArgs e)
+        private void OnConvertClicked(object sender, EventArgs e)
         {
             try
             {
-                c563472a09c2cea6be47f3325152e54ef.Clear();
+                folders.Clear();
                 DialogResult dr;
 
-                if (cae92cd40f02c42ea7e3cbca5235fbd73.Checked == true)
+                if (profileCheckBox.Checked == true)
                 {
-                    cab50bca02870d2c3d2433c1475beaba8.Filter = Name.cs_BinaryFilter;
+                    sourceFileDialog.Filter = Name.cs_BinaryFilter;
                 }
-                else cab50bca02870d2c3d2433c1475beaba8.Filter = Name.cs_AscfilesFilter;
+                else sourceFileDialog.Filter = Name.cs_AscfilesFilter;
 
-                dr = cab50bca02870d2c3d2433c1475beaba8.ShowDialog();
+                dr = sourceFileDialog.ShowDialog();
 
                 if (dr != DialogResult.Cancel)
                 {
                     // Marks that files were picked through the dialog, which makes the fill list
                     // those files rather than scan the folder.
-                    c04a7c6c18279818d075bba54ff26415d = true;
-                    string[] filenames = cab50bca02870d2c3d2433c1475beaba8.FileNames;
+                    hasPendingChanges = true;
+                    string[] filenames = sourceFileDialog.FileNames;
                     int len = filenames.Length;
                     if (len > 0)
                     {
@@ -490,7 +484,7 @@ namespace MBOXConverterWizard
                         if (pos != -1)
                         {
                             string strDir = filenames[0].Substring(0, pos);
-                            cae1fbbe55b14322af430f3e036fa4e95.Text = strDir;
+                            sourcePathTextBox.Text = strDir;
 
                         }
                     }
@@ -498,47 +492,47 @@ namespace MBOXConverterWizard
             }
             catch 
             {
-                cc6c4b328bdd101c21886add093ca6f23.Visible = false;
+                detailsGroupBox.Visible = false;
             }
             
         }
 
-        private void ShowWarningMessage(object sender, EventArgs e)
+        private void OnDetailsNextClicked(object sender, EventArgs e)
         {
             String message = Name.cs_checkoption1;
 
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
 
             DialogResult result;
-            result = System.Windows.Forms.MessageBox.Show(message, c6b5780eb452f7c54997065c97d769388, buttons,
+            result = System.Windows.Forms.MessageBox.Show(message, messageTitle, buttons,
                 MessageBoxIcon.Question);
             // Yes sets the flag that makes the tree-filling loops stop; No clears it and the fill
             // goes on.
             if (result == DialogResult.Yes)
-                c513d739a3c3a02d77c26520a3f82abfe = true;
+                isScanStopped = true;
             else
-                c513d739a3c3a02d77c26520a3f82abfe = false;
+                isScanStopped = false;
         }
-        private void cmbSaveAs_SelectedIndexChanged(object sender, EventArgs e)
+        private void OnItemComboChanged(object sender, EventArgs e)
         {
-            c2918bf0b17f7dcbc7ff1bd5d698de8c7 = cd1e9abbfd80a72dfab5bbf30e5f89b80.SelectedIndex;
+            saveAsIndex = itemCombo.SelectedIndex;
         }
 
         private void cmbImportType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            cfe4da0d86a465a98367977384fc01871.Enabled = true;
-            c939da3b607ee3ec6709cee8c46a65deb.Enabled = true;
-            cd1e9abbfd80a72dfab5bbf30e5f89b80.Visible = false;
-            cdb2c8f9995e562a0b415ec26f8a189f5.Text = "";
+            sourceCombo.Enabled = true;
+            folderCombo.Enabled = true;
+            itemCombo.Visible = false;
+            DestinationTextBox.Text = "";
             // Index 0 proposes a single destination file; every other index proposes a dated
             // output folder on the desktop.
-            c1337c47ca37ff023861a130677aecb68 = cfe4da0d86a465a98367977384fc01871.SelectedIndex;
-            switch (c1337c47ca37ff023861a130677aecb68)
+            index1 = sourceCombo.SelectedIndex;
+            switch (index1)
             {
-                case 0: c939da3b607ee3ec6709cee8c46a65deb.Enabled = false;
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                    cfef3f9561911a111007f0e8d5a660eb9.InitialDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
-                    c7a65b780cc58414ba2ca9caa21fe042a = Name.cs_pst;
+                case 0: folderCombo.Enabled = false;
+                    DestinationTextBox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                    saveFileDialog.InitialDirectory = DestinationTextBox.Text;
+                    strOutputExtension = Name.cs_pst;
                     DateTime dtTime = DateTime.Now;
                     string strTime = dtTime.ToString("dd-mm-yyyy");
                     // With exactly one source the output is named after it: "Inbox.mbx" loses its
@@ -555,15 +549,15 @@ namespace MBOXConverterWizard
                             // make Substring throw.
                             strOutPstFile = strOutPstFile.Substring(0, strOutPstFile.Length - 4);
                             strOutPstFile = strTime + "_outport_" + strOutPstFile;
-                            cfef3f9561911a111007f0e8d5a660eb9.FileName = strOutPstFile;
-                            cdb2c8f9995e562a0b415ec26f8a189f5.Text = cdb2c8f9995e562a0b415ec26f8a189f5.Text + Name.cs_slash + strOutPstFile + Name.cs_extnOFPST;
+                            saveFileDialog.FileName = strOutPstFile;
+                            DestinationTextBox.Text = DestinationTextBox.Text + Name.cs_slash + strOutPstFile + Name.cs_extnOFPST;
                         }
                     }
                     else
                     {
                         string strOutPstFile = "_outport" + strTime;
-                        cfef3f9561911a111007f0e8d5a660eb9.FileName = strOutPstFile;
-                        cdb2c8f9995e562a0b415ec26f8a189f5.Text = cfef3f9561911a111007f0e8d5a660eb9.InitialDirectory + Name.cs_slash + strOutPstFile + Name.cs_extnOFPST;
+                        saveFileDialog.FileName = strOutPstFile;
+                        DestinationTextBox.Text = saveFileDialog.InitialDirectory + Name.cs_slash + strOutPstFile + Name.cs_extnOFPST;
                     }
 
                     break;
@@ -571,17 +565,17 @@ namespace MBOXConverterWizard
                 default:
                     // Index 5 disables the same control that index 0 disables; all other folder
                     // targets enable it.
-                    if (c1337c47ca37ff023861a130677aecb68 == 5)
-                        c939da3b607ee3ec6709cee8c46a65deb.Enabled = false;
-                    else c939da3b607ee3ec6709cee8c46a65deb.Enabled = true;
+                    if (index1 == 5)
+                        folderCombo.Enabled = false;
+                    else folderCombo.Enabled = true;
                     string strDestDir = string.Empty;
                     DateTime dtCurrentTime = DateTime.Now;
                     string strLocalTime = dtCurrentTime.ToString("dd-mm-yyyy");
 
                     strDestDir = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                     strDestDir = strDestDir + Name.cs_output_folder + strLocalTime;
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Text = strDestDir;
-                    c7a65b780cc58414ba2ca9caa21fe042a = Name.cs_nsf;
+                    DestinationTextBox.Text = strDestDir;
+                    strOutputExtension = Name.cs_nsf;
                     break;
             }
         }

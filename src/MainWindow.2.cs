@@ -12,229 +12,229 @@ namespace MBOXConverterWizard
         /// shown, then shows only what the new index needs; a branch that shows a control relies on
         /// this reset to hide it again on the next change.
         /// </summary>
-        private void FormatComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        private void OnSourceComboChanged(object sender, EventArgs e)
         {
-            c55f6795b184b17de79477e331799ef4b.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5124);
-            cceb50d5d7075bb055dd252735b9537ee.Visible = false;
-            caed776b94c375c76c46bcbab10814911.Visible = false;
-            c2b0501717b9aad582b7e239b94d99f53.Visible = false;
-            cc70fc72f152deb5af221e5aac5426452.Visible = false;
-            cdb2c8f9995e562a0b415ec26f8a189f5.Text = "";
-            c734b809c883dac82f81621a1a535d53a.Enabled = true;
-            cd63b9d2e67880dfba33a42f2381332bd.Visible = false;
-            cf4444d22010ba34bfe27c221426820d0.Visible = false;
+            connectButton.Text = StringTable.GetString(5124);
+            domainLabel.Visible = false;
+            domainTextBox.Visible = false;
+            journalLabel.Visible = false;
+            ImpersonateCheckBox.Visible = false;
+            DestinationTextBox.Text = "";
+            browseOutputButton.Enabled = true;
+            FlattenFoldersCheckBox.Visible = false;
+            advancedCheckBox.Visible = false;
             // The tab page is removed here on every change, so a branch that wants it back has to
             // add it again; Remove does nothing when the page is already gone.
-            c42b46dcc48d624a9b89343fe4b830324.TabPages.Remove(c8ddf167ba676a440edae8f9bd0c57b2e);
+            mainTabs.TabPages.Remove(selectionTabPage);
             // The selected index is stored in the field before any branching, so code elsewhere
             // that reads the field sees the new format even when a branch returns early.
-            c1337c47ca37ff023861a130677aecb68 = cfe4da0d86a465a98367977384fc01871.SelectedIndex;
+            index1 = sourceCombo.SelectedIndex;
             string text;
-            if (c1337c47ca37ff023861a130677aecb68 != 0)
+            if (index1 != 0)
             {
-                c0fb1644f7d2dc15feffec780817bcf35.Visible = false;
-                caba8b595d8d89507783fae1a15352370.Visible = false;
-                c0fb1644f7d2dc15feffec780817bcf35.Enabled = false;
-                caba8b595d8d89507783fae1a15352370.Enabled = false;
+                LocalizeFolderNamesCheckBox.Visible = false;
+                encodingCombo.Visible = false;
+                LocalizeFolderNamesCheckBox.Enabled = false;
+                encodingCombo.Enabled = false;
                 // Indexes 19 to 25 form one group that shows the text entry fields instead of the
                 // output path box, and the group always returns early, so none of the path or
                 // option code below runs for them.
-                if (c1337c47ca37ff023861a130677aecb68 == 19 || c1337c47ca37ff023861a130677aecb68 == 20 || c1337c47ca37ff023861a130677aecb68 == 21 || c1337c47ca37ff023861a130677aecb68 == 22 || c1337c47ca37ff023861a130677aecb68 == 23 || c1337c47ca37ff023861a130677aecb68 == 24 || c1337c47ca37ff023861a130677aecb68 == 25)
+                if (index1 == 19 || index1 == 20 || index1 == 21 || index1 == 22 || index1 == 23 || index1 == 24 || index1 == 25)
                 {
-                    if (c1337c47ca37ff023861a130677aecb68 == 19)
+                    if (index1 == 19)
                     {
-                        c8ddf167ba676a440edae8f9bd0c57b2e.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16860);
-                        c16ebb1365b9a28c6d5fb39a3f84bb088.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16891);
-                        cfca03cf5c346c6dd31dae1754df3ddb9.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16940);
-                        cd63b9d2e67880dfba33a42f2381332bd.Visible = true;
-                        c0fb1644f7d2dc15feffec780817bcf35.Visible = true;
-                        caba8b595d8d89507783fae1a15352370.Visible = true;
-                        c0fb1644f7d2dc15feffec780817bcf35.Enabled = true;
+                        selectionTabPage.Text = StringTable.GetString(16860);
+                        rowsGroupBox.Text = StringTable.GetString(16891);
+                        passwordLabel.Text = StringTable.GetString(16940);
+                        FlattenFoldersCheckBox.Visible = true;
+                        LocalizeFolderNamesCheckBox.Visible = true;
+                        encodingCombo.Visible = true;
+                        LocalizeFolderNamesCheckBox.Enabled = true;
                         // The dependent control is enabled only while its checkbox is checked,
                         // which keeps it consistent with a box that the user may have left checked
                         // under an earlier format.
-                        if (c0fb1644f7d2dc15feffec780817bcf35.Checked)
+                        if (LocalizeFolderNamesCheckBox.Checked)
                         {
-                            caba8b595d8d89507783fae1a15352370.Enabled = true;
+                            encodingCombo.Enabled = true;
                         }
                         else
                         {
-                            caba8b595d8d89507783fae1a15352370.Enabled = false;
+                            encodingCombo.Enabled = false;
                         }
-                        cc70fc72f152deb5af221e5aac5426452.Visible = true;
-                        c2b0501717b9aad582b7e239b94d99f53.Visible = true;
-                        c2b0501717b9aad582b7e239b94d99f53.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16985);
+                        ImpersonateCheckBox.Visible = true;
+                        journalLabel.Visible = true;
+                        journalLabel.Text = StringTable.GetString(16985);
                         // The caption of the top button changes only when this checkbox is already
                         // checked; otherwise the reset value from the start of the handler stays.
-                        if (cc70fc72f152deb5af221e5aac5426452.Checked)
+                        if (ImpersonateCheckBox.Checked)
                         {
-                            c55f6795b184b17de79477e331799ef4b.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5185);
+                            connectButton.Text = StringTable.GetString(5185);
                         }
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 20)
+                    else if (index1 == 20)
                     {
-                        cfca03cf5c346c6dd31dae1754df3ddb9.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(11426);
+                        passwordLabel.Text = StringTable.GetString(11426);
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 21)
+                    else if (index1 == 21)
                     {
-                        c8ddf167ba676a440edae8f9bd0c57b2e.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16860);
-                        c16ebb1365b9a28c6d5fb39a3f84bb088.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16891);
-                        cfca03cf5c346c6dd31dae1754df3ddb9.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17119);
-                        cd63b9d2e67880dfba33a42f2381332bd.Visible = true;
-                        c0fb1644f7d2dc15feffec780817bcf35.Visible = true;
-                        caba8b595d8d89507783fae1a15352370.Visible = true;
-                        c0fb1644f7d2dc15feffec780817bcf35.Enabled = true;
-                        if (c0fb1644f7d2dc15feffec780817bcf35.Checked)
+                        selectionTabPage.Text = StringTable.GetString(16860);
+                        rowsGroupBox.Text = StringTable.GetString(16891);
+                        passwordLabel.Text = StringTable.GetString(17119);
+                        FlattenFoldersCheckBox.Visible = true;
+                        LocalizeFolderNamesCheckBox.Visible = true;
+                        encodingCombo.Visible = true;
+                        LocalizeFolderNamesCheckBox.Enabled = true;
+                        if (LocalizeFolderNamesCheckBox.Checked)
                         {
-                            caba8b595d8d89507783fae1a15352370.Enabled = true;
+                            encodingCombo.Enabled = true;
                         }
                         else
                         {
-                            caba8b595d8d89507783fae1a15352370.Enabled = false;
+                            encodingCombo.Enabled = false;
                         }
-                        cc70fc72f152deb5af221e5aac5426452.Visible = true;
-                        c2b0501717b9aad582b7e239b94d99f53.Visible = true;
-                        c2b0501717b9aad582b7e239b94d99f53.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(9485);
-                        if (cc70fc72f152deb5af221e5aac5426452.Checked)
+                        ImpersonateCheckBox.Visible = true;
+                        journalLabel.Visible = true;
+                        journalLabel.Text = StringTable.GetString(9485);
+                        if (ImpersonateCheckBox.Checked)
                         {
-                            c55f6795b184b17de79477e331799ef4b.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5185);
+                            connectButton.Text = StringTable.GetString(5185);
                         }
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 22)
+                    else if (index1 == 22)
                     {
-                        cfca03cf5c346c6dd31dae1754df3ddb9.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17156);
+                        passwordLabel.Text = StringTable.GetString(17156);
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 23)
+                    else if (index1 == 23)
                     {
-                        cfca03cf5c346c6dd31dae1754df3ddb9.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17205);
+                        passwordLabel.Text = StringTable.GetString(17205);
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 24)
+                    else if (index1 == 24)
                     {
-                        cfca03cf5c346c6dd31dae1754df3ddb9.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17258);
+                        passwordLabel.Text = StringTable.GetString(17258);
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 25)
+                    else if (index1 == 25)
                     {
-                        cfca03cf5c346c6dd31dae1754df3ddb9.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17303);
+                        passwordLabel.Text = StringTable.GetString(17303);
                     }
-                    c7a65b780cc58414ba2ca9caa21fe042a = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5431);
-                    c939da3b607ee3ec6709cee8c46a65deb.Enabled = false;
-                    c939da3b607ee3ec6709cee8c46a65deb.Visible = false;
-                    c759e6899cc48fc71c261effb7c44751b.Visible = false;
+                    strOutputExtension = StringTable.GetString(5431);
+                    folderCombo.Enabled = false;
+                    folderCombo.Visible = false;
+                    folderLabel.Visible = false;
                     // For 19, 20 and 21 this control stays hidden, and for 22 to 25 it is shown.
-                    if (c1337c47ca37ff023861a130677aecb68 == 19 || c1337c47ca37ff023861a130677aecb68 == 20 || c1337c47ca37ff023861a130677aecb68 == 21)
+                    if (index1 == 19 || index1 == 20 || index1 == 21)
                     {
-                        cf4444d22010ba34bfe27c221426820d0.Visible = false;
+                        advancedCheckBox.Visible = false;
                     }
                     else
                     {
-                        cf4444d22010ba34bfe27c221426820d0.Visible = true;
+                        advancedCheckBox.Visible = true;
                     }
-                    cd62ccb099faa85a233a1dfb0d96802a1.Visible = false;
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Visible = false;
-                    c734b809c883dac82f81621a1a535d53a.Visible = false;
-                    cfca03cf5c346c6dd31dae1754df3ddb9.Visible = true;
-                    cfaeea33b946ca9ba82880c8be2eeb378.Visible = true;
-                    c6476c0554a7ded0ad2d358281fdf2569.Visible = true;
-                    c9cfdc2d5fa2213f1c6b88addd4acc5f8.Visible = true;
+                    outputLabel.Visible = false;
+                    DestinationTextBox.Visible = false;
+                    browseOutputButton.Visible = false;
+                    passwordLabel.Visible = true;
+                    passwordTextBox.Visible = true;
+                    confirmLabel.Visible = true;
+                    confirmTextBox.Visible = true;
                     // The timestamp is written into the path box even though that box is hidden in
                     // this group, so the box never keeps the value left by an earlier format.
                     DateTime now = DateTime.Now;
-                    text = now.ToString(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5398));
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Text = text;
-                    if (c1337c47ca37ff023861a130677aecb68 == 19)
+                    text = now.ToString(StringTable.GetString(5398));
+                    DestinationTextBox.Text = text;
+                    if (index1 == 19)
                     {
-                        cc70fc72f152deb5af221e5aac5426452.Enabled = true;
+                        ImpersonateCheckBox.Enabled = true;
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 21)
+                    else if (index1 == 21)
                     {
-                        cceb50d5d7075bb055dd252735b9537ee.Visible = true;
-                        cceb50d5d7075bb055dd252735b9537ee.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17346);
-                        caed776b94c375c76c46bcbab10814911.Visible = true;
-                        ccbe909870c31301700adddae08b7cb7c.Visible = false;
-                        c4466019abfa392170ad2a3877d970723.Visible = false;
-                        cc70fc72f152deb5af221e5aac5426452.Enabled = true;
+                        domainLabel.Visible = true;
+                        domainLabel.Text = StringTable.GetString(17346);
+                        domainTextBox.Visible = true;
+                        filterLabel.Visible = false;
+                        filterTextBox.Visible = false;
+                        ImpersonateCheckBox.Enabled = true;
                     }
-                    else if (c1337c47ca37ff023861a130677aecb68 == 25)
+                    else if (index1 == 25)
                     {
-                        cceb50d5d7075bb055dd252735b9537ee.Visible = true;
-                        cceb50d5d7075bb055dd252735b9537ee.Text = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17373);
-                        ccbe909870c31301700adddae08b7cb7c.Visible = true;
-                        caed776b94c375c76c46bcbab10814911.Visible = true;
-                        c4466019abfa392170ad2a3877d970723.Visible = true;
+                        domainLabel.Visible = true;
+                        domainLabel.Text = StringTable.GetString(17373);
+                        filterLabel.Visible = true;
+                        domainTextBox.Visible = true;
+                        filterTextBox.Visible = true;
                     }
                     else
                     {
-                        cceb50d5d7075bb055dd252735b9537ee.Visible = false;
-                        ccbe909870c31301700adddae08b7cb7c.Visible = false;
-                        caed776b94c375c76c46bcbab10814911.Visible = false;
-                        c4466019abfa392170ad2a3877d970723.Visible = false;
+                        domainLabel.Visible = false;
+                        filterLabel.Visible = false;
+                        domainTextBox.Visible = false;
+                        filterTextBox.Visible = false;
                     }
                     return;
                 }
                 // Index 14 is handled here and returns, so the later test for 14 in the option
                 // list check is never true.
-                if (c1337c47ca37ff023861a130677aecb68 == 14)
+                if (index1 == 14)
                 {
-                    cd62ccb099faa85a233a1dfb0d96802a1.Visible = true;
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Visible = true;
-                    c734b809c883dac82f81621a1a535d53a.Visible = true;
-                    cfca03cf5c346c6dd31dae1754df3ddb9.Visible = false;
-                    cfaeea33b946ca9ba82880c8be2eeb378.Visible = false;
-                    c6476c0554a7ded0ad2d358281fdf2569.Visible = false;
-                    c9cfdc2d5fa2213f1c6b88addd4acc5f8.Visible = false;
-                    cceb50d5d7075bb055dd252735b9537ee.Visible = false;
-                    ccbe909870c31301700adddae08b7cb7c.Visible = false;
-                    caed776b94c375c76c46bcbab10814911.Visible = false;
-                    c4466019abfa392170ad2a3877d970723.Visible = false;
-                    c939da3b607ee3ec6709cee8c46a65deb.Enabled = false;
-                    c939da3b607ee3ec6709cee8c46a65deb.Visible = false;
-                    c759e6899cc48fc71c261effb7c44751b.Visible = false;
+                    outputLabel.Visible = true;
+                    DestinationTextBox.Visible = true;
+                    browseOutputButton.Visible = true;
+                    passwordLabel.Visible = false;
+                    passwordTextBox.Visible = false;
+                    confirmLabel.Visible = false;
+                    confirmTextBox.Visible = false;
+                    domainLabel.Visible = false;
+                    filterLabel.Visible = false;
+                    domainTextBox.Visible = false;
+                    filterTextBox.Visible = false;
+                    folderCombo.Enabled = false;
+                    folderCombo.Visible = false;
+                    folderLabel.Visible = false;
                     // The file dialog starts in the Desktop folder and the path box shows Desktop
                     // plus the generated name, so the two agree until the user browses.
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                    cfef3f9561911a111007f0e8d5a660eb9.InitialDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
-                    c7a65b780cc58414ba2ca9caa21fe042a = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5557);
+                    DestinationTextBox.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                    saveFileDialog.InitialDirectory = DestinationTextBox.Text;
+                    strOutputExtension = StringTable.GetString(5557);
                     DateTime now2 = DateTime.Now;
                     // The suggested name is a fixed prefix followed by the current time, so two
                     // runs a moment apart give different names.
-                    text = now2.ToString(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5496));
-                    string text2 = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16837) + text;
-                    cfef3f9561911a111007f0e8d5a660eb9.FileName = text2;
-                    cfef3f9561911a111007f0e8d5a660eb9.Filter = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17404);
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Text = cdb2c8f9995e562a0b415ec26f8a189f5.Text + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5469) + text2 + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17435);
+                    text = now2.ToString(StringTable.GetString(5496));
+                    string text2 = StringTable.GetString(16837) + text;
+                    saveFileDialog.FileName = text2;
+                    saveFileDialog.Filter = StringTable.GetString(17404);
+                    DestinationTextBox.Text = DestinationTextBox.Text + StringTable.GetString(5469) + text2 + StringTable.GetString(17435);
                     return;
                 }
                 // The option list is enabled here but may be disabled again below for index 17 or
                 // for the formats listed in the else branch.
-                c939da3b607ee3ec6709cee8c46a65deb.Enabled = true;
-                cd62ccb099faa85a233a1dfb0d96802a1.Visible = true;
-                cdb2c8f9995e562a0b415ec26f8a189f5.Visible = true;
-                c734b809c883dac82f81621a1a535d53a.Visible = true;
-                cfca03cf5c346c6dd31dae1754df3ddb9.Visible = false;
-                cfaeea33b946ca9ba82880c8be2eeb378.Visible = false;
-                c6476c0554a7ded0ad2d358281fdf2569.Visible = false;
-                c9cfdc2d5fa2213f1c6b88addd4acc5f8.Visible = false;
-                cceb50d5d7075bb055dd252735b9537ee.Visible = false;
-                ccbe909870c31301700adddae08b7cb7c.Visible = false;
-                caed776b94c375c76c46bcbab10814911.Visible = false;
-                c4466019abfa392170ad2a3877d970723.Visible = false;
+                folderCombo.Enabled = true;
+                outputLabel.Visible = true;
+                DestinationTextBox.Visible = true;
+                browseOutputButton.Visible = true;
+                passwordLabel.Visible = false;
+                passwordTextBox.Visible = false;
+                confirmLabel.Visible = false;
+                confirmTextBox.Visible = false;
+                domainLabel.Visible = false;
+                filterLabel.Visible = false;
+                domainTextBox.Visible = false;
+                filterTextBox.Visible = false;
                 // The desktop mail client target does not ask for an output path; instead it looks
                 // for a profile folder under the roaming application data folder.
-                if (c1337c47ca37ff023861a130677aecb68 == 17)
+                if (index1 == 17)
                 {
                     // The flag is cleared first so that it stays false on every path that fails to
                     // find a profile, including the early return.
-                    c61839cabc72adac900cd0ea484433b7d = false;
-                    c939da3b607ee3ec6709cee8c46a65deb.Enabled = false;
+                    isProfileFound = false;
+                    folderCombo.Enabled = false;
                     string text3 = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                    text3 += A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17444);
+                    text3 += StringTable.GetString(17444);
                     // When the base folder is missing, a warning is shown and the handler returns,
                     // leaving the path box empty from the reset at the top.
                     if (!Directory.Exists(text3))
                     {
-                        string text4 = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17487);
+                        string text4 = StringTable.GetString(17487);
                         System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text4, c6b5780eb452f7c54997065c97d769388, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text4, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         return;
                     }
                     string text5 = string.Empty;
@@ -244,27 +244,27 @@ namespace MBOXConverterWizard
                     try
                     {
                         string text6 = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                        text6 += A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17627);
+                        text6 += StringTable.GetString(17627);
                         using (StreamReader streamReader = new StreamReader(text6))
                         {
                             string empty = string.Empty;
                             empty = streamReader.ReadLine();
                             text5 = streamReader.ReadLine();
-                            text5 = text5.Replace(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17678), "");
+                            text5 = text5.Replace(StringTable.GetString(17678), "");
                         }
                     }
                     catch
                     {
                         text5 = string.Empty;
                     }
-                    c7a65b780cc58414ba2ca9caa21fe042a = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5431);
+                    strOutputExtension = StringTable.GetString(5431);
                     string text7 = string.Empty;
                     // The named profile folder is used only when the name is not empty and the
                     // folder exists; otherwise the first subfolder whose name ends with the
                     // expected suffix is taken.
-                    if (Directory.Exists(text3 + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5469) + text5) && text5.Length > 0)
+                    if (Directory.Exists(text3 + StringTable.GetString(5469) + text5) && text5.Length > 0)
                     {
-                        text7 = text3 + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5469) + text5;
+                        text7 = text3 + StringTable.GetString(5469) + text5;
                     }
                     else
                     {
@@ -274,7 +274,7 @@ namespace MBOXConverterWizard
                         // chosen one may differ between machines.
                         foreach (DirectoryInfo d in di)
                         {
-                            if (d.Name.EndsWith(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17713)))
+                            if (d.Name.EndsWith(StringTable.GetString(17713)))
                             {
                                 text7 = d.FullName;
                                 break;
@@ -285,68 +285,68 @@ namespace MBOXConverterWizard
                     // path box stays empty.
                     if (text7.Length > 0)
                     {
-                        c61839cabc72adac900cd0ea484433b7d = true;
+                        isProfileFound = true;
                         // The fixed subpath is appended only after a profile was found, and the
                         // same value goes to both the field and the path box.
-                        text7 += A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17730);
-                        ca3faba432ed07dde62f9d0651fabedc0 = text7;
-                        cdb2c8f9995e562a0b415ec26f8a189f5.Text = ca3faba432ed07dde62f9d0651fabedc0;
+                        text7 += StringTable.GetString(17730);
+                        tempPath = text7;
+                        DestinationTextBox.Text = tempPath;
                     }
                     else
                     {
-                        string text4 = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17769);
+                        string text4 = StringTable.GetString(17769);
                         System.Windows.Forms.MessageBoxButtons buttons2 = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult2 = System.Windows.Forms.MessageBox.Show(text4, c6b5780eb452f7c54997065c97d769388, buttons2, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.DialogResult dialogResult2 = System.Windows.Forms.MessageBox.Show(text4, messageTitle, buttons2, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     }
                 }
                 else
                 {
                     // These formats, or the checked box, hide and disable the option list; every
                     // other format shows it.
-                    if (c1337c47ca37ff023861a130677aecb68 == 5 || c1337c47ca37ff023861a130677aecb68 == 12 || c1337c47ca37ff023861a130677aecb68 == 14 || c1337c47ca37ff023861a130677aecb68 == 15 || c1337c47ca37ff023861a130677aecb68 == 18 || c07d4c68773b2c14562f3e72021194128.Checked)
+                    if (index1 == 5 || index1 == 12 || index1 == 14 || index1 == 15 || index1 == 18 || relayRadio.Checked)
                     {
-                        c939da3b607ee3ec6709cee8c46a65deb.Enabled = false;
-                        c939da3b607ee3ec6709cee8c46a65deb.Visible = false;
-                        c759e6899cc48fc71c261effb7c44751b.Visible = false;
+                        folderCombo.Enabled = false;
+                        folderCombo.Visible = false;
+                        folderLabel.Visible = false;
                     }
                     else
                     {
-                        c939da3b607ee3ec6709cee8c46a65deb.Enabled = true;
-                        c939da3b607ee3ec6709cee8c46a65deb.Visible = true;
-                        c759e6899cc48fc71c261effb7c44751b.Visible = true;
+                        folderCombo.Enabled = true;
+                        folderCombo.Visible = true;
+                        folderLabel.Visible = true;
                     }
                     DateTime now3 = DateTime.Now;
-                    text = now3.ToString(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5398));
+                    text = now3.ToString(StringTable.GetString(5398));
                     // The default output for these formats is a folder on the Desktop whose name
                     // ends with the current time.
                     string text8 = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                    text8 = text8 + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(17937) + text;
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Text = text8;
-                    c7a65b780cc58414ba2ca9caa21fe042a = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5431);
+                    text8 = text8 + StringTable.GetString(17937) + text;
+                    DestinationTextBox.Text = text8;
+                    strOutputExtension = StringTable.GetString(5431);
                 }
             }
             else
             {
-                cd62ccb099faa85a233a1dfb0d96802a1.Visible = true;
-                cdb2c8f9995e562a0b415ec26f8a189f5.Visible = true;
-                c734b809c883dac82f81621a1a535d53a.Visible = true;
-                cfca03cf5c346c6dd31dae1754df3ddb9.Visible = false;
-                cfaeea33b946ca9ba82880c8be2eeb378.Visible = false;
-                c6476c0554a7ded0ad2d358281fdf2569.Visible = false;
-                c9cfdc2d5fa2213f1c6b88addd4acc5f8.Visible = false;
-                cceb50d5d7075bb055dd252735b9537ee.Visible = false;
-                ccbe909870c31301700adddae08b7cb7c.Visible = false;
-                caed776b94c375c76c46bcbab10814911.Visible = false;
-                c4466019abfa392170ad2a3877d970723.Visible = false;
-                c939da3b607ee3ec6709cee8c46a65deb.Enabled = false;
-                c939da3b607ee3ec6709cee8c46a65deb.Visible = false;
-                c759e6899cc48fc71c261effb7c44751b.Visible = false;
-                cdb2c8f9995e562a0b415ec26f8a189f5.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                cfef3f9561911a111007f0e8d5a660eb9.InitialDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
-                c7a65b780cc58414ba2ca9caa21fe042a = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5557);
-                cfef3f9561911a111007f0e8d5a660eb9.Filter = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16340);
+                outputLabel.Visible = true;
+                DestinationTextBox.Visible = true;
+                browseOutputButton.Visible = true;
+                passwordLabel.Visible = false;
+                passwordTextBox.Visible = false;
+                confirmLabel.Visible = false;
+                confirmTextBox.Visible = false;
+                domainLabel.Visible = false;
+                filterLabel.Visible = false;
+                domainTextBox.Visible = false;
+                filterTextBox.Visible = false;
+                folderCombo.Enabled = false;
+                folderCombo.Visible = false;
+                folderLabel.Visible = false;
+                DestinationTextBox.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                saveFileDialog.InitialDirectory = DestinationTextBox.Text;
+                strOutputExtension = StringTable.GetString(5557);
+                saveFileDialog.Filter = StringTable.GetString(16340);
                 DateTime now4 = DateTime.Now;
-                text = now4.ToString(A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5398));
+                text = now4.ToString(StringTable.GetString(5398));
                 // With one source file, the output name is the time stamp followed by the source
                 // name; with zero or several files, a fixed prefix and the time stamp are used
                 // instead.
@@ -363,25 +363,25 @@ namespace MBOXConverterWizard
                         // "C:\mail\inbox.mbox" gives "inbox." and a name shorter than four
                         // characters throws.
                         sourceName = sourceName.Substring(0, sourceName.Length - 4);
-                        string outputName = text + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16825) + sourceName;
-                        cfef3f9561911a111007f0e8d5a660eb9.FileName = outputName;
-                        cdb2c8f9995e562a0b415ec26f8a189f5.Text = cdb2c8f9995e562a0b415ec26f8a189f5.Text + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5469) + outputName + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16828);
+                        string outputName = text + StringTable.GetString(16825) + sourceName;
+                        saveFileDialog.FileName = outputName;
+                        DestinationTextBox.Text = DestinationTextBox.Text + StringTable.GetString(5469) + outputName + StringTable.GetString(16828);
                     }
                 }
                 else
                 {
-                    string outputName = A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16837) + text;
-                    cfef3f9561911a111007f0e8d5a660eb9.FileName = outputName;
-                    cdb2c8f9995e562a0b415ec26f8a189f5.Text = cfef3f9561911a111007f0e8d5a660eb9.InitialDirectory + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(5469) + outputName + A.c2af3fe1f6e703b694aaa63b9c21b4128.c1931b8b594b59ef39a370db8e3912e43(16828);
+                    string outputName = StringTable.GetString(16837) + text;
+                    saveFileDialog.FileName = outputName;
+                    DestinationTextBox.Text = saveFileDialog.InitialDirectory + StringTable.GetString(5469) + outputName + StringTable.GetString(16828);
                 }
             }
         }
 
-        private void OptionComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        private void OnFolderComboChanged(object sender, EventArgs e)
         {
             // Only the index is stored; the text of the chosen item is read nowhere in this
             // handler.
-            cf008ea127c226fd87af3f944564e7992 = this.c939da3b607ee3ec6709cee8c46a65deb.SelectedIndex;
+            fileNamingOption = this.folderCombo.SelectedIndex;
         }
 
         /// <summary>
@@ -394,20 +394,20 @@ namespace MBOXConverterWizard
             {
                 // The InvokeRequired check is made on a different control than the one it changes,
                 // which works as long as both belong to the same window thread.
-                if (!this.cde934f6f296bc4d20e758ec9426674eb.InvokeRequired)
+                if (!this.uiPanel.InvokeRequired)
                 {
                     if (visible)
                     {
-                        this.c9a8939572c695d382e153f45a0cabdab.Visible = true;
+                        this.statusLabel.Visible = true;
                     }
                     else
                     {
-                        this.c9a8939572c695d382e153f45a0cabdab.Visible = false;
+                        this.statusLabel.Visible = false;
                     }
                 }
                 else
                 {
-                    MainWindow.cc4f68ca5487fdd8900ffdd6a45f13bfc method = new MainWindow.cc4f68ca5487fdd8900ffdd6a45f13bfc(this.SetStatusLabelVisible);
+                    MainWindow.StatusVisibleDelegate method = new MainWindow.StatusVisibleDelegate(this.SetStatusLabelVisible);
                     object[] args = new object[]
                     {
                              visible
@@ -428,22 +428,22 @@ namespace MBOXConverterWizard
         {
             try
             {
-                if (!this.cde934f6f296bc4d20e758ec9426674eb.InvokeRequired)
+                if (!this.uiPanel.InvokeRequired)
                 {
                     if (busy)
                     {
-                        this.c55f6795b184b17de79477e331799ef4b.Enabled = false;
-                        this.cdca1c5f17ec8b95089d6f8ce4f386e91.Visible = true;
+                        this.connectButton.Enabled = false;
+                        this.progressBar.Visible = true;
                     }
                     else
                     {
-                        this.c55f6795b184b17de79477e331799ef4b.Enabled = true;
-                        this.cdca1c5f17ec8b95089d6f8ce4f386e91.Visible = false;
+                        this.connectButton.Enabled = true;
+                        this.progressBar.Visible = false;
                     }
                 }
                 else
                 {
-                    MainWindow.c23323ac01ad12db954ed59b2ff744d61 method = new MainWindow.c23323ac01ad12db954ed59b2ff744d61(this.SetBusyState);
+                    MainWindow.BusyStateDelegate method = new MainWindow.BusyStateDelegate(this.SetBusyState);
                     object[] args = new object[]
                     {
                              busy

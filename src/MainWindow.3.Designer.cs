@@ -31,31 +31,31 @@ namespace MBOXConverterWizard
                         {
                             msgBoxButtons = MessageBoxButtons.OK;
                             DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22485),
-                                this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Error);
+                                this.messageTitle, msgBoxButtons, MessageBoxIcon.Error);
                             return;
                         }
                     }
                     catch
                     {
                         msgBoxButtons = MessageBoxButtons.OK;
-                        MessageBox.Show(StringTable.GetString(22485), this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Error);
+                        MessageBox.Show(StringTable.GetString(22485), this.messageTitle, msgBoxButtons, MessageBoxIcon.Error);
                         return;
                     }
 
                     try
                     {
                         this.SetServerState(-1);
-                        if (exportMode == 22 || exportMode == 23)
+                        if (index1 == 22 || index1 == 23)
                         {
-                            this.host = StringTable.GetString(22593);
+                            this.imapServer = StringTable.GetString(22593);
                             this.port = 993;
                         }
-                        else if (exportMode == 24)
+                        else if (index1 == 24)
                         {
-                            this.host = StringTable.GetString(22643);
+                            this.imapServer = StringTable.GetString(22643);
                             this.port = 993;
                         }
-                        else if (exportMode == 25)
+                        else if (index1 == 25)
                         {
                             if (domainTextBox.Text.Trim() == string.Empty || filterTextBox.Text.Trim() == string.Empty)
                             {
@@ -64,19 +64,19 @@ namespace MBOXConverterWizard
                                 else
                                     strMessage = StringTable.GetString(22739);
                                 msgBoxButtons = MessageBoxButtons.OK;
-                                MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                                MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                                 this.EnableDisableControls();
                                 return;
                             }
-                            this.host = domainTextBox.Text;
+                            this.imapServer = domainTextBox.Text;
                             int.TryParse(filterTextBox.Text, out this.port);
                         }
-                        this.userName = passwordTextBox.Text;
+                        this.mailfolder = passwordTextBox.Text;
                         this.password = confirmTextBox.Text;
-                        string strLoginName = this.userName;
+                        string strLoginName = this.mailfolder;
                         imap.Ssl = true;
                         imap.Port = this.port;
-                        bool bIsConnected = imap.Connect(this.host);
+                        bool bIsConnected = imap.Connect(this.imapServer);
                         bool bIsLoggedIn = true;
                         if (bIsConnected == true)
                         {
@@ -89,63 +89,63 @@ namespace MBOXConverterWizard
                         if (!bIsConnected || !bIsLoggedIn)
                         {
                             msgBoxButtons = MessageBoxButtons.OK;
-                            if (exportMode == 22 || exportMode == 23)
+                            if (index1 == 22 || index1 == 23)
                             {
                                 DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22804),
-                                   this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                                   this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                             }
-                            else if (exportMode == 24)
+                            else if (index1 == 24)
                             {
                                 DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23244),
-                                    this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                                    this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                             }
-                            else if (exportMode == 25)
+                            else if (index1 == 25)
                             {
                                 MessageBox.Show(StringTable.GetString(23750),
-                                     this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                                     this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                             }
                             this.EnableDisableControls();
                             return;
                         }
                         else
                         {
-                            this.userName = strLoginName;
+                            this.mailfolder = strLoginName;
                         }
                     }
                     catch (Exception logonException)
                     {
                         msgBoxButtons = MessageBoxButtons.OK;
-                        if (exportMode == 22 || exportMode == 23)
+                        if (index1 == 22 || index1 == 23)
                         {
-                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22804), MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22804), messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                         }
-                        else if (exportMode == 24)
+                        else if (index1 == 24)
                         {
-                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23244), MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                            DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23244), messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                         }
-                        else if (exportMode == 25)
+                        else if (index1 == 25)
                         {
                             DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23750),
-                                 this.MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                                 this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                         }
                         this.EnableDisableControls();
                         return;
                     }
-                    this.FinishClickMethod();
+                    this.FillApplyBtn();
                 }
                 else
                 {
                     strMessage = string.Empty;
-                    if (exportMode == 22)
+                    if (index1 == 22)
                         strMessage = StringTable.GetString(22046);
-                    else if (exportMode == 23)
+                    else if (index1 == 23)
                         strMessage = StringTable.GetString(22141);
-                    else if (exportMode == 24)
+                    else if (index1 == 24)
                         strMessage = StringTable.GetString(22240);
-                    else if (exportMode == 25)
+                    else if (index1 == 25)
                         strMessage = StringTable.GetString(22335);
                     msgBoxButtons = MessageBoxButtons.OK;
-                    DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                    DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                     this.EnableDisableControls();
                     return;
                 }
@@ -154,7 +154,7 @@ namespace MBOXConverterWizard
             {
                 strMessage = StringTable.GetString(21661);
                 msgBoxButtons = MessageBoxButtons.OK;
-                DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                 this.EnableDisableControls();
             }
         }
@@ -186,7 +186,7 @@ namespace MBOXConverterWizard
                         {
                             strMessage = StringTable.GetString(21570);
                             msgBoxButtons = MessageBoxButtons.OK;
-                            DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                             this.EnableDisableControls();
                             return;
                         }
@@ -214,7 +214,7 @@ namespace MBOXConverterWizard
                         {
                             strMessage = StringTable.GetString(21570);
                             msgBoxButtons = MessageBoxButtons.OK;
-                            DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                             this.EnableDisableControls();
                             return;
                         }
@@ -225,7 +225,7 @@ namespace MBOXConverterWizard
 
                 strMessage = StringTable.GetString(21313);
                 msgBoxButtons = MessageBoxButtons.OK;
-                MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                 this.EnableDisableControls();
                 return;
             }
@@ -233,7 +233,7 @@ namespace MBOXConverterWizard
             {
                 strMessage = StringTable.GetString(21661);
                 msgBoxButtons = MessageBoxButtons.OK;
-                DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                 this.EnableDisableControls();
             }
         }
@@ -250,15 +250,15 @@ namespace MBOXConverterWizard
                 else
                 {
                     this.connectButton.Enabled = true;
-                    this.workerThread = new Thread(new ThreadStart(ConvertMailboxes));
-                    if (this.workerThread != null)
+                    this.Backgroundworkerthread = new Thread(new ThreadStart(ConvertMailboxes));
+                    if (this.Backgroundworkerthread != null)
                     {
                         this.connectButton.Text = StringTable.GetString(5287);
                         this.browseOutputButton.Enabled = false;
                         this.passwordTextBox.Enabled = false;
                         this.confirmTextBox.Enabled = false;
                     }
-                    this.workerThread.Start();
+                    this.Backgroundworkerthread.Start();
                 }
             }
             catch
@@ -316,7 +316,7 @@ namespace MBOXConverterWizard
                         {
                             strMessage = StringTable.GetString(21929);
                             msgBoxButtons = MessageBoxButtons.OK;
-                            DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                             this.EnableDisableControls();
                             return;
                         }
@@ -344,7 +344,7 @@ namespace MBOXConverterWizard
                         {
                             strMessage = StringTable.GetString(21929);
                             msgBoxButtons = MessageBoxButtons.OK;
-                            MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                            MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                             this.EnableDisableControls();
                             return;
                         }
@@ -355,7 +355,7 @@ namespace MBOXConverterWizard
                 {
                     strMessage = StringTable.GetString(21734);
                     msgBoxButtons = MessageBoxButtons.OK;
-                    MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Warning);
+                    MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);
                     this.EnableDisableControls();
                     return;
                 }
@@ -364,7 +364,7 @@ namespace MBOXConverterWizard
             {
                 strMessage = StringTable.GetString(21661);
                 msgBoxButtons = MessageBoxButtons.OK;
-                DialogResult dlgResult = MessageBox.Show(strMessage, MessageBoxTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
+                DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                 this.EnableDisableControls();
             }
         }
@@ -381,8 +381,8 @@ namespace MBOXConverterWizard
                 else
                 {
                     this.connectButton.Enabled = true;
-                    this.workerThread = new Thread(new ThreadStart(ConvertMailboxes2));
-                    if (this.workerThread != null)
+                    this.Backgroundworkerthread = new Thread(new ThreadStart(ConvertMailboxes2));
+                    if (this.Backgroundworkerthread != null)
                     {
                         this.connectButton.Text = StringTable.GetString(5287);
                         this.browseOutputButton.Enabled = false;
@@ -390,7 +390,7 @@ namespace MBOXConverterWizard
                         this.confirmTextBox.Enabled = false;
                         this.domainTextBox.Enabled = false;
                     }
-                    this.workerThread.Start();
+                    this.Backgroundworkerthread.Start();
                 }
             }
             catch

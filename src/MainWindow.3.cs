@@ -177,7 +177,7 @@ namespace MBOXConverterWizard
             ImapClient client = null;
             try
             {
-                if (this.txtUname.Text.Trim() == string.Empty || this.txtPass.Text.Trim() == string.Empty)
+                if (this.passwordTextBox.Text.Trim() == string.Empty || this.confirmTextBox.Text.Trim() == string.Empty)
                 {
                     string msg = string.Empty;
                     if (this.index1 == 22)
@@ -194,13 +194,13 @@ namespace MBOXConverterWizard
                         this.messageTitle,
                         button,
                         MessageBoxIcon.Warning);
-                    this.BtnStateReset();
+                    this.EnableDisableControls();
                     return;
                 }
-                string selFolder = this.txtoutput.Text;
+                string selFolder = this.DestinationTextBox.Text;
                 try
                 {
-                    this.UpdateProgress(-1);
+                    this.SetServerState(-1);
                     string GognameSpace = string.Empty;
                     if (this.index1 == 22 || this.index1 == 23)
                     {
@@ -216,10 +216,10 @@ namespace MBOXConverterWizard
                     }
                     else if (this.index1 == 25)
                     {
-                        if (this.textBoxImServer.Text.Trim() == string.Empty || this.textBoxImPort.Text.Trim() == string.Empty)
+                        if (this.domainTextBox.Text.Trim() == string.Empty || this.filterTextBox.Text.Trim() == string.Empty)
                         {
                             string msg = string.Empty;
-                            if (this.textBoxImServer.Text.Trim() == string.Empty)
+                            if (this.domainTextBox.Text.Trim() == string.Empty)
                                 msg = "Please enter user name";
                             else
                                 msg = "please enter mail server";
@@ -229,17 +229,17 @@ namespace MBOXConverterWizard
                                 this.messageTitle,
                                 button,
                                 MessageBoxIcon.Warning);
-                            this.BtnStateReset();
+                            this.EnableDisableControls();
                             return;
                         }
                         GognameSpace = string.Empty;
 
-                        this.imapServer = this.textBoxImServer.Text;
-                        int.TryParse(this.textBoxImPort.Text, out this.port);
+                        this.imapServer = this.domainTextBox.Text;
+                        int.TryParse(this.filterTextBox.Text, out this.port);
                     }
 
-                    mailfolder = this.txtUname.Text;
-                    password = this.txtPass.Text;
+                    mailfolder = this.passwordTextBox.Text;
+                    password = this.confirmTextBox.Text;
 
                     string folderpath = mailfolder;
 
@@ -323,7 +323,7 @@ namespace MBOXConverterWizard
                             MessageBoxIcon.Warning);
                         }
 
-                        this.BtnStateReset();
+                        this.EnableDisableControls();
                         return;
                     }
                 }
@@ -338,7 +338,7 @@ namespace MBOXConverterWizard
                     this.messageTitle,
                     button,
                     MessageBoxIcon.Warning);
-                this.BtnStateReset();
+                this.EnableDisableControls();
             }
         }
 
@@ -349,24 +349,24 @@ namespace MBOXConverterWizard
         {
             try
             {
-                if (this.panel.InvokeRequired)
+                if (this.uiPanel.InvokeRequired)
                 {
                     StatusDelegate d = new StatusDelegate(this.ConvertingErrorStatus);
                     this.Invoke(d, new object[] { });
                 }
                 else
                 {
-                    this.startBtn.Enabled = true;
-                    this.Backgroundworkerthread = new Thread(this.BtnStateStartThread);
+                    this.connectButton.Enabled = true;
+                    this.Backgroundworkerthread = new Thread(this.ProcessFiles);
 
                     if (this.Backgroundworkerthread != null)
                     {
-                        this.startBtn.Text = "Cancel";
-                        this.selFileBtn.Enabled = false;
-                        this.txtUname.Enabled = false;
-                        this.txtPass.Enabled = false;
-                        this.textBoxImServer.Enabled = false;
-                        this.textBoxImPort.Enabled = false;
+                        this.connectButton.Text = "Cancel";
+                        this.browseOutputButton.Enabled = false;
+                        this.passwordTextBox.Enabled = false;
+                        this.confirmTextBox.Enabled = false;
+                        this.domainTextBox.Enabled = false;
+                        this.filterTextBox.Enabled = false;
                     }
 
                     this.Backgroundworkerthread.Start();
@@ -374,7 +374,7 @@ namespace MBOXConverterWizard
             }
             catch
             {
-                this.BtnStateReset();
+                this.EnableDisableControls();
             }
         }
 
@@ -385,24 +385,24 @@ namespace MBOXConverterWizard
         {
             try
             {
-                if (this.panel.InvokeRequired)
+                if (this.uiPanel.InvokeRequired)
                 {
                     MyDelegate d = new MyDelegate(this.FillApplyBtn);
                     this.Invoke(d, new object[] { });
                 }
                 else
                 {
-                    this.startBtn.Enabled = true;
-                    this.Backgroundworkerthread = new Thread(this.BtnStateStartThread);
+                    this.connectButton.Enabled = true;
+                    this.Backgroundworkerthread = new Thread(this.ProcessFiles);
 
                     if (this.Backgroundworkerthread != null)
                     {
-                        this.startBtn.Text = "Cancel";
-                        this.selFileBtn.Enabled = false;
-                        this.txtUname.Enabled = false;
-                        this.txtPass.Enabled = false;
-                        this.textBoxImServer.Enabled = false;
-                        this.textBoxImPort.Enabled = false;
+                        this.connectButton.Text = "Cancel";
+                        this.browseOutputButton.Enabled = false;
+                        this.passwordTextBox.Enabled = false;
+                        this.confirmTextBox.Enabled = false;
+                        this.domainTextBox.Enabled = false;
+                        this.filterTextBox.Enabled = false;
                     }
 
                     this.Backgroundworkerthread.Start();
@@ -410,7 +410,7 @@ namespace MBOXConverterWizard
             }
             catch
             {
-                this.BtnStateReset();
+                this.EnableDisableControls();
             }
         }
 
@@ -419,13 +419,13 @@ namespace MBOXConverterWizard
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">the event</param>
-        private void BackgroundWorker(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void DoConversion(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             try
             {
                 if (this.index1 == 22 || this.index1 == 23 || this.index1 == 24 || this.index1 == 25)
                 {
-                    if (!this.checkBox.Checked)
+                    if (!this.advancedCheckBox.Checked)
                         this.GmailOption();
                     else
                         this.IMAPOption();
@@ -449,7 +449,7 @@ namespace MBOXConverterWizard
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">the event</param>
-        private void SelFileBtn_Click(object sender, EventArgs e)
+        private void BrowseOutputFolder(object sender, EventArgs e)
         {        
             if (this.index1 != 0 && this.index1 != 14)
             {
@@ -466,18 +466,18 @@ namespace MBOXConverterWizard
                         System.IO.File.Create(newPath);
                         newPath = path + (@"\Iplanet_Database");
                         System.IO.Directory.CreateDirectory(newPath);
-                        this.txtoutput.Text = newPath;
+                        this.DestinationTextBox.Text = newPath;
                     }
                     else
                     {
                         DirectoryInfo directoryInfo = System.IO.Directory.CreateDirectory(path);
-                        this.txtoutput.Text = path;
+                        this.DestinationTextBox.Text = path;
                         outputPath = "notUnixPath";
                     }
 
                     if (this.index1 == 17)
                     {
-                        tempPath = this.txtoutput.Text;
+                        tempPath = this.DestinationTextBox.Text;
                     }
                 }
             }
@@ -489,7 +489,7 @@ namespace MBOXConverterWizard
                 this.saveFileDialog.FileName = defaultFileName;
                 if (this.saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    this.txtoutput.Text = this.saveFileDialog.FileName;
+                    this.DestinationTextBox.Text = this.saveFileDialog.FileName;
                     outputPath = "notUnixPath";
                     this.saveFileDialog.FileName = defaultFileName;
                 }
@@ -503,7 +503,7 @@ namespace MBOXConverterWizard
                 this.saveFileDialog.Filter = "Zip files (MyMail File.zip)|*.zip";
                 if (this.saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    this.txtoutput.Text = this.saveFileDialog.FileName;
+                    this.DestinationTextBox.Text = this.saveFileDialog.FileName;
                     outputPath = "notUnixPath";
                 }
             }
@@ -518,19 +518,19 @@ namespace MBOXConverterWizard
             try
             {
                 this.conversionimageformat = 0;
-                this.comboServerType.SelectedIndex = 0;
-                this.inputFileTypeBox.SelectedIndex = 0;
+                this.folderCombo.SelectedIndex = 0;
+                this.sourceCombo.SelectedIndex = 0;
                 this.index1 = 0;
-                this.combosaverfile.SelectedIndex = 0;
+                this.encodingCombo.SelectedIndex = 0;
                 this.conversionimageformat = 0;
-                this.comboServerType.Enabled = false;
-                this.checkBox1.Visible = false;
-                this.combosaverfile.Visible = false;
-                this.checkBox1.Enabled = false;
-                this.combosaverfile.Enabled = false;
+                this.folderCombo.Enabled = false;
+                this.LocalizeFolderNamesCheckBox.Visible = false;
+                this.encodingCombo.Visible = false;
+                this.LocalizeFolderNamesCheckBox.Enabled = false;
+                this.encodingCombo.Enabled = false;
 
-                this.txtoutput.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                this.saveFileDialog.InitialDirectory = this.txtoutput.Text;
+                this.DestinationTextBox.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                this.saveFileDialog.InitialDirectory = this.DestinationTextBox.Text;
                 this.outputPath = "notUnixPath";
               
                 string strDate;
@@ -538,49 +538,49 @@ namespace MBOXConverterWizard
                 strDate = dateValue.ToString("M.dd.yyyy_HH_mm_ss");
                 string defaultFileName = "mbox_" + strDate;
                 this.saveFileDialog.FileName = defaultFileName;
-                this.txtoutput.Text = this.txtoutput.Text + @"\" + defaultFileName + @".mbox";
-                this.label.Text = "Mail options:";
-                this.label.Visible = false;
-                if (this.radioToIMAP.Checked)
+                this.DestinationTextBox.Text = this.DestinationTextBox.Text + @"\" + defaultFileName + @".mbox";
+                this.folderLabel.Text = "Mail options:";
+                this.folderLabel.Visible = false;
+                if (this.relayRadio.Checked)
                 {
-                    this.inputFileTypeBox.Items.Clear();
-                    int index1 = this.inputFileTypeBox.Items.Add("MBOX");
-                    this.inputFileTypeBox.Items.Add("Outlook  Data File");
-                    int index2 = this.inputFileTypeBox.Items.Add("Exchange Server");
-                    this.inputFileTypeBox.SelectedIndex = 0;
+                    this.sourceCombo.Items.Clear();
+                    int index1 = this.sourceCombo.Items.Add("MBOX");
+                    this.sourceCombo.Items.Add("Outlook  Data File");
+                    int index2 = this.sourceCombo.Items.Add("Exchange Server");
+                    this.sourceCombo.SelectedIndex = 0;
                 }
                 else
                 {
-                    this.inputFileTypeBox.Items.Clear();
-                    this.inputFileTypeBox.Items.Add("MBOX");
+                    this.sourceCombo.Items.Clear();
+                    this.sourceCombo.Items.Add("MBOX");
 
-                    int index1 = this.inputFileTypeBox.Items.Add("Outlook Data File (.pst)");
-                    int index2 = this.inputFileTypeBox.Items.Add("EMLX");
-                    int index3 = this.inputFileTypeBox.Items.Add("EML");
-                    this.inputFileTypeBox.Items.Add("MSG");
-                    int index4 = this.inputFileTypeBox.Items.Add("Lotus Notes(nsf)");
-                    this.inputFileTypeBox.Items.Add("Lotus Notes ID file");
-                    int index5 = this.inputFileTypeBox.Items.Add("MSG Folder");
-                    int index6 = this.inputFileTypeBox.Items.Add("thunderbird");
-                    int index7 = this.inputFileTypeBox.Items.Add("Apple Mail");
-                    int index8 = this.inputFileTypeBox.Items.Add("PLIST");
-                    int index9 = this.inputFileTypeBox.Items.Add("Sea Monkey");
-                    int index10 = this.inputFileTypeBox.Items.Add("Com(Plesk)");
-                    this.inputFileTypeBox.Items.Add("gwise (Email,Appointment,Tasks,Contacts)");
-                    int index11 = this.inputFileTypeBox.Items.Add("Postbox");
-                    this.inputFileTypeBox.Items.Add("Exchange Edb file (Mail,Task,Calendar,Contacts)");
-                    int index12 = this.inputFileTypeBox.Items.Add("Apple Backup (Mail,Calendar,Contacts)");
-                    this.inputFileTypeBox.Items.Add("Seamonkey File(Mail,Calendar,Contacts)");
-                    int index14 = this.inputFileTypeBox.Items.Add("Netscape(Mail,Contacts)");
-                    int index15 = this.inputFileTypeBox.Items.Add("Evolution Mail");
-                    int index16 = this.inputFileTypeBox.Items.Add("Text Mail");
-                    int index17 = this.inputFileTypeBox.Items.Add("Mails with attachments(One folder per mail box)");
-                    int index18 = this.inputFileTypeBox.Items.Add("HCL Domino/Notes Server");
-                    int index19 = this.inputFileTypeBox.Items.Add("Microsoft Exchange Server");
-                    int index20 = this.inputFileTypeBox.Items.Add("Yahoo Mail");
-                    int index21 = this.inputFileTypeBox.Items.Add("IMAP Server");
+                    int index1 = this.sourceCombo.Items.Add("Outlook Data File (.pst)");
+                    int index2 = this.sourceCombo.Items.Add("EMLX");
+                    int index3 = this.sourceCombo.Items.Add("EML");
+                    this.sourceCombo.Items.Add("MSG");
+                    int index4 = this.sourceCombo.Items.Add("Lotus Notes(nsf)");
+                    this.sourceCombo.Items.Add("Lotus Notes ID file");
+                    int index5 = this.sourceCombo.Items.Add("MSG Folder");
+                    int index6 = this.sourceCombo.Items.Add("thunderbird");
+                    int index7 = this.sourceCombo.Items.Add("Apple Mail");
+                    int index8 = this.sourceCombo.Items.Add("PLIST");
+                    int index9 = this.sourceCombo.Items.Add("Sea Monkey");
+                    int index10 = this.sourceCombo.Items.Add("Com(Plesk)");
+                    this.sourceCombo.Items.Add("gwise (Email,Appointment,Tasks,Contacts)");
+                    int index11 = this.sourceCombo.Items.Add("Postbox");
+                    this.sourceCombo.Items.Add("Exchange Edb file (Mail,Task,Calendar,Contacts)");
+                    int index12 = this.sourceCombo.Items.Add("Apple Backup (Mail,Calendar,Contacts)");
+                    this.sourceCombo.Items.Add("Seamonkey File(Mail,Calendar,Contacts)");
+                    int index14 = this.sourceCombo.Items.Add("Netscape(Mail,Contacts)");
+                    int index15 = this.sourceCombo.Items.Add("Evolution Mail");
+                    int index16 = this.sourceCombo.Items.Add("Text Mail");
+                    int index17 = this.sourceCombo.Items.Add("Mails with attachments(One folder per mail box)");
+                    int index18 = this.sourceCombo.Items.Add("HCL Domino/Notes Server");
+                    int index19 = this.sourceCombo.Items.Add("Microsoft Exchange Server");
+                    int index20 = this.sourceCombo.Items.Add("Yahoo Mail");
+                    int index21 = this.sourceCombo.Items.Add("IMAP Server");
 
-                    this.inputFileTypeBox.SelectedIndex = 0;
+                    this.sourceCombo.SelectedIndex = 0;
 
                     bool resultCondition;
                     if (this.isOdc)
@@ -590,31 +590,31 @@ namespace MBOXConverterWizard
 
                     if (!resultCondition)
                     {
-                        this.inputFileTypeBox.Items.RemoveAt(19);
-                        this.inputFileTypeBox.Items.RemoveAt(19);
-                        this.inputFileTypeBox.Items.RemoveAt(19);
-                        this.inputFileTypeBox.Items.RemoveAt(19);
-                        this.inputFileTypeBox.Items.RemoveAt(19);
-                        this.inputFileTypeBox.Items.RemoveAt(19);
-                        this.inputFileTypeBox.Items.RemoveAt(19);
+                        this.sourceCombo.Items.RemoveAt(19);
+                        this.sourceCombo.Items.RemoveAt(19);
+                        this.sourceCombo.Items.RemoveAt(19);
+                        this.sourceCombo.Items.RemoveAt(19);
+                        this.sourceCombo.Items.RemoveAt(19);
+                        this.sourceCombo.Items.RemoveAt(19);
+                        this.sourceCombo.Items.RemoveAt(19);
                     }
                     else
                     {
                         if (!this.isOdc)
                         {
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
-                            this.inputFileTypeBox.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
+                            this.sourceCombo.Items.RemoveAt(13);
                         }
                     }
                 }

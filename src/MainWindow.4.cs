@@ -14,7 +14,7 @@ namespace MBOXConverterWizard
     {
         /// <summary>
         /// Builds a file name prefix from the subject, sender and date in the layout chosen by
-        /// cf008ea127c226fd87af3f944564e7992. Values 0 to 9 are handled, and any other value
+        /// fileNamingOption. Values 0 to 9 are handled, and any other value
         /// returns an empty string. Date parts are not zero padded, so subject "Re: Hi" on 5 March
         /// 2021 under option 0 gives "Re_ Hi_5_3_2021". Options 5 and 6 join hour and minute with
         /// no separator, so 14:07 gives "147".
@@ -106,52 +106,52 @@ namespace MBOXConverterWizard
             /* Build the name from the components
              * according to the selected naming option
             */
-            if (cf008ea127c226fd87af3f944564e7992 == 0)
+            if (fileNamingOption == 0)
             {
                 //Subject_Day_Month_Year
                 pidate = strSubject + "_" + strDateDay + "_" + strDateMonth + "_" + strDateYear;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 1)
+            else if (fileNamingOption == 1)
             {
                 //From_Subject_Year_Month_Day
                 pidate = strFrom + "_" + strSubject + "_" + strDateYear + "_" + strDateMonth + "_" + strDateDay;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 2)
+            else if (fileNamingOption == 2)
             {
                 //From_Subject_Day_Month_Year
                 pidate = strFrom + "_" + strSubject + "_" + strDateDay + "_" + strDateMonth + "_" + strDateYear;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 3)
+            else if (fileNamingOption == 3)
             {
                 //Day_Month_Year_From_Subject
                 pidate = strDateDay + "_" + strDateMonth + "_" + strDateYear + "_" + strFrom + "_" + strSubject;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 4)
+            else if (fileNamingOption == 4)
             {
                 //Date_Time_From_Subject
                 pidate = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + "_" + strTimeMinute + "_" + strTimeSecond + "_" + strFrom + "_" + strSubject;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 5)
+            else if (fileNamingOption == 5)
             {
                 //Date_Time
                 pidate = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + strTimeMinute;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 6)
+            else if (fileNamingOption == 6)
             {
                 //From_Date_Time
                 pidate = strFrom + "_" + strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + strTimeMinute;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 7)
+            else if (fileNamingOption == 7)
             {
                 //Month_Day_Year_Subject_From
                 pidate = strDateMonth + "_" + strDateDay + "_" + strDateYear + "_" + strSubject + "_" + strFrom;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 8)
+            else if (fileNamingOption == 8)
             {
                 //Year_Month_Day_From_Subject
                 pidate = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strFrom + "_" + strSubject;
             }
-            else if (cf008ea127c226fd87af3f944564e7992 == 9)
+            else if (fileNamingOption == 9)
             {
                 //numerical
                 pidate = Convert.ToString(inputnum);
@@ -172,7 +172,7 @@ namespace MBOXConverterWizard
                     {
                         // Checked before each file, so files already converted stay in the output
                         // and the archive step below still runs on them.
-                        if (cc2bdb9a632010a1d97f9e4b59996be05 == true) { break; }
+                        if (isCancelClicked == true) { break; }
 
                         bool blcheckFileName = false;
                         int inVal = CheckMboxFile(srcMboxFiles[i].ToString());
@@ -183,7 +183,7 @@ namespace MBOXConverterWizard
                         if (inVal == -1)
                         {
                             //File is corrupted.
-                            SetCursorToDefault();  
+                            ThreadCleanup();  
                         }
                         else if (inVal == 1)
                         {
@@ -197,9 +197,9 @@ namespace MBOXConverterWizard
                         if (lastBackSlashIndex != -1)
                         {
                             sourMBOXFileName = srcMboxFiles[i].ToString().Substring(lastBackSlashIndex + 1);
-                            // c29a129fb550a4fad8f65f3f64e9ee774 receives the file name with its
+                            // ShortFolderName receives the file name with its
                             // extension; the extension is cut only from the local copy.
-                            c29a129fb550a4fad8f65f3f64e9ee774 = sourMBOXFileName;
+                            ShortFolderName = sourMBOXFileName;
 
                             lastBackSlashIndex = sourMBOXFileName.ToString().LastIndexOf('.');
                             if (lastBackSlashIndex != -1)
@@ -228,10 +228,10 @@ namespace MBOXConverterWizard
                             try
                             {
                                 // The output tree starts at the text of
-                                // cdb2c8f9995e562a0b415ec26f8a189f5 plus the source folder's own
+                                // DestinationTextBox plus the source folder's own
                                 // name. A failure to create it is swallowed and the file is still
                                 // processed.
-                                sourceDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text + '\\' + sourceDirectory;
+                                sourceDirectory = DestinationTextBox.Text + '\\' + sourceDirectory;
                                 if (Directory.Exists(sourceDirectory) == false)
                                 {
                                     DirectoryInfo dircreater1 = Directory.CreateDirectory(sourceDirectory);
@@ -241,7 +241,7 @@ namespace MBOXConverterWizard
                         }
                         else
                         {
-                            sourceDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
+                            sourceDirectory = DestinationTextBox.Text;
                         }
 
                         // Path of the file relative to the source folder; every entry of
@@ -315,8 +315,8 @@ namespace MBOXConverterWizard
 
                 try
                 {
-                    string strTarSource = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
-                    UpdateArchiveProgress(-1);
+                    string strTarSource = DestinationTextBox.Text;
+                    SetServerState(-1);
                     Chilkat.Tar tar = new Chilkat.Tar();
                     bool success = tar.UnlockComponent("CHILKAT_UNLOCK_CODE");
                     if (success == true)
@@ -326,13 +326,13 @@ namespace MBOXConverterWizard
                         if (success == true)
                         {
                             // The output folder is deleted only after WriteTarGz reports success
-                            // for c4fff587e7bc42303b5c95807899a5108. A failed unlock, add or write
+                            // for strTarGzFilePath. A failed unlock, add or write
                             // leaves the folder in place, and any exception here is swallowed so
                             // the completion message still appears.
-                            success = tar.WriteTarGz(c4fff587e7bc42303b5c95807899a5108);
+                            success = tar.WriteTarGz(strTarGzFilePath);
                             if (success == true)
                             {
-                                UpdateArchiveProgress(-2);
+                                SetServerState(-2);
                                 Directory.Delete(strTarSource, true);
                             }
                         }
@@ -341,15 +341,15 @@ namespace MBOXConverterWizard
                 catch { }
 
                 string outputDirLength;
-                if (cc2bdb9a632010a1d97f9e4b59996be05 == true)
+                if (isCancelClicked == true)
                     outputDirLength = "CONVERSION_CANCELLED_MESSAGE";
                 else
                     outputDirLength = "Requested Conversion Complete!";
-                outputDirLength += Environment.NewLine + Environment.NewLine + cdb2c8f9995e562a0b415ec26f8a189f5.Text.Trim();
+                outputDirLength += Environment.NewLine + Environment.NewLine + DestinationTextBox.Text.Trim();
                 // Explorer is opened on the parent of the output folder, since the archive step
                 // may have deleted the output folder itself. With no backslash in the text, the
                 // text is used unchanged.
-                string localsourceDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
+                string localsourceDirectory = DestinationTextBox.Text;
 
                 int lastBackSlashIndex1 = localsourceDirectory.LastIndexOf('\\');
                 if (lastBackSlashIndex1 != -1)
@@ -357,15 +357,15 @@ namespace MBOXConverterWizard
                     localsourceDirectory = localsourceDirectory.Substring(0, lastBackSlashIndex1);
                 }
 
-                SetCursorToDefault();
-                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, c6b5780eb452f7c54997065c97d769388);
+                ThreadCleanup();
+                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, messageTitle);
 
-                // When c45420289c15eb67a6ec3447b8e463700 is true a second message points to the
+                // When isDemoVersion is true a second message points to the
                 // log folder.
-                if (c45420289c15eb67a6ec3447b8e463700 == true)
+                if (isDemoVersion == true)
                 {
                     outputDirLength = "Logs are located in : Migrator\\logs";
-                    TopMostMessageBox.Show(outputDirLength, c6b5780eb452f7c54997065c97d769388);
+                    TopMostMessageBox.Show(outputDirLength, messageTitle);
                 }
 
                 if (Directory.Exists(localsourceDirectory) == true)
@@ -392,11 +392,11 @@ namespace MBOXConverterWizard
                 {
                     // Progress is set before the session starts; if starting the session or
                     // reading its version fails, an error is shown and nothing is converted.
-                    UpdateNotesProgress(-1);
-                    c42dff2a564b946deaa54be4ddfe01301 = new Notes.NotesSessionClass();
-                    c42dff2a564b946deaa54be4ddfe01301.Initialize("");
+                    SetServerState(-1);
+                    m_NotesSession = new Notes.NotesSessionClass();
+                    m_NotesSession.Initialize("");
 
-                    lotusNotesPath = c42dff2a564b946deaa54be4ddfe01301.NotesVersion;
+                    lotusNotesPath = m_NotesSession.NotesVersion;
 
                     lotusNotesPath = lotusNotesPath.Replace("Release ", "");
 
@@ -417,8 +417,8 @@ namespace MBOXConverterWizard
                     string[] streyy = new string[1];
                     streyy[0] = "NOTES_ERROR_MESSAGE_ID";
                     string strExce = string.Concat(streyy);
-                    DialogResult dirss = TopMostMessageBox.Show(strExce, c6b5780eb452f7c54997065c97d769388, MessageBoxButtons.OK);
-                    SetCursorToDefault();
+                    DialogResult dirss = TopMostMessageBox.Show(strExce, messageTitle, MessageBoxButtons.OK);
+                    ThreadCleanup();
                     return;
                 }
 
@@ -426,27 +426,27 @@ namespace MBOXConverterWizard
 
                 try
                 {
-                    c2e1e60c12810ec6bcc343f385179536d = null;
-                    c680f13afdcef00966514c2fb3de33af7 = null;
+                    m_NotesDocument = null;
+                    m_NotesDatabase = null;
 
-                    string tmpVal = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
+                    string tmpVal = DestinationTextBox.Text;
                     string strTemplate = "mail" + strNotesver + ".ntf";
 
                     // Opens the mail template with "" as the server and creates a new database
-                    // from it at the path in the text of cdb2c8f9995e562a0b415ec26f8a189f5. Any
+                    // from it at the path in the text of DestinationTextBox. Any
                     // failure here returns before the loop, so no file is processed without a
                     // target database.
-                    _NotesDatabase = c42dff2a564b946deaa54be4ddfe01301.GetDatabase("", strTemplate, true);
-                    c680f13afdcef00966514c2fb3de33af7 = _NotesDatabase.CreateFromTemplate("", tmpVal, true, 0);
-                    c680f13afdcef00966514c2fb3de33af7.GrantAccess("NOTES_ACL_ENTRY_NAME", Notes.ACLLEVEL.ACLLEVEL_READER);
+                    _NotesDatabase = m_NotesSession.GetDatabase("", strTemplate, true);
+                    m_NotesDatabase = _NotesDatabase.CreateFromTemplate("", tmpVal, true, 0);
+                    m_NotesDatabase.GrantAccess("NOTES_ACL_ENTRY_NAME", Notes.ACLLEVEL.ACLLEVEL_READER);
                 }
                 catch
                 {
                     String[] streyy = new String[1];
                     streyy[0] = "NOTES_ERROR_MESSAGE_ID";
                     String strExce = String.Concat(streyy);
-                    TopMostMessageBox.Show(strExce, c6b5780eb452f7c54997065c97d769388, MessageBoxButtons.OK);
-                    SetCursorToDefault();
+                    TopMostMessageBox.Show(strExce, messageTitle, MessageBoxButtons.OK);
+                    ThreadCleanup();
                     return;
                 }
 
@@ -459,7 +459,7 @@ namespace MBOXConverterWizard
                 {
                     try
                     {
-                        if (cc2bdb9a632010a1d97f9e4b59996be05 == true) { break; }
+                        if (isCancelClicked == true) { break; }
 
                         bool blcheckFileName = false;
                         int inVal = CheckMboxFile(srcMboxFiles[i].ToString());
@@ -467,7 +467,7 @@ namespace MBOXConverterWizard
                         if (inVal == -1)
                         {
                             //File is corrupted.
-                            SetCursorToDefault();  
+                            ThreadCleanup();  
                         }
                         else if (inVal == 1)
                         {
@@ -495,7 +495,7 @@ namespace MBOXConverterWizard
                         }
                         else
                         {
-                            sourceDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text;
+                            sourceDirectory = DestinationTextBox.Text;
                         }
 
                         strSourceDependency = string.Empty;
@@ -564,7 +564,7 @@ namespace MBOXConverterWizard
                             String[] streyy = new String[1];
                             streyy[0] = "NOTES_ERROR_MESSAGE_ID";
                             String strExce = String.Concat(streyy);
-                            DialogResult dirss = TopMostMessageBox.Show(strExce, c6b5780eb452f7c54997065c97d769388, MessageBoxButtons.OK);
+                            DialogResult dirss = TopMostMessageBox.Show(strExce, messageTitle, MessageBoxButtons.OK);
                             break;
                         }
                     }
@@ -575,19 +575,19 @@ namespace MBOXConverterWizard
                 // the loop uses them.
                 try
                 {
-                    c2e1e60c12810ec6bcc343f385179536d = null;
-                    c680f13afdcef00966514c2fb3de33af7 = null;
+                    m_NotesDocument = null;
+                    m_NotesDatabase = null;
                     _NotesDatabase = null;
-                    c42dff2a564b946deaa54be4ddfe01301 = null;
+                    m_NotesSession = null;
                 }
                 catch { }
 
                 string outputDirLength;
-                if (cc2bdb9a632010a1d97f9e4b59996be05 == true)
+                if (isCancelClicked == true)
                     outputDirLength = "CONVERSION_CANCELLED_MESSAGE";
                 else
                     outputDirLength = "Requested Conversion Complete!";
-                string outputDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text.Trim();
+                string outputDirectory = DestinationTextBox.Text.Trim();
                 outputDirLength += Environment.NewLine + Environment.NewLine + outputDirectory;
                 
                 string localsourceDirectory = string.Empty;
@@ -595,20 +595,20 @@ namespace MBOXConverterWizard
                 // Keeps the output path up to and including its last backslash, so
                 // "C:\Out\mail.nsf" gives "C:\Out\". With no backslash the path stays empty and
                 // Explorer is not opened.
-                int lastBackSlashIndex1 = cdb2c8f9995e562a0b415ec26f8a189f5.Text.LastIndexOf('\\');
+                int lastBackSlashIndex1 = DestinationTextBox.Text.LastIndexOf('\\');
                 if (lastBackSlashIndex1 != -1)
                 {
-                    localsourceDirectory = cdb2c8f9995e562a0b415ec26f8a189f5.Text.Substring(0);
+                    localsourceDirectory = DestinationTextBox.Text.Substring(0);
                     localsourceDirectory = localsourceDirectory.Remove(lastBackSlashIndex1 + 1);
                 }
 
-                SetCursorToDefault();
-                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, c6b5780eb452f7c54997065c97d769388);
+                ThreadCleanup();
+                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, messageTitle);
 
-                if (c45420289c15eb67a6ec3447b8e463700 == true)
+                if (isDemoVersion == true)
                 {
                     outputDirLength = "Logs are located in : Migrator\\logs";
-                    DialogResult dir13 = TopMostMessageBox.Show(outputDirLength, c6b5780eb452f7c54997065c97d769388);
+                    DialogResult dir13 = TopMostMessageBox.Show(outputDirLength, messageTitle);
                 }
 
                  if (Directory.Exists(localsourceDirectory) == true)
@@ -618,7 +618,7 @@ namespace MBOXConverterWizard
             catch (System.Exception ex)
             {
                 System.Windows.Forms.DialogResult dirss = System.Windows.Forms.MessageBox.Show(ex.Message);
-                SetCursorToDefault();
+                ThreadCleanup();
             }
         }
     }

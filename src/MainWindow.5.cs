@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Aspose.Email;
 using Aspose.Email.Mapi;
-using Aspose.Email.Mime;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Clients.Exchange;
 using Localization;
@@ -39,16 +38,16 @@ namespace MBOXConverterWizard
                     {
                         // Preview mode stops before any file is processed. The preview summary
                         // below is still logged and shown.
-                        if (IsPreviewOnly)
+                        if (isCancelClicked)
                             break;
 
                         bool containsSubfolders = false;
-                        // A result of -1 calls close_everything. A result of 1 makes the file's
+                        // A result of -1 calls ThreadCleanup. A result of 1 makes the file's
                         // own name part of directoryPath in the splitting loop below.
                         int mailboxFileResult = CheckMboxFile(srcMboxFiles[i].ToString());
 
                         if (mailboxFileResult == -1)
-                            close_everything();
+                            ThreadCleanup();
                         else if (mailboxFileResult == 1)
                             containsSubfolders = true;
 
@@ -436,7 +435,7 @@ namespace MBOXConverterWizard
                     catch (Exception ex)
                     {
                         System.Windows.Forms.DialogResult result1 = System.Windows.Forms.MessageBox.Show(ex.Message);
-                        close_everything();
+                        ThreadCleanup();
                         return;
                     }
                 }
@@ -444,7 +443,7 @@ namespace MBOXConverterWizard
                 // In flatten mode the destination text is dropped from the message and the log.
                 // Flattened folders sit directly under the mailbox folders, and DestinationRoot is
                 // not used for them.
-                if (IsPreviewOnly)
+                if (isCancelClicked)
                     message = StringTable.GetString(24141);
                 else
                     message = StringTable.GetString(24180);
@@ -458,17 +457,17 @@ namespace MBOXConverterWizard
                 try
                 {
                     string strP = StringTable.GetString(25532) + t;
-                    write_log(strP);
+                    AppendLog(strP);
 
-                    if (IsPreviewOnly)
+                    if (isCancelClicked)
                     {
                         string[] arr = new string[] { StringTable.GetString(25597) };
-                        write_log(string.Concat(arr));
+                        AppendLog(string.Concat(arr));
                     }
                     else
                     {
                         string[] arr = new string[] { StringTable.GetString(25652) };
-                        write_log(string.Concat(arr));
+                        AppendLog(string.Concat(arr));
                     }
                 }
                 catch
@@ -477,18 +476,18 @@ namespace MBOXConverterWizard
 
                 // Everything is closed before the notices are shown, so the dialogs come up after
                 // the run has fully ended.
-                close_everything();
-                DialogResult dialogResult2 = TopMostMessageBox.Show(message, MessageBoxTitle);
-                if (ShowSecondNotice)
+                ThreadCleanup();
+                DialogResult dialogResult2 = TopMostMessageBox.Show(message, messageTitle);
+                if (isDemoVersion)
                 {
                     message = StringTable.GetString(24316);
-                    DialogResult dialogResult3 = TopMostMessageBox.Show(message, MessageBoxTitle);
+                    DialogResult dialogResult3 = TopMostMessageBox.Show(message, messageTitle);
                 }
             }
             catch (Exception ex)
             {
                 System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(ex.Message);
-                close_everything();
+                ThreadCleanup();
             }
         }
 

@@ -34,7 +34,7 @@ namespace MBOXConverterWizard
                     {
                         // Stops all remaining files. The completion notice then reports the run as
                         // aborted.
-                        if (IsPreviewOnly) break;
+                        if (isCancelClicked) break;
 
                         bool blnIsRootFolder = false;
                         // A result of -1 only logs the validation state and the file is still
@@ -42,7 +42,7 @@ namespace MBOXConverterWizard
                         int intIsRootFolder = CheckMboxFile(srcMboxFiles[i].ToString());
                         if (intIsRootFolder == -1)
                         {
-                            LogDirectoryValidation();
+                            ThreadCleanup();
                         }
                         else if (intIsRootFolder == 1)
                         {
@@ -440,14 +440,14 @@ namespace MBOXConverterWizard
                         // One unhandled error in a file ends the whole run. No completion notice
                         // is shown and no status line is written to the log.
                         DialogResult resMessage = System.Windows.Forms.MessageBox.Show(mEx.Message.ToString());
-                        LogDirectoryValidation();
+                        ThreadCleanup();
                         return;
                     }
                 }
 
 
                 string strAbort = "";
-                if (IsPreviewOnly == true) strAbort = "Reconversion was Aborted.\n\n";
+                if (isCancelClicked == true) strAbort = "Reconversion was Aborted.\n\n";
 
                 string Msg = strAbort + "Migration of MBOX files is complete";
 
@@ -465,23 +465,23 @@ namespace MBOXConverterWizard
                 {
                     // The log gets the target first, then the final status.
                     string logFileMessage = "\nFiles migrated to " + targetText;
-                    writeLog(logFileMessage);
-                    if (IsPreviewOnly == true)
+                    AppendLog(logFileMessage);
+                    if (isCancelClicked == true)
                         logFileMessage = "\nReconversion was Aborted.";
                     else
                         logFileMessage = "\nConversion Complete.";
-                    writeLog(logFileMessage);
+                    AppendLog(logFileMessage);
 
                 }
                 catch { }
                 // Called on every exit path, including both catch blocks.
-                LogDirectoryValidation();
-                DialogResult Result = MainWindow.TopMostMessageBox.Show(Msg, MessageBoxTitle);
+                ThreadCleanup();
+                DialogResult Result = MainWindow.TopMostMessageBox.Show(Msg, messageTitle);
 
-                if (ShowSecondNotice == true)
+                if (isDemoVersion == true)
                 {
                     Msg = "Would you like to view the log file?";
-                    DialogResult resMessage = MainWindow.TopMostMessageBox.Show(Msg, MessageBoxTitle);
+                    DialogResult resMessage = MainWindow.TopMostMessageBox.Show(Msg, messageTitle);
                 }
             }
             catch (Exception Ex)
@@ -489,7 +489,7 @@ namespace MBOXConverterWizard
 
                 MessageBox.Show(Ex.Message);
 
-                LogDirectoryValidation();
+                ThreadCleanup();
             }
 
         }

@@ -16,10 +16,10 @@ namespace MBOXConverterWizard
         {
             try
             {
-                c38462f479e60ccd063c821272edf9fc1 = null;
+                m_PersonalStorage = null;
 
-                c38462f479e60ccd063c821272edf9fc1 = PersonalStorage.Create(cdb2c8f9995e562a0b415ec26f8a189f5.Text.Trim(), FileFormatVersion.Unicode);
-                c38462f479e60ccd063c821272edf9fc1.Store.ChangeDisplayName(cfef3f9561911a111007f0e8d5a660eb9.FileName);
+                m_PersonalStorage = PersonalStorage.Create(DestinationTextBox.Text.Trim(), FileFormatVersion.Unicode);
+                m_PersonalStorage.Store.ChangeDisplayName(saveFileDialog.FileName);
                 int i = strSourceDirectory.Length;
 
                 // Each source mailbox file is converted on its own; an error in one is swallowed
@@ -31,7 +31,7 @@ namespace MBOXConverterWizard
                     {
                         // A set cancel flag stops the loop before the next mailbox starts; folders
                         // already written stay in the PST.
-                        if (cc2bdb9a632010a1d97f9e4b59996be05 == true)
+                        if (isCancelClicked == true)
                         {
                             break;
                         }
@@ -43,7 +43,7 @@ namespace MBOXConverterWizard
                         
                         if (returnValue == -1)
                         {
-                            ErrorWriting_2_EventLogWindows();
+                            ThreadCleanup();
                         }
                         else
                             if (returnValue == 1)
@@ -70,11 +70,11 @@ namespace MBOXConverterWizard
 
                                 // If the named top folder cannot be created, the items go straight
                                 // into the standard IPM subtree.
-                                folderPredefined = c38462f479e60ccd063c821272edf9fc1.CreatePredefinedFolder(sSourceDirOnly, StandardIpmFolder.IpmSubtree);
+                                folderPredefined = m_PersonalStorage.CreatePredefinedFolder(sSourceDirOnly, StandardIpmFolder.IpmSubtree);
                             }
                             catch
                             {
-                                folderPredefined = c38462f479e60ccd063c821272edf9fc1.GetPredefinedFolder(StandardIpmFolder.IpmSubtree);
+                                folderPredefined = m_PersonalStorage.GetPredefinedFolder(StandardIpmFolder.IpmSubtree);
                             }
                         }
 
@@ -82,11 +82,11 @@ namespace MBOXConverterWizard
                         {
                             try
                             {
-                                folderPredefined = c38462f479e60ccd063c821272edf9fc1.CreatePredefinedFolder("Converted Data", StandardIpmFolder.IpmSubtree);
+                                folderPredefined = m_PersonalStorage.CreatePredefinedFolder("Converted Data", StandardIpmFolder.IpmSubtree);
                             }
                             catch
                             {
-                                folderPredefined = c38462f479e60ccd063c821272edf9fc1.GetPredefinedFolder(StandardIpmFolder.IpmSubtree);
+                                folderPredefined = m_PersonalStorage.GetPredefinedFolder(StandardIpmFolder.IpmSubtree);
                             }
                         }
 
@@ -157,7 +157,7 @@ namespace MBOXConverterWizard
                                 }
                                 // This shortened name is only kept for display; the folder tree
                                 // uses strSubFolder.
-                                c29a129fb550a4fad8f65f3f64e9ee774 = strNewFolder;
+                                ShortFolderName = strNewFolder;
 
                             }
 
@@ -220,10 +220,10 @@ namespace MBOXConverterWizard
                 }
                 // The PST is disposed before the result dialog so the file is complete on disk
                 // before it is shown.
-                if (c38462f479e60ccd063c821272edf9fc1 != null)
-                    c38462f479e60ccd063c821272edf9fc1.Dispose();
+                if (m_PersonalStorage != null)
+                    m_PersonalStorage.Dispose();
                 string msg;
-                if (cc2bdb9a632010a1d97f9e4b59996be05 == true)
+                if (isCancelClicked == true)
                 {
                     msg = "PST Conversion done.\n \n";
                 }
@@ -231,28 +231,28 @@ namespace MBOXConverterWizard
                 {
                     msg = "PST Conversion done.\n \n";
                 }
-                msg = msg + "PST can be found here:" + "\n" + cdb2c8f9995e562a0b415ec26f8a189f5.Text.Trim();
+                msg = msg + "PST can be found here:" + "\n" + DestinationTextBox.Text.Trim();
 
                 string dir_Name = string.Empty;
 
                 // The folder opened at the end is the output path up to and including its last
                 // backslash; with no backslash nothing is opened.
-                int last_inde0x = cdb2c8f9995e562a0b415ec26f8a189f5.Text.LastIndexOf('\\');
+                int last_inde0x = DestinationTextBox.Text.LastIndexOf('\\');
                 if (last_inde0x != -1)
                 {
-                    dir_Name = cdb2c8f9995e562a0b415ec26f8a189f5.Text.Substring(0);
+                    dir_Name = DestinationTextBox.Text.Substring(0);
                     dir_Name = dir_Name.Remove((last_inde0x + 1));
                 }
 
-                ErrorWriting_2_EventLogWindows();
+                ThreadCleanup();
 
                 // The dialog title comes from a field set elsewhere on the form.
-                DialogResult resultShown = TopMostMessageBox.Show(msg, c6b5780eb452f7c54997065c97d769388);
+                DialogResult resultShown = TopMostMessageBox.Show(msg, messageTitle);
 
-                if (c45420289c15eb67a6ec3447b8e463700 == true)
+                if (isDemoVersion == true)
                 {
                     msg = "";
-                    DialogResult resultPst = TopMostMessageBox.Show(msg, c6b5780eb452f7c54997065c97d769388);
+                    DialogResult resultPst = TopMostMessageBox.Show(msg, messageTitle);
                 }
 
                 if (Directory.Exists(dir_Name))
@@ -268,7 +268,7 @@ namespace MBOXConverterWizard
             {
                 MessageBox.Show(err.Message);
 
-                ErrorWriting_2_EventLogWindows();
+                ThreadCleanup();
             }
         }
 

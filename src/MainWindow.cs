@@ -8,7 +8,6 @@ using System.Diagnostics;
 
 using System.ComponentModel;
 using Aspose.Email.Mapi;
-using Aspose.Email.Tools;
 using Localization;
 
 namespace MBOXConverterWizard
