@@ -708,5 +708,39 @@ namespace MBOXConverterWizard
             }
             return iResult;
         }
+
+        /// <summary>
+        /// End of a job, or of a file that could not be read: closes the mailbox writer and gives
+        /// the window back. The stop flag stays as it is, for the completion message.
+        /// </summary>
+        private void ThreadCleanup()
+        {
+            if (m_MboxWriter != null)
+            {
+                m_MboxWriter.Dispose();
+                m_MboxWriter = null;
+            }
+            SetStatus("", true);
+            EnableDisableControls();
+        }
+
+        /// <summary>
+        /// Shows text in the status line; clear hides it.
+        /// </summary>
+        private void SetStatus(string text, bool clear)
+        {
+            if (uiPanel.InvokeRequired)
+            {
+                Invoke(new Action<string, bool>(SetStatus), text, clear);
+                return;
+            }
+            statusLabel.Text = text;
+            statusLabel.Visible = !clear;
+        }
+
+        private void SaveErrorReport(string outputFolder, string reportFilePrefix)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Localization;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -288,6 +289,24 @@ namespace MBOXConverterWizard
 				writer.Close();
 			}
 			catch { }
+		}
+
+		private void OpenLogFile(object sender, EventArgs e)
+		{
+			string logPath = strLogDirectory + StringTable.GetString(30989);
+			if (File.Exists(logPath))
+			{
+				System.Diagnostics.Process.Start("explorer.exe", logPath);
+			}
+			else
+			{
+				MessageBox.Show("The log file does not exist yet.", messageTitle);
+			}
+		}
+
+		private void DoExport(object sender, System.ComponentModel.DoWorkEventArgs e)
+		{
+			throw new NotImplementedException();
 		}
 	}
 }

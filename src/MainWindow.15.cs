@@ -2953,5 +2953,49 @@ namespace MBOXConverterWizard
                 return strName;
             return System.IO.Path.GetFileName(strName);
         }
+
+        /// <summary>
+        /// Shows which item of the current file is being written.
+        /// </summary>
+        private void changeStausLabelText(int count)
+        {
+            SetStatus(count + " : " + (m_strFileName.Length > 0 ? m_strFileName : ShortFolderName), false);
+        }
+
+        /// <summary>
+        /// Shows the busy bar while a long item is read, and hides it after.
+        /// </summary>
+        private void timerRange(bool on)
+        {
+            if (uiPanel.InvokeRequired)
+            {
+                Invoke(new Action<bool>(timerRange), on);
+                return;
+            }
+            progressBar.Style = ProgressBarStyle.Marquee;
+            progressBar.Visible = on;
+        }
+
+        /// <summary>
+        /// One record in the column order of the text file's header row.
+        /// </summary>
+        private string ConvertToCSVRecord(MapiMessage message)
+        {
+            string[] values = new string[8];
+            values[0] = (totalEmailCount + 1).ToString();
+            try { values[1] = message.DeliveryTime.ToString(); } catch { }
+            try { values[2] = message.DisplayTo; } catch { }
+            try { values[3] = message.SenderEmailAddress; } catch { }
+            try { values[4] = message.DisplayCc; } catch { }
+            try { values[5] = message.DisplayBcc; } catch { }
+            try { values[6] = message.Subject; } catch { }
+            try { values[7] = message.Body; } catch { }
+            return "\"" + string.Join("\",\"", Array.ConvertAll(values, v => (v ?? "").Replace("\"", "\"\""))) + "\"";
+        }
+
+        private bool ExtractMimeFromWords(string vcfPath, string tempTxtPath)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -28,7 +28,7 @@ namespace MBOXConverterWizard
                     // When the warning prompt was answered Yes this flag is true, and every loop
                     // in this method stops at its next check, leaving a partly filled tree.
                     if (isScanStopped == true) break;
-                    childrenStr = files[i];
+                    childrenStr = files[i].Replace('/', '\\');
                     // With this box checked only .pab and .nsf files are listed; otherwise only
                     // mailbox-style files are, never both.
                     if (relayRadio.Checked)
@@ -108,7 +108,7 @@ namespace MBOXConverterWizard
                 for (int i = 0; i < dirs.Length; i++)
                 {
                     if (isScanStopped == true) break;
-                    childrenStr = dirs[i];
+                    childrenStr = dirs[i].Replace('/', '\\');
                     string strName = string.Empty;
                     int lio = childrenStr.ToString().LastIndexOf('\\');
                     if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
@@ -355,7 +355,7 @@ namespace MBOXConverterWizard
                 else
                 {
                     string fileNames = string.Empty;
-                    string[] filenames = sourceFileDialog.FileNames;
+                    string[] filenames = Array.ConvertAll(sourceFileDialog.FileNames, f => f.Replace('/', '\\'));
                     int len = filenames.Length;
                     if (filenames.Length > 0)
                     {
@@ -475,7 +475,7 @@ namespace MBOXConverterWizard
                     // Marks that files were picked through the dialog, which makes the fill list
                     // those files rather than scan the folder.
                     hasPendingChanges = true;
-                    string[] filenames = sourceFileDialog.FileNames;
+                    string[] filenames = Array.ConvertAll(sourceFileDialog.FileNames, f => f.Replace('/', '\\'));
                     int len = filenames.Length;
                     if (len > 0)
                     {
@@ -580,5 +580,34 @@ namespace MBOXConverterWizard
             }
         }
         #endregion functions
+
+        private delegate void Add(TreeNode parent, string text, int imageIndex, int selectedImageIndex);
+
+        /// <summary>
+        /// Adds a node keyed by its text under parent, or as a root when parent is null; the new
+        /// node is left in lastAddedNode for the caller.
+        /// </summary>
+        private void Add1(TreeNode parent, string text, int imageIndex, int selectedImageIndex)
+        {
+            TreeNode node = new TreeNode(text, imageIndex, selectedImageIndex);
+            node.Name = text;
+            if (parent == null)
+                folderTree.Nodes.Add(node);
+            else
+                parent.Nodes.Add(node);
+            lastAddedNode = node;
+        }
+
+        /// <summary>
+        /// True when the file starts with an mbox "From " separator line.
+        /// </summary>
+        private static bool isMbox(string path)
+        {
+            using (StreamReader reader = new StreamReader(path))
+            {
+                string line = reader.ReadLine();
+                return line != null && line.StartsWith("From ");
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Localization;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -456,6 +457,137 @@ namespace MBOXConverterWizard
             catch
             {
             }
+        }
+
+        private delegate void StatusVisibleDelegate(bool visible);
+
+        private delegate void BusyStateDelegate(bool busy);
+
+        private void UpdateRunButtonText(object sender, EventArgs e)
+        {
+            connectButton.Text = ImpersonateCheckBox.Checked ? StringTable.GetString(5185) : StringTable.GetString(5124);
+        }
+
+        private void ToggleEncodingCombo(object sender, EventArgs e)
+        {
+            encodingCombo.Enabled = LocalizeFolderNamesCheckBox.Checked;
+        }
+
+        /// <summary>
+        /// The chosen language of the standard folder names (0 keeps them as they are).
+        /// </summary>
+        private void CaptureEncodingIndex(object sender, EventArgs e)
+        {
+            currentStep = encodingCombo.SelectedIndex;
+        }
+
+        /// <summary>
+        /// Shows one page of the wizard: 0 the source, 1 the mailbox tree, 2 the format and output.
+        /// </summary>
+        private void ShowPage(int page)
+        {
+            wizardPage = page;
+            folderTree.Visible = page == 1;
+            uiPanel.Visible = page == 2;
+            if (page == 1)
+            {
+                folderTree.BringToFront();
+            }
+            else if (page == 2)
+            {
+                uiPanel.BringToFront();
+            }
+            backButton.Enabled = page > 0;
+            nextButton.Enabled = page < 2;
+            connectButton.Enabled = page == 2;
+        }
+
+        private void OnConfigNextClicked(object sender, EventArgs e)
+        {
+            if (wizardPage == 0)
+            {
+                if (!hasPendingChanges)
+                {
+                    strSourceDirectory = sourcePathTextBox.Text.Replace('/', '\\');
+                }
+                if (!hasPendingChanges && !Directory.Exists(strSourceDirectory))
+                {
+                    System.Windows.Forms.MessageBox.Show("Please choose a source folder.", messageTitle);
+                    return;
+                }
+                folderTree.Nodes.Clear();
+                detailsGroupBox.Visible = true;
+                detailsGroupBox.BringToFront();
+                detailsNextButton.Visible = true;
+                nextButton.Enabled = false;
+                scanWorker.RunWorkerAsync();
+            }
+            else if (wizardPage == 1)
+            {
+                srcMboxFiles.Clear();
+                AddCheckedFiles(folderTree.Nodes);
+                if (srcMboxFiles.Count == 0)
+                {
+                    System.Windows.Forms.MessageBox.Show("Please check at least one mailbox.", messageTitle);
+                    return;
+                }
+                ShowPage(2);
+                if (sourceCombo.SelectedIndex < 0)
+                {
+                    sourceCombo.SelectedIndex = 0;
+                }
+                else
+                {
+                    OnSourceComboChanged(sourceCombo, EventArgs.Empty);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds the path of every checked mailbox (a leaf below the root) to srcMboxFiles. The
+        /// root's text is the source folder, so a node's full path is the file's path; a name
+        /// shown without its suffix gets the suffix back.
+        /// </summary>
+        private void AddCheckedFiles(System.Windows.Forms.TreeNodeCollection nodes)
+        {
+            foreach (System.Windows.Forms.TreeNode node in nodes)
+            {
+                if (node.Checked && node.Parent != null && node.Nodes.Count == 0 && node.ImageIndex == 22)
+                {
+                    string path = node.FullPath;
+                    if (!File.Exists(path) && File.Exists(path + Name.cs_dB))
+                    {
+                        path += Name.cs_dB;
+                    }
+                    srcMboxFiles.Add(path);
+                }
+                AddCheckedFiles(node.Nodes);
+            }
+        }
+
+        private void OnConfigBackClicked(object sender, EventArgs e)
+        {
+            if (wizardPage > 0)
+            {
+                ShowPage(wizardPage - 1);
+            }
+        }
+
+        private void OnFooterBackClicked(object sender, EventArgs e)
+        {
+            ShowPage(0);
+        }
+
+        private void OnScanCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            detailsGroupBox.Visible = false;
+            if (folderTree.Nodes.Count == 0 || folderTree.Nodes[0].Nodes.Count == 0)
+            {
+                System.Windows.Forms.MessageBox.Show("No mailbox was found.", messageTitle);
+                ShowPage(0);
+                return;
+            }
+            ShowPage(1);
         }
     }
 }

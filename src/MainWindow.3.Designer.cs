@@ -398,5 +398,49 @@ namespace MBOXConverterWizard
                 this.EnableDisableControls();
             }
         }
+
+        private delegate void StartHandler();
+
+        private delegate void CancelHandler();
+
+        /// <summary>
+        /// Gives the inputs and the run button back after a job, or after a check that stopped it.
+        /// </summary>
+        private void EnableDisableControls()
+        {
+            if (this.uiPanel.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(this.EnableDisableControls));
+                return;
+            }
+            this.connectButton.Enabled = true;
+            this.connectButton.Text = StringTable.GetString(5124);
+            this.browseOutputButton.Enabled = true;
+            this.passwordTextBox.Enabled = true;
+            this.confirmTextBox.Enabled = true;
+            this.domainTextBox.Enabled = true;
+            this.filterTextBox.Enabled = true;
+            this.progressBar.Visible = false;
+            this.Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Progress while a job runs: -1 when it starts working, -2 in its last phase.
+        /// </summary>
+        private void SetServerState(int state)
+        {
+            if (this.uiPanel.InvokeRequired)
+            {
+                this.Invoke(new Action<int>(this.SetServerState), state);
+                return;
+            }
+            this.progressBar.Style = ProgressBarStyle.Marquee;
+            this.progressBar.Visible = true;
+        }
+
+        private void EXCHANGE_SERVERBASEDORWEBSERVICEID(int state)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -5,6 +5,7 @@ namespace MBOXConverterWizard
     using System.ComponentModel;
     using System.Threading;
     using System.Windows.Forms;
+    using Localization;
     using Aspose.Email;
     using Aspose.Email.Clients;
     using Aspose.Email.Clients.Imap;
@@ -438,6 +439,30 @@ namespace MBOXConverterWizard
                 {
                     this.ExchangeServerOption();
                 }
+                else if (this.index1 == 0)
+                {
+                    this.MBoxToOutlook();
+                }
+                else if (this.index1 == 14)
+                {
+                    this.callNotesAddinConversion();
+                }
+                else if (this.index1 == 15)
+                {
+                    this.strTarGzFilePath = this.DestinationTextBox.Text + ".tar.gz";
+                    this.callLNAddinConversion();
+                }
+                else if (this.index1 == 18)
+                {
+                    this.ProcessFilesLocal();
+                }
+                else
+                {
+                    // The other formats are written per message into a folder tree like the
+                    // source's; the table gives the writer for each format index.
+                    int[] savingTypes = { 0, 1, 2, 2, 20, 4, 3, 3, 6, 8, 7, 9, 19, 5, 10, 9, 16 };
+                    this.callLNAddinConversion(savingTypes[this.index1]);
+                }
             }
             catch
             {
@@ -623,6 +648,47 @@ namespace MBOXConverterWizard
             {
             }
             return true;
+        }
+
+        private delegate void StatusDelegate();
+
+        private delegate void MyDelegate();
+
+        /// <summary>
+        /// Writes the name under which the target folder was made back into the output box, so
+        /// that the upload goes there
+        /// </summary>
+        /// <param name="folder">the folder name</param>
+        private void SetTargetFolder(string folder)
+        {
+            if (this.uiPanel.InvokeRequired)
+            {
+                this.Invoke(new Action<string>(this.SetTargetFolder), folder);
+                return;
+            }
+            this.DestinationTextBox.Text = folder;
+        }
+
+        /// <summary>
+        /// Run button: starts the job for the chosen format, or stops the running one
+        /// </summary>
+        /// <param name="sender">sender object</param>
+        /// <param name="e">the event</param>
+        private void OnConnectClicked(object sender, EventArgs e)
+        {
+            if (this.conversionWorker.IsBusy || (this.Backgroundworkerthread != null && this.Backgroundworkerthread.IsAlive))
+            {
+                // Every driver tests the flag before its next file.
+                this.isCancelClicked = true;
+                return;
+            }
+            this.isCancelClicked = false;
+            this.totalEmailCount = 0;
+            this.m_MboxWriter = null;
+            this.connectButton.Text = StringTable.GetString(5287);
+            this.browseOutputButton.Enabled = false;
+            this.SetServerState(-1);
+            this.conversionWorker.RunWorkerAsync();
         }
     }
 }

@@ -160,7 +160,7 @@ namespace MBOXConverterWizard
         }
 
 
-        private void callLNAddinConversion()
+        private void callLNAddinConversion(int iSavingType = 9)
         {
             try
             {
@@ -308,12 +308,13 @@ namespace MBOXConverterWizard
 
                         // Each file is converted into the folder computed above; an exception from
                         // one file is swallowed so the next one is still tried.
-                        ReadFolderStructure(i, 9, null, sourceDirectory, srcMboxFiles[i].ToString(), "", null, null, null);
+                        ReadFolderStructure(i, iSavingType, null, sourceDirectory, srcMboxFiles[i].ToString(), "", null, null, null);
                     }
                     catch { }
                 }
 
-                try
+                // Only the archive format packs the output folder.
+                if (index1 == 15) try
                 {
                     string strTarSource = DestinationTextBox.Text;
                     SetServerState(-1);

@@ -492,5 +492,20 @@ namespace MBOXConverterWizard
         }
 
         #endregion //export logic code
+
+        private void CollectRowNames(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void ShowPasswordPage(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void ShowRowMenu(object sender, DataGridViewCellEventArgs e)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

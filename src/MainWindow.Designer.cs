@@ -1,4 +1,5 @@
 using System;
+using Localization;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
@@ -96,6 +97,85 @@ namespace MBOXConverterWizard
             catch (Exception)
             {
             }
+        }
+
+        private System.Collections.ArrayList srcMboxFiles = new System.Collections.ArrayList();
+        private string strSourceDirectory = "";
+        private List<string> folders = new List<string>();
+        private bool hasPendingChanges;
+        private string[,] folderTable;
+        private string currentMode = "";
+        private int currentStep;
+        private Aspose.Email.Clients.Exchange.WebService.IEWSClient Client;
+        private Aspose.Email.Clients.Exchange.ExchangeMailboxInfo mailboxInfo;
+        private Aspose.Email.Clients.Exchange.ExchangeMailboxInfo primaryMailboxInfo;
+        private List<string> mailboxes;
+        private bool mailboxesLoaded;
+        private List<string> MailboxNameKeys = new List<string>();
+        private List<string> MailboxAddresses = new List<string>();
+        private string DestinationRoot;
+        private string CurrentMboxPath;
+        private string ShortFolderName = "";
+        private string m_strFileName = "";
+        private int totalEmailCount;
+        private bool isCancelClicked;
+        private bool isDemoVersion;
+        private bool blAlterTransactionalHeaders;
+        private Aspose.Email.Storage.Mbox.MboxStorageWriter m_MboxWriter;
+        private Domino.NotesSession m_NotesSession;
+        private Domino.NotesDatabase m_NotesDatabase;
+        private object m_NotesDocument;
+        private SautinSoft.UseOffice m_UseOffice = new SautinSoft.UseOffice();
+        private bool blNsfURL;
+        private string strImportFiles;
+        private string strInstallationPath;
+        private bool blnWithBraces;
+        private string strTarGzFilePath;
+        private Aspose.Email.Storage.Pst.PersonalStorage m_PersonalStorage;
+        private DataTable csvDataTable;
+        private int fileNamingOption;
+        private int saveAsIndex;
+        private string strOutputExtension;
+        private bool isProfileFound;
+        private bool isScanStopped;
+        private TreeNode lastAddedNode;
+        private string strSelectedPath;
+        private string strLogDirectory;
+        private int wizardPage;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void CheckStartupState()
+        {
+            // Nothing registers the product, so the trial limit stays on.
+            isDemoVersion = true;
+            blAlterTransactionalHeaders = false;
+        }
+
+        private void InitializeStartup()
+        {
+            strInstallationPath = Application.StartupPath;
+            strLogDirectory = Path.GetTempPath();
+            messageTitle = this.Text;
+            strImportFiles = "ImportFiles";
+            ShowPage(0);
+        }
+
+        private void BypassCertificateError()
+        {
+            System.Net.ServicePointManager.ServerCertificateValidationCallback = delegate { return true; };
         }
     }
 }

@@ -274,5 +274,104 @@ namespace MBOXConverterWizard
 		{
 			
 		}
+		
+		void OpenLinkInBrowser(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			Process.Start(new System.Diagnostics.ProcessStartInfo(optionsLink.Text));
+		}
+		
+		void ApplySourceLabel(object sender, EventArgs e)
+		{
+			// The default folder is the one HandleWindowLoad found; choosing it drops any picked
+			// files and turns the browse buttons off.
+			if (defaultFolderRadio.Checked)
+			{
+				folders.Clear();
+				sourcePathTextBox.Text = pathLabel.Text;
+				hasPendingChanges = false;
+				strSourceDirectory = pathLabel.Text;
+				browseButton.Enabled = false;
+				convertButton.Enabled = false;
+			}
+		}
+		
+		void ResetSourceInput(object sender, EventArgs e)
+		{
+			if (customFolderRadio.Checked)
+			{
+				sourcePathTextBox.Text = "";
+				strSourceDirectory = "";
+				browseButton.Enabled = true;
+				convertButton.Enabled = true;
+			}
+		}
+		
+		void ShowSourceOptions(object sender, EventArgs e)
+		{
+			if (keepRadio.Checked)
+			{
+				defaultFolderRadio.Visible = true;
+				pathLabel.Visible = true;
+			}
+		}
+		
+		void HideSourceOptions(object sender, EventArgs e)
+		{
+			// The second source kind lists only .pab/.nsf files, which are not in the default
+			// mail folder, so the source is always a folder of the user's choice.
+			if (relayRadio.Checked)
+			{
+				defaultFolderRadio.Visible = false;
+				pathLabel.Visible = false;
+				customFolderRadio.Checked = true;
+			}
+		}
+		
+		void UpdateActionButton(object sender, EventArgs e)
+		{
+			exportButton.Enabled = rowsGrid.Rows.Count > 0;
+		}
+		
+		void OnNotesRadioChanged(object sender, EventArgs e)
+		{
+			
+		}
+		
+		void InitializeDateOptions(object sender, EventArgs e)
+		{
+			
+		}
+		
+		void ResetDateOptions(object sender, EventArgs e)
+		{
+			
+		}
+		
+		void MainWindow_Activated(object sender, EventArgs e)
+		{
+			
+		}
+		
+		void MainWindow_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			// A running job stops after its current file.
+			isCancelClicked = true;
+			isScanStopped = true;
+		}
+		
+		void MainWindow_ResizeBegin(object sender, EventArgs e)
+		{
+			
+		}
+		
+		void MainWindow_ResizeEnd(object sender, EventArgs e)
+		{
+			
+		}
+		
+		void MainWindow_SizeChanged(object sender, EventArgs e)
+		{
+			
+		}
 	}
 }
