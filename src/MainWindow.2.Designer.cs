@@ -1735,7 +1735,7 @@ namespace MBOXConverterWizard {
       this.Controls.Add(this.mainTabs);
       this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringTable.GetString(1859))));
       this.Margin = new System.Windows.Forms.Padding(4);
-      this.Name = StringTable.GetString(16745);
+      base.Name = StringTable.GetString(16745);
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = StringTable.GetString(15046);
       this.Activated += new System.EventHandler(this.MainWindow_Activated);
