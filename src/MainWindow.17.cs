@@ -198,6 +198,7 @@ namespace MBOXConverterWizard
                                     {
                                         // if it is outlook "Inbox" then don't show it as separate node
                                         folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
+                                        FillTreeNode(childrenStr, lastAddedNode);
                                     }
                                     else
                                     {

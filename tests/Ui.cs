@@ -18,16 +18,20 @@ static class Ui
 {
     static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
     public static readonly List<string> Messages = new List<string>();
+    /// <summary>The button the next dialogs are answered with (message boxes close with Cancel otherwise).</summary>
+    public static DialogResult Answer = DialogResult.None;
 
-    static Ui()
+    static Thread thread;
+
+    static void Start()
     {
-        var t = new Thread(() => { foreach (var a in work.GetConsumingEnumerable()) a(); });
-        t.IsBackground = true;
-        t.SetApartmentState(ApartmentState.STA);
-        t.Start();
-        var timer = new System.Windows.Forms.Timer();
+        thread = new Thread(() => { foreach (var a in work.GetConsumingEnumerable()) a(); });
+        thread.IsBackground = true;
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
         Run(() =>
         {
+            var timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += (s, e) => CloseMessageBoxes();
             timer.Start();
@@ -36,6 +40,7 @@ static class Ui
 
     public static void Run(Action body)
     {
+        lock (work) if (thread == null) Start();
         Exception error = null;
         var done = new ManualResetEventSlim();
         work.Add(() => { try { body(); } catch (Exception ex) { error = ex; } finally { done.Set(); } });
@@ -47,11 +52,24 @@ static class Ui
     {
         foreach (Form f in new List<Form>(Application.OpenForms.Count == 0 ? new Form[0] : Forms()))
         {
-            if (f.GetType().Name != "MessageBoxForm") continue;
+            if (!f.Modal) continue;
             var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             lock (Messages) Messages.Add(f.Text + "|" + text?.GetValue(f));
-            f.Close();
+            lock (Messages) Messages.Add("form:" + f.GetType().FullName);
+            if (Answer == DialogResult.OK && Press(f.Controls)) continue;
+            if (Answer != DialogResult.None) f.DialogResult = Answer; else f.Close();
         }
+    }
+
+    // A file dialog is answered with its own Open/Save button, which takes the file name set on it.
+    static bool Press(Control.ControlCollection controls)
+    {
+        foreach (Control c in controls)
+        {
+            if (c is Button b && (b.Text.Contains("Open") || b.Text.Contains("Save") || b.Text == "OK")) { b.PerformClick(); return true; }
+            if (Press(c.Controls)) return true;
+        }
+        return false;
     }
 
     static IEnumerable<Form> Forms()
@@ -77,6 +95,7 @@ static class Ui
     public static MainWindow Open()
     {
         Messages.Clear();
+        Answer = DialogResult.None;
         var w = new MainWindow();
         w.Show();
         Application.DoEvents();
@@ -97,7 +116,7 @@ static class Ui
         throw new MissingMethodException(name);
     }
 
-    public static void Click(this MainWindow w, string handler) => w.Call(handler, w, EventArgs.Empty);
+    public static void Press(this MainWindow w, string handler) => w.Call(handler, w, EventArgs.Empty);
 
     public static string TempDir()
     {
