@@ -55,7 +55,6 @@ static class Ui
             if (!f.Modal) continue;
             var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             lock (Messages) Messages.Add(f.Text + "|" + text?.GetValue(f));
-            lock (Messages) Messages.Add("form:" + f.GetType().FullName);
             if (Answer == DialogResult.OK && Press(f.Controls)) continue;
             if (Answer != DialogResult.None) f.DialogResult = Answer; else f.Close();
         }
