@@ -452,6 +452,10 @@ namespace MBOXConverterWizard
                     this.strTarGzFilePath = this.DestinationTextBox.Text + ".tar.gz";
                     this.callLNAddinConversion();
                 }
+                else if (this.index1 == 17)
+                {
+                    this.ConvertToThunderbirdProfile();
+                }
                 else if (this.index1 == 18)
                 {
                     this.ProcessFilesLocal();

@@ -622,5 +622,10 @@ namespace MBOXConverterWizard
                 ThreadCleanup();
             }
         }
+
+        private void ConvertToThunderbirdProfile()
+        {
+            throw new NotImplementedException();
+        }
     }
 }
