@@ -2993,9 +2993,21 @@ namespace MBOXConverterWizard
             return "\"" + string.Join("\",\"", Array.ConvertAll(values, v => (v ?? "").Replace("\"", "\"\""))) + "\"";
         }
 
+        /// <summary>
+        /// Writes the text of the .vcf, in whatever encoding its byte order mark gives, to the
+        /// temp file as UTF-8, which the cards are then split from.
+        /// </summary>
         private bool ExtractMimeFromWords(string vcfPath, string tempTxtPath)
         {
-            throw new NotImplementedException();
+            try
+            {
+                System.IO.File.WriteAllText(tempTxtPath, System.IO.File.ReadAllText(vcfPath), System.Text.Encoding.UTF8);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
         }
     }
 }
