@@ -304,9 +304,30 @@ namespace MBOXConverterWizard
 			}
 		}
 
+		/// <summary>
+		/// Run with CSV sources: each .csv is written as a .vcf of the same name into the output
+		/// folder, and the mapping grid shows how its columns were matched to the card fields.
+		/// </summary>
 		private void DoExport(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-			throw new NotImplementedException();
+			bool exported = true;
+			Invoke(new MethodInvoker(delegate { fileGrid.Visible = true; fileGrid.BringToFront(); }));
+			foreach (string sourceFile in srcMboxFiles)
+			{
+				if (isCancelClicked == true)
+				{
+					break;
+				}
+				if (!sourceFile.ToLower().EndsWith(".csv"))
+				{
+					continue;
+				}
+				string name = sourceFile.Substring(sourceFile.LastIndexOf('\\') + 1);
+				Directory.CreateDirectory(DestinationTextBox.Text);
+				exported = ExportMappedRecords(sourceFile, DestinationTextBox.Text + "\\" + name.Substring(0, name.Length - 4) + ".vcf") && exported;
+			}
+			ThreadCleanup();
+			MainWindow.TopMostMessageBox.Show((exported ? "Requested Conversion Complete!" : "CONVERSION ERROR") + Environment.NewLine + Environment.NewLine + DestinationTextBox.Text.Trim(), messageTitle);
 		}
 	}
 }

@@ -680,7 +680,7 @@ namespace MBOXConverterWizard
         /// <param name="e">the event</param>
         private void OnConnectClicked(object sender, EventArgs e)
         {
-            if (this.conversionWorker.IsBusy || (this.Backgroundworkerthread != null && this.Backgroundworkerthread.IsAlive))
+            if (this.conversionWorker.IsBusy || this.exportWorker.IsBusy || (this.Backgroundworkerthread != null && this.Backgroundworkerthread.IsAlive))
             {
                 // Every driver tests the flag before its next file.
                 this.isCancelClicked = true;
@@ -692,7 +692,11 @@ namespace MBOXConverterWizard
             this.connectButton.Text = StringTable.GetString(5287);
             this.browseOutputButton.Enabled = false;
             this.SetServerState(-1);
-            this.conversionWorker.RunWorkerAsync();
+            // Contacts in a CSV file go to vCard through the export worker.
+            if (this.srcMboxFiles.Count > 0 && this.srcMboxFiles[0].ToString().ToLower().EndsWith(".csv"))
+                this.exportWorker.RunWorkerAsync();
+            else
+                this.conversionWorker.RunWorkerAsync();
         }
     }
 }
