@@ -22,6 +22,10 @@ namespace MBOXConverterWizard
 		/// <param name="oMapiContact">Contactul</param>
 		/// <param name="intFormat">Formatul coloanelor din fisierul CSV</param>
 		/// <returns>Linia CSV rezultata</returns>
+		/// <remarks>
+		/// Nothing calls it: the .vcf branch of ReadFolderStructure writes every target but PST
+		/// as vCard text, and no control picks one of the four layouts or writes their header row.
+		/// </remarks>
 		private string BuildContactRecord(Aspose.Email.Mapi.MapiContact oMapiContact, int intFormat)
 		{
 			// Any intFormat other than 1 to 4 matches no branch, so the method returns this empty
