@@ -171,6 +171,9 @@ namespace MBOXConverterWizard
             messageTitle = this.Text;
             strImportFiles = "ImportFiles";
             ShowPage(0);
+            // Under Mono the docked footer panel covers the wizard buttons until the stacking
+            // order is set again.
+            nextButton.BringToFront();
         }
 
         private void BypassCertificateError()
