@@ -438,9 +438,43 @@ namespace MBOXConverterWizard
             this.progressBar.Visible = true;
         }
 
+        /// <summary>
+        /// Impersonation: 0 while the mailboxes load; 1 once they are loaded, which lists the top
+        /// source folders on the selection tab, each to be given a mailbox there.
+        /// </summary>
         private void EXCHANGE_SERVERBASEDORWEBSERVICEID(int state)
         {
-            throw new NotImplementedException();
+            if (this.uiPanel.InvokeRequired)
+            {
+                this.Invoke(new Action<int>(this.EXCHANGE_SERVERBASEDORWEBSERVICEID), state);
+                return;
+            }
+            if (state == 0)
+            {
+                this.SetServerState(-1);
+                return;
+            }
+            this.EnableDisableControls();
+            this.connectButton.Text = StringTable.GetString(5185);
+            if (!this.mainTabs.TabPages.Contains(this.selectionTabPage))
+                this.mainTabs.TabPages.Insert(1, this.selectionTabPage);
+            if (this.rowsGrid.Columns.Count == 0)
+                this.rowsGrid.Columns.AddRange(new DataGridViewColumn[] { this.userColumn, this.pathColumn, this.passwordColumn });
+            this.rowsGrid.Rows.Clear();
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            foreach (object file in this.srcMboxFiles)
+            {
+                string name = file.ToString().Substring(this.strSourceDirectory.Length + 1);
+                if (name.IndexOf('\\') != -1)
+                    name = name.Substring(0, name.IndexOf('\\'));
+                if (!names.Contains(name))
+                {
+                    names.Add(name);
+                    this.rowsGrid.Rows.Add(name, StringTable.GetString(5900), StringTable.GetString(5900));
+                }
+            }
+            this.UpdateActionButton(this, EventArgs.Empty);
+            this.mainTabs.SelectedTab = this.selectionTabPage;
         }
     }
 }

@@ -493,19 +493,45 @@ namespace MBOXConverterWizard
 
         #endregion //export logic code
 
+        /// <summary>
+        /// Export button of the selection tab: each row gives a top source folder and the mailbox
+        /// chosen for it (table string 5900 while none is), and the upload then starts.
+        /// </summary>
         private void CollectRowNames(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            MailboxNameKeys.Clear();
+            MailboxAddresses.Clear();
+            foreach (DataGridViewRow row in rowsGrid.Rows)
+            {
+                MailboxNameKeys.Add(row.Cells[userColumn.Index].Value.ToString());
+                MailboxAddresses.Add(row.Cells[pathColumn.Index].Value.ToString());
+            }
+            isCancelClicked = false;
+            mainTabs.SelectedTab = configTabPage;
+            if (index1 == 21)
+                StartExchangeThread();
+            else
+                StartOffice365Thread();
         }
 
         private void ShowPasswordPage(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            mainTabs.SelectedTab = configTabPage;
         }
 
+        /// <summary>
+        /// The button of a row lists the loaded mailboxes; the one picked becomes the row's mailbox.
+        /// </summary>
         private void ShowRowMenu(object sender, DataGridViewCellEventArgs e)
         {
-            throw new NotImplementedException();
+            if (e.RowIndex < 0 || e.ColumnIndex != passwordColumn.Index)
+                return;
+            DataGridViewCell cell = rowsGrid.Rows[e.RowIndex].Cells[pathColumn.Index];
+            rowContextMenu.Items.Clear();
+            foreach (string mailbox in mailboxes)
+                rowContextMenu.Items.Add(mailbox, null, delegate (object item, EventArgs args) { cell.Value = ((ToolStripItem)item).Text; });
+            System.Drawing.Rectangle bounds = rowsGrid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+            rowContextMenu.Show(rowsGrid, bounds.Left, bounds.Bottom);
         }
     }
 }
