@@ -36,8 +36,8 @@ namespace MBOXConverterWizard
                 {
                     try
                     {
-                        // Preview mode stops before any file is processed. The preview summary
-                        // below is still logged and shown.
+                        // The stop flag ends the loop before the next file. The summary below
+                        // is still logged and shown.
                         if (isCancelClicked)
                             break;
 

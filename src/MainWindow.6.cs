@@ -37,8 +37,9 @@ namespace MBOXConverterWizard
                         if (isCancelClicked) break;
 
                         bool blnIsRootFolder = false;
-                        // A result of -1 only logs the validation state and the file is still
-                        // processed. A result of 1 keeps the file name as the last folder segment.
+                        // A result of -1 (unreadable file, stop flag set) cleans up, and the file
+                        // still goes on. A result of 1 keeps the file name as the last folder
+                        // segment.
                         int intIsRootFolder = CheckMboxFile(srcMboxFiles[i].ToString());
                         if (intIsRootFolder == -1)
                         {

@@ -4,9 +4,10 @@ using Localization;
 namespace MBOXConverterWizard {
     public partial class MainWindow : Form {
         /// <summary>
-        /// Fills the guidance labels for the current wizard step from the localized string table.
-        /// Arguments are ref, so any label a branch does not assign keeps the caller's value. A
-        /// step outside 1 to 8 leaves every label unchanged.
+        /// Gives the standard folder names (deleted, inbox, outbox, drafts, sent and two more) in
+        /// the language chosen in the language combo (currentStep). Arguments are ref, so any name
+        /// a branch does not assign keeps the caller's value. A step outside 1 to 8 leaves every
+        /// name unchanged.
         /// </summary>
         private void LoadStepLabels(ref string headingText, ref string subheadingText, ref string firstLineText, ref string secondLineText, ref string thirdLineText, ref string fourthLineText, ref string fifthLineText) {
             // Step 1 is the only branch that sets thirdLineText. On later steps the caller's third

@@ -7,8 +7,8 @@ namespace MBOXConverterWizard
     public partial class MainWindow : System.Windows.Forms.Form
     {
         /// <summary>
-        /// Maps a trailing name in strPath to the name that the format group in currentStep (1 to
-        /// 8) uses, and returns that name. strPath is passed by ref because, when it ends with one
+        /// Maps a trailing name in strPath to the name that the language in currentStep (1 to 8)
+        /// uses, and returns that name. strPath is passed by ref because, when it ends with one
         /// of the group's names, the whole string is replaced by the matching shared key, not just
         /// its ending. The caller sees the replaced value. A null strPath throws on the first
         /// EndsWith for steps 1 to 8.
