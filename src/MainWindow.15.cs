@@ -964,12 +964,13 @@ namespace MBOXConverterWizard
                     }
                 }
 
-                // For IMAP targets, folderPath arrives as a '/'-separated source tree path. It is
-                // rebuilt as a mailbox name on the server, creating each level in turn.
+                // For IMAP targets, folderPath arrives as the target folder and the source's relative
+                // path joined with '\'; each '\' is taken as a '/'. It is rebuilt as a mailbox name on
+                // the server, creating each level in turn.
                 if ((iSavingType == 21)) // upload to an IMAP server
                 {
 
-                    string strFolder = folderPath;
+                    string strFolder = folderPath.Replace('\\', '/');
                     int nNoDone = 1;
                     folderPath = string.Empty;
 
