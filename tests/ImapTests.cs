@@ -251,10 +251,6 @@ public class ImapTests : IClassFixture<Dovecot>
         var line = new string('x', 998) + "\n";
         File.WriteAllText(mbox, Ui.Mbox("Small") + Ui.Mbox("Large").Replace("Body of Large", string.Concat(Enumerable.Repeat(line, 26 * 1024 + 100))));
         var w = Ui.Open();
-        w.Set("imapServer", "imap.gmail.com");
-        w.Set("port", 993);
-        w.Set("mailfolder", "testuser");
-        w.Set("password", "secret");
         using (var client = new Aspose.Email.Clients.Imap.ImapClient("imap.gmail.com", 993, "testuser", "secret"))
             w.Call("ReadFolderStructure", 0, 21, null, "Aspose", mbox, "", client, null, null);
         var chilkat = new Chilkat.Imap { Port = 993 };
