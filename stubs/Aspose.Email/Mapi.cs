@@ -49,7 +49,8 @@ namespace Aspose.Email.Mapi
             new MapiAttachmentCollection(M.BodyParts.Where(e => e.IsAttachment || !(e is TextPart)).Select(e => new MapiAttachment(e)));
 
         public string Body => M.TextBody;
-        public string BodyHtml => M.HtmlBody;
+        // Empty, not null, when there is no HTML body.
+        public string BodyHtml => M.HtmlBody ?? "";
         public BodyContentType BodyType => M.HtmlBody != null ? BodyContentType.Html : BodyContentType.PlainText;
         public string Subject => M.Subject;
         public DateTime DeliveryTime => Message.Date;
