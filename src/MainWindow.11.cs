@@ -82,8 +82,8 @@ namespace MBOXConverterWizard
                             try
                             {
                                 // Output goes under "<target>\<strImportFiles>\<source folder
-                                // name>"; this import folder is deleted after the last file, so
-                                // nothing meant to be kept may be written only there.
+                                // name>"; after the last file SaveErrorReport packs it into the
+                                // ZIP and it is deleted.
                                 string strFolderToCreate = DestinationTextBox.Text + "\\" + strImportFiles + "\\" + strPstFolder;
                                 strPstFolder = strFolderToCreate;
                                 bool bFileExists = System.IO.Directory.Exists(strFolderToCreate);
@@ -185,7 +185,7 @@ namespace MBOXConverterWizard
                             string date = oDateTimeNow.ToString("yyyy-M-d");
                             string reporthead = "PST_Error-" + date + "_for-";
 
-                            string reportfile = DestinationTextBox.Text.ToString() + "\\" + reporthead;
+                            string reportfile = DestinationTextBox.Text.ToString() + "\\" + reporthead + strBasePSTName;
                             string strReportFolder = DestinationTextBox.Text.ToString();
 
                             SaveErrorReport(strReportFolder, reportfile);
@@ -738,9 +738,13 @@ namespace MBOXConverterWizard
             statusLabel.Visible = !clear;
         }
 
+        /// <summary>
+        /// Packs the output folder, with the pages and attachments written under strImportFiles,
+        /// into one ZIP file named by the prefix; the caller deletes strImportFiles afterwards.
+        /// </summary>
         private void SaveErrorReport(string outputFolder, string reportFilePrefix)
         {
-            throw new NotImplementedException();
+            CompressFilesToZip(outputFolder, reportFilePrefix + ".zip");
         }
     }
 }

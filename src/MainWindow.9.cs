@@ -451,8 +451,8 @@ namespace MBOXConverterWizard
                         fs.Write(sizes, 0, 8);
                         string internalFilename = entryName;
                         // The name length goes into two bytes, low byte first, and counts
-                        // characters, not UTF-8 bytes; a name of 300 characters gives 2C 01.
-                        short FNLength = (short)internalFilename.Length;
+                        // the UTF-8 bytes written below; a name of 300 bytes gives 2C 01.
+                        short FNLength = (short)Encoding.UTF8.GetByteCount(internalFilename);
                         byte lsofL = (byte)FNLength;
                         fs.WriteByte(lsofL);
                         byte msofL = (byte)(FNLength >> 8);
@@ -554,7 +554,7 @@ namespace MBOXConverterWizard
                         byte[] sizes = { 0xFF, 0xFF, 0xFF, 0xFF, 0xff, 0xff, 0xff, 0xff };
                         fs.Write(sizes, 0, 8);
                         string internalFilename = entryName;
-                        short FNLength = (short)internalFilename.Length;
+                        short FNLength = (short)Encoding.UTF8.GetByteCount(internalFilename);
                         byte lsofL = (byte)FNLength;
                         fs.WriteByte(lsofL);
                         byte msofL = (byte)(FNLength >> 8);
