@@ -623,9 +623,85 @@ namespace MBOXConverterWizard
             }
         }
 
+        /// <summary>
+        /// Writes each source mailbox as one mbox file into the profile's local folders that the
+        /// format handler put into DestinationTextBox, in the mail client's layout: a folder that
+        /// holds others is an mbox file beside a ".sbd" folder of the same name. For source
+        /// "C:\Mail" the file "C:\Mail\Work\Inbox.mbox" goes to "Mail.sbd\Work.sbd\Inbox".
+        /// </summary>
         private void ConvertToThunderbirdProfile()
         {
-            throw new NotImplementedException();
+            try
+            {
+                int inIndex = strSourceDirectory.Length;
+                int i;
+                for (i = 0; i < srcMboxFiles.Count; i++)
+                {
+                    try
+                    {
+                        if (isCancelClicked == true) { break; }
+
+                        if (CheckMboxFile(srcMboxFiles[i].ToString()) == -1)
+                        {
+                            //File is corrupted.
+                            ThreadCleanup();
+                            continue;
+                        }
+
+                        string sourMBOXFileName = srcMboxFiles[i].ToString().Substring(srcMboxFiles[i].ToString().LastIndexOf('\\') + 1);
+                        ShortFolderName = sourMBOXFileName;
+                        int lastDotIndex = sourMBOXFileName.LastIndexOf('.');
+                        if (lastDotIndex != -1)
+                            sourMBOXFileName = sourMBOXFileName.Substring(0, lastDotIndex);
+
+                        // The source folder's own name and the folders below it, each one an
+                        // empty mbox file and a ".sbd" folder.
+                        string strSourceDependency = strSourceDirectory.Substring(strSourceDirectory.LastIndexOf('\\') + 1) + '\\' + srcMboxFiles[i].ToString().Substring(inIndex + 1);
+                        string sourceDirectory = DestinationTextBox.Text;
+                        int lastBackSlashIndex = strSourceDependency.IndexOf('\\');
+                        while (lastBackSlashIndex != -1)
+                        {
+                            sourceDirectory = sourceDirectory + '\\' + strSourceDependency.Substring(0, lastBackSlashIndex);
+                            if (File.Exists(sourceDirectory) == false)
+                                File.Create(sourceDirectory).Close();
+                            sourceDirectory = sourceDirectory + ".sbd";
+                            Directory.CreateDirectory(sourceDirectory);
+                            strSourceDependency = strSourceDependency.Remove(0, lastBackSlashIndex + 1);
+                            lastBackSlashIndex = strSourceDependency.IndexOf('\\');
+                        }
+
+                        m_MboxWriter = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(sourceDirectory + '\\' + sourMBOXFileName, false);
+                        ReadFolderStructure(i, 12, null, sourceDirectory, srcMboxFiles[i].ToString(), "", null, null, null);
+                        m_MboxWriter.Dispose();
+                        m_MboxWriter = null;
+                    }
+                    catch { }
+                }
+
+                string outputDirLength;
+                if (isCancelClicked == true)
+                    outputDirLength = "CONVERSION_CANCELLED_MESSAGE";
+                else
+                    outputDirLength = "Requested Conversion Complete!";
+                outputDirLength += Environment.NewLine + Environment.NewLine + DestinationTextBox.Text.Trim();
+
+                ThreadCleanup();
+                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, messageTitle);
+
+                if (isDemoVersion == true)
+                {
+                    outputDirLength = "Logs are located in : Migrator\\logs";
+                    TopMostMessageBox.Show(outputDirLength, messageTitle);
+                }
+
+                if (Directory.Exists(DestinationTextBox.Text) == true)
+                    System.Diagnostics.Process.Start("explorer.exe", DestinationTextBox.Text);
+            }
+            catch (System.Exception ex)
+            {
+                System.Windows.Forms.DialogResult dirss = System.Windows.Forms.MessageBox.Show(ex.Message);
+                ThreadCleanup();
+            }
         }
     }
 }
