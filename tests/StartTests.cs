@@ -73,7 +73,7 @@ public class StartTests
         Assert.True(w.Get<bool>("isScanStopped"));
         var root = new TreeNode(d);
         w.Call("FillTreeNode", d, root);
-        Assert.Equal(0, root.Nodes.Count);
+        Assert.Empty(root.Nodes);
         w.Close();
     });
 
