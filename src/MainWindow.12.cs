@@ -38,7 +38,7 @@ namespace MBOXConverterWizard
 		                // quoted field has been seen, is taken as a whole field.
 		                if (tmpArr[tmpItrator].IndexOf("\"") == -1 || (!started && tmpArr[tmpItrator][0] != '"'))
 		                {
-		                    if (tmpItrator < fieldCount)
+		                    if (strArr.Count < fieldCount)
 		                        strArr.Add(tmpArr[tmpItrator]);
 		                    continue;
 		                }
@@ -73,27 +73,29 @@ namespace MBOXConverterWizard
 		                                dblQoteCnt++;
 		                            }
 		                        }
-		                        if (tmpArr[tmpItrator][tmpArr[tmpItrator].Length - 1] == '"' && dblQoteCnt % 2 == 0)
+		                        if (tmpArr[tmpItrator].EndsWith("\"") && dblQoteCnt % 2 == 0)
 		                            break;
 		                        tmpItrator++;
 		                    }
+		                    // Without a closing quote the field runs to the last piece.
+		                    tmpItrator = Math.Min(tmpItrator, tmpArr.Length - 1);
 		
 		                    StringBuilder tmpBuilder = new StringBuilder();
 		                    while (strItrator <= tmpItrator)
 		                    {
 		                        tmpBuilder.Append(tmpArr[strItrator]);
 		                        if (strItrator != tmpItrator)
-		                            tmpBuilder.Append("\",\"");
+		                            tmpBuilder.Append(",");
 		                        strItrator++;
 		                    }
-		                    // The limit applies to the split index of the last piece consumed, not
-		                    // to the number of fields kept. Pieces past fieldCount are dropped.
-		                    if (tmpItrator < fieldCount)
+		                    // The limit applies to the number of fields kept. Fields past fieldCount
+		                    // are dropped.
+		                    if (strArr.Count < fieldCount)
 		                        strArr.Add(tmpBuilder.ToString());
 		                }
 		                else
 		                {
-		                    if (tmpItrator < fieldCount)
+		                    if (strArr.Count < fieldCount)
 		                        strArr.Add(tmpArr[tmpItrator]);
 		                }
 		            }
@@ -234,10 +236,9 @@ namespace MBOXConverterWizard
 		        {
 		            if (dummy[Itrator] != "")
 		            {
-		                // Outer quotes are stripped only when the field is longer than two
-		                // characters. So "" is not stripped, and the next line turns it into a
-		                // single quote.
-		                if ((dummy[Itrator].Length > 2) && (dummy[Itrator][0] == '"') && ((dummy[Itrator][dummy[Itrator].Length - 1] == '"')))
+		                // Outer quotes are stripped when the field is at least two characters
+		                // long, so "" becomes an empty value.
+		                if ((dummy[Itrator].Length >= 2) && (dummy[Itrator][0] == '"') && ((dummy[Itrator][dummy[Itrator].Length - 1] == '"')))
 		                {
 		                    dummy[Itrator] = dummy[Itrator].Substring(1, dummy[Itrator].Length - 2);
 		                }
@@ -281,11 +282,10 @@ namespace MBOXConverterWizard
 		{
 		    string sLowerName = sFieldName.ToLower();
 		
-		    // Names starting with "from <" lose their first eight characters before the lowered
-		    // comparisons.
+		    // Names starting with "from <" lose that prefix before the lowered comparisons.
 		    if (sLowerName.StartsWith("from <"))
 		    {
-		        sLowerName = sLowerName.Substring(8).Trim();
+		        sLowerName = sLowerName.Substring(6).Trim();
 		    }
 		
 		    for (int i = 0; i < folderTable.GetLength(0); i++)

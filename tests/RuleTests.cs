@@ -47,11 +47,13 @@ public class RuleTests
     public void FillDataTableReadsColumnsAndRecords() => Ui.Run(() =>
     {
         var csv = Path.Combine(Ui.TempDir(), "c.csv");
-        File.WriteAllText(csv, "\"Name\",\"Email\"\n\"Ann\",\"ann@example.com\"\n\nBob,bob@example.com\n");
+        File.WriteAllText(csv, "\"Name\",\"Email\"\n\"Ann\",\"ann@example.com\"\n\nBob,bob@example.com\n\"Roe, Rick\",rick@example.com\n\"Lee,,Ann\",\"\"\n");
         var fill = typeof(MainWindow).GetMethod("FillDataTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         var table = (DataTable)fill.Invoke(null, new object[] { csv, false, false });
         Assert.Equal("Name", table.Columns[0].ColumnName);
         Assert.Equal(new[] { "Ann", "Bob" }, new[] { table.Rows[1][0], table.Rows[2][0] });
+        // Quoted fields keep their commas, an empty piece and an empty quoted value included.
+        Assert.Equal(new[] { "Roe, Rick", "rick@example.com", "Lee,,Ann", "" }, new[] { table.Rows[3][0], table.Rows[3][1], table.Rows[4][0], table.Rows[4][1] });
         var first = (DataTable)fill.Invoke(null, new object[] { csv, false, true });
         Assert.Equal(1, first.Rows.Count);
         Assert.Null(fill.Invoke(null, new object[] { csv + ".missing", false, false }));
