@@ -50,16 +50,14 @@ namespace MBOXConverterWizard
 					fileGrid.Rows[column].Cells[0].Value = csvDataTable.Columns[column].ColumnName;
 					fileGrid.Rows[column].Cells[1].Value = mappedField;
 					fileGrid.Rows[column].Cells[2].Value = StringTable.GetString(16589);
-					// Only columns from index 2 onward are inspected, since the lookup reads
+					// Only columns from index 1 onward are inspected, since the lookup reads
 					// column - 1 and the pairs checked need a preceding partner column.
-					if (mappedField == "" && (csvDataTable.Rows.Count > 0) && (column > 1))
+					if (mappedField == "" && (csvDataTable.Rows.Count > 0) && (column > 0))
 					{
 						try
 						{
-							// The record taken is indexed by column - 1 as well, so this reads a
-							// different row for each column; an index past the row count throws
-							// and is swallowed by the inner catch, leaving the default mapping.
-							DataRow previousRow = csvDataTable.Rows[column - 1];
+							// Every column is checked against the same record, the first one read.
+							DataRow previousRow = csvDataTable.Rows[0];
 							string previousValue = previousRow[column - 1].ToString();
 							// Suffix numbers 1 to 9 are tried; a column matches only when it and
 							// the column before it carry the same number with their respective
@@ -247,14 +245,19 @@ namespace MBOXConverterWizard
 				// machines with different regional settings.
 				Encoding encoding = Encoding.Default;
 				string outputPath = targetFile;
-				// The writer is closed only on success; an exception while writing leaves it open
-				// and returns false.
+				// The writer is closed also when writing fails; the failure then returns false.
 				StreamWriter writer = new StreamWriter(outputPath, false, encoding);
-				foreach (string line in lines)
+				try
 				{
-					writer.WriteLine(line);
+					foreach (string line in lines)
+					{
+						writer.WriteLine(line);
+					}
 				}
-				writer.Close();
+				finally
+				{
+					writer.Close();
+				}
 				lines.Clear();
 			}
 			catch
