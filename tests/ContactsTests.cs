@@ -119,6 +119,17 @@ public class ContactsTests
     });
 
     [Fact]
+    public void ContactRecordDoublesQuotesInsideItsColumns() => Ui.Run(() =>
+    {
+        var vcf = Path.Combine(Ui.TempDir(), "c.vcf");
+        File.WriteAllText(vcf, "BEGIN:VCARD\r\nVERSION:3.0\r\nN:Lee;Tom \"TJ\";;;\r\nEND:VCARD\r\n");
+        var w = Ui.Open();
+        var row = (string)w.Call("BuildContactRecord", Aspose.Email.Mapi.MapiContact.FromVCard(vcf, System.Text.Encoding.UTF8), 4);
+        Assert.StartsWith("\"Tom \"\"TJ\"\"\",\"\",\"Lee\",", row);
+        w.Close();
+    });
+
+    [Fact]
     public void CsvWithoutRowsFails() => Ui.Run(() =>
     {
         var output = Ui.TempDir();
