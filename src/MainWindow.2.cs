@@ -25,7 +25,7 @@ namespace MBOXConverterWizard
             FlattenFoldersCheckBox.Visible = false;
             advancedCheckBox.Visible = false;
             // The tab page is removed here on every change, so a branch that wants it back has to
-            // add it again; Remove does nothing when the page is already gone.
+            // add it again (19 and 21 do); Remove does nothing when the page is already gone.
             mainTabs.TabPages.Remove(selectionTabPage);
             // The selected index is stored in the field before any branching, so code elsewhere
             // that reads the field sees the new format even when a branch returns early.
@@ -45,6 +45,7 @@ namespace MBOXConverterWizard
                     if (index1 == 19)
                     {
                         selectionTabPage.Text = StringTable.GetString(16860);
+                        mainTabs.TabPages.Insert(1, selectionTabPage);
                         rowsGroupBox.Text = StringTable.GetString(16891);
                         passwordLabel.Text = StringTable.GetString(16940);
                         FlattenFoldersCheckBox.Visible = true;
@@ -79,6 +80,7 @@ namespace MBOXConverterWizard
                     else if (index1 == 21)
                     {
                         selectionTabPage.Text = StringTable.GetString(16860);
+                        mainTabs.TabPages.Insert(1, selectionTabPage);
                         rowsGroupBox.Text = StringTable.GetString(16891);
                         passwordLabel.Text = StringTable.GetString(17119);
                         FlattenFoldersCheckBox.Visible = true;

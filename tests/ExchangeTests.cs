@@ -59,6 +59,8 @@ public class ExchangeTests
 
     static void Check(MainWindow w, string option) => w.Get<CheckBox>(option).Checked = true;
 
+    static void HasSelectionTab(MainWindow w) => Assert.Contains(w.Get<TabPage>("selectionTabPage"), w.Get<TabControl>("mainTabs").TabPages.Cast<TabPage>());
+
     [Fact]
     public void Office365AndExchangeUploadTheSourceFoldersUnderTheDestinationRoot() => Ui.Run(() =>
     {
@@ -66,6 +68,7 @@ public class ExchangeTests
         var ews = Ui.TempDir();
         var w = Upload(19, src, ews);
         var root = w.Get<TextBox>("DestinationTextBox").Text;
+        HasSelectionTab(w);
         w.Close();
         // The driver joins the levels with hidden strings, so each folder path is one name.
         Assert.Equal(new[] { "Grüße aus Köln", "Hello" }, Items(ews, Admin, root + Id(21926) + "Inbox.mbox"));
@@ -73,7 +76,9 @@ public class ExchangeTests
         Assert.Contains(Ui.Messages, m => m.Contains(Id(24180)));
 
         ews = Ui.TempDir();
-        Upload(21, src, ews).Close();
+        w = Upload(21, src, ews);
+        HasSelectionTab(w);
+        w.Close();
         Assert.Equal(new[] { "Grüße aus Köln", "Hello" }, Items(ews, Admin, root, "Inbox.mbox"));
         Assert.Equal(new[] { "Report" }, Items(ews, Admin, root, "Work", "Projects.mbox"));
         Assert.Contains(Ui.Messages, m => m.Contains("Migration of MBOX files is complete"));
