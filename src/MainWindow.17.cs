@@ -535,10 +535,10 @@ namespace MBOXConverterWizard
                     saveFileDialog.InitialDirectory = DestinationTextBox.Text;
                     strOutputExtension = Name.cs_pst;
                     DateTime dtTime = DateTime.Now;
-                    string strTime = dtTime.ToString("dd-mm-yyyy");
+                    string strTime = dtTime.ToString("dd-MM-yyyy");
                     // With exactly one source the output is named after it: "Inbox.mbx" loses its
-                    // last four characters and becomes "<date>_outport_Inbox". With none or
-                    // several a generic dated name is used.
+                    // extension and becomes "<date>_outport_Inbox". With none or several a generic
+                    // dated name is used.
                     if (srcMboxFiles.Count == 1)
                     {
                         string strOutPstFile = string.Empty;
@@ -546,9 +546,7 @@ namespace MBOXConverterWizard
                         if (pos != -1)
                         {
                             strOutPstFile = srcMboxFiles[0].ToString().Substring(pos + 1);
-                            // This assumes a four-character extension; a shorter file name would
-                            // make Substring throw.
-                            strOutPstFile = strOutPstFile.Substring(0, strOutPstFile.Length - 4);
+                            strOutPstFile = System.IO.Path.GetFileNameWithoutExtension(strOutPstFile);
                             strOutPstFile = strTime + "_outport_" + strOutPstFile;
                             saveFileDialog.FileName = strOutPstFile;
                             DestinationTextBox.Text = DestinationTextBox.Text + Name.cs_slash + strOutPstFile + Name.cs_extnOFPST;
@@ -571,7 +569,7 @@ namespace MBOXConverterWizard
                     else folderCombo.Enabled = true;
                     string strDestDir = string.Empty;
                     DateTime dtCurrentTime = DateTime.Now;
-                    string strLocalTime = dtCurrentTime.ToString("dd-mm-yyyy");
+                    string strLocalTime = dtCurrentTime.ToString("dd-MM-yyyy");
 
                     strDestDir = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                     strDestDir = strDestDir + Name.cs_output_folder + strLocalTime;

@@ -362,10 +362,8 @@ namespace MBOXConverterWizard
                     if (separatorIndex != -1)
                     {
                         sourceName = srcMboxFiles[0].ToString().Substring(separatorIndex + 1);
-                        // The last four characters are removed as the extension, so
-                        // "C:\mail\inbox.mbox" gives "inbox." and a name shorter than four
-                        // characters throws.
-                        sourceName = sourceName.Substring(0, sourceName.Length - 4);
+                        // The extension is removed, so "C:\mail\inbox.mbox" gives "inbox".
+                        sourceName = Path.GetFileNameWithoutExtension(sourceName);
                         string outputName = text + StringTable.GetString(16825) + sourceName;
                         saveFileDialog.FileName = outputName;
                         DestinationTextBox.Text = DestinationTextBox.Text + StringTable.GetString(5469) + outputName + StringTable.GetString(16828);

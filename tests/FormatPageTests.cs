@@ -29,11 +29,16 @@ public class FormatPageTests
         Assert.True(Shown(w, "browseOutputButton"));
         Assert.False(Shown(w, "folderCombo"));
         Assert.StartsWith(desktop + "5469|*", output.Text);
-        Assert.EndsWith("16825|*inbox.16828|*", output.Text);
+        Assert.EndsWith("16825|*inbox16828|*", output.Text);
+        var today = DateTime.Now.ToString("dd-MM-yyyy");
+        w.Press("cmbImportType_SelectedIndexChanged");   // the import type's proposals are dated by month
+        Assert.EndsWith("\\" + today + "_outport_inbox.pst", output.Text);
 
         combo.SelectedIndex = 6;   // a folder format: dated folder on the desktop, naming option shown
         Assert.True(Shown(w, "folderCombo"));
         Assert.StartsWith(desktop + "17937|*", output.Text);
+        w.Press("cmbImportType_SelectedIndexChanged");
+        Assert.Equal(desktop + "\\Output_" + today, output.Text);
 
         combo.SelectedIndex = 5;   // one mbox file: no naming option
         Assert.False(Shown(w, "folderCombo"));
