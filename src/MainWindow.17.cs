@@ -88,7 +88,7 @@ namespace MBOXConverterWizard
 
                                     if (String.Compare(extn, Name.cs_dot + Name.cs_mbox1, true) == 0)
                                     {
-                                        strName = strName.Replace(Name.cs_dot + Name.cs_mbox1, "");
+                                        strName = strName.Substring(0, strName.Length - 4);
                                     }
                                 }
 
@@ -206,7 +206,7 @@ namespace MBOXConverterWizard
                                         if (strName.Length > 4)
                                         {
                                             string extn = strName.Substring(strName.Length - 4, 4);
-                                            if (String.Compare(extn, Name.cs_dot + Name.cs_mbox1, true) == 0) strName = strName.Replace(Name.cs_dot + Name.cs_mbox1, "");
+                                            if (String.Compare(extn, Name.cs_dot + Name.cs_mbox1, true) == 0) strName = strName.Substring(0, strName.Length - 4);
                                         }
 
                                         TreeNode tn = null;
@@ -460,7 +460,6 @@ namespace MBOXConverterWizard
         {
             try
             {
-                folders.Clear();
                 DialogResult dr;
 
                 if (profileCheckBox.Checked == true)
@@ -473,6 +472,7 @@ namespace MBOXConverterWizard
 
                 if (dr != DialogResult.Cancel)
                 {
+                    folders.Clear();
                     // Marks that files were picked through the dialog, which makes the fill list
                     // those files rather than scan the folder.
                     hasPendingChanges = true;

@@ -33,15 +33,12 @@ namespace MBOXConverterWizard
 		{
 			try
 			{
-                // Cleared before the dialog opens, so the list stays empty even if the user
-                // cancels.
-                this.folders.Clear();
-                
                 FolderSelect.FolderSelectDialog f = new FolderSelect.FolderSelectDialog();
-                // Only a confirmed choice updates the path and resets the pending-changes flag; a
-                // cancel leaves the old path in place.
+                // Only a confirmed choice clears the list, updates the path and resets the
+                // pending-changes flag; a cancel leaves the old path and list in place.
                 if (f.ShowDialog() == true)
                 {   
+                    this.folders.Clear();
                     this.sourcePathTextBox.Text = f.FileName;
                     hasPendingChanges = false;
                     strSourceDirectory = f.FileName;
