@@ -492,7 +492,7 @@ namespace MBOXConverterWizard
                     if (this.index1 == 17)
                     {
                         newPath = path;
-                        System.IO.File.Create(newPath);
+                        System.IO.Directory.CreateDirectory(newPath);
                         newPath = path + (@"\Iplanet_Database");
                         System.IO.Directory.CreateDirectory(newPath);
                         this.DestinationTextBox.Text = newPath;

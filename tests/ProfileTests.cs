@@ -50,6 +50,24 @@ public class ProfileTests
     });
 
     [Fact]
+    public void BrowsedProfileOutputIsADatedFolderHoldingTheDatabaseFolder() => Ui.Run(() =>
+    {
+        AppData();
+        var d = Ui.TempDir();
+        var w = Ui.Open();
+        w.Call("ShowPage", 2);
+        w.Get<ComboBox>("sourceCombo").SelectedIndex = 17;
+        w.Get<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = d;
+        Ui.Answer = DialogResult.OK;
+        w.Press("BrowseOutputFolder");
+        var output = w.Get<TextBox>("DestinationTextBox").Text;
+        w.Close();
+        Assert.StartsWith(d + "\\mbox_", output);
+        Assert.EndsWith("\\Iplanet_Database", output);
+        Assert.True(Directory.Exists(output));
+    });
+
+    [Fact]
     public void LocalFolderFormIsZippedWithItsPagesAndAttachments() => Ui.Run(() =>
     {
         var src = ConvertTests.Source();
