@@ -420,10 +420,12 @@ namespace MBOXConverterWizard
                                 string folderName = destinationFolder.Replace(StringTable.GetString(5469), StringTable.GetString(21926));
 
                                 // In this branch the folder path is always prefixed with
-                                // DestinationRoot. Unlike the flatten branch, no existence check
-                                // comes before CreateFolder.
+                                // DestinationRoot. As in the flatten branch, an existing folder
+                                // is reused and only a missing one is created.
                                 string userRootFolder = DestinationRoot + StringTable.GetString(21926) + folderName;
-                                destination = Client.CreateFolder(mailboxInfo.RootUri, userRootFolder);
+                                Client.FolderExists(mailboxInfo.RootUri, userRootFolder, out destination);
+                                if (destination == null)
+                                    destination = Client.CreateFolder(mailboxInfo.RootUri, userRootFolder);
                             }
                         }
                         catch

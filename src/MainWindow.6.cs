@@ -421,12 +421,14 @@ namespace MBOXConverterWizard
                                     targetfolderpath = cleanPath;
                                 }
 
-                                // Unlike the flattened branch, there is no existence check here.
-                                // If CreateFolder throws, the error is swallowed and the import
-                                // still runs with the default folder.
+                                // As in the flattened branch, an existing folder is reused and
+                                // only a missing one is created. If CreateFolder throws, the error
+                                // is swallowed and the import still runs with the default folder.
                                 string fromUser = targetfolderpath.Replace("%5C", "\\");
                                 string uniqueTitle = DestinationRoot + "\\" + fromUser;
-                                exchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, uniqueTitle);
+                                bool flag = Client.FolderExists(mailboxInfo.RootUri, uniqueTitle, out exchangeFolder);
+                                if (exchangeFolder == null)
+                                    exchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, uniqueTitle);
                             }
                         }
                         catch { }

@@ -71,12 +71,17 @@ public class ExchangeTests
         Assert.Equal(new[] { "Grüße aus Köln", "Hello" }, Items(ews, Admin, root + Id(21926) + "Inbox.mbox"));
         Assert.Equal(new[] { "Report" }, Items(ews, Admin, root + Id(21926) + "Work" + Id(21926) + "Projects.mbox"));
         Assert.Contains(Ui.Messages, m => m.Contains(Id(24180)));
+        // a rerun adds to the folders the first run made
+        Upload(19, src, ews).Close();
+        Assert.Equal(new[] { "Report", "Report" }, Items(ews, Admin, root + Id(21926) + "Work" + Id(21926) + "Projects.mbox"));
 
         ews = Ui.TempDir();
         Upload(21, src, ews).Close();
         Assert.Equal(new[] { "Grüße aus Köln", "Hello" }, Items(ews, Admin, root, "Inbox.mbox"));
         Assert.Equal(new[] { "Report" }, Items(ews, Admin, root, "Work", "Projects.mbox"));
         Assert.Contains(Ui.Messages, m => m.Contains("Migration of MBOX files is complete"));
+        Upload(21, src, ews).Close();
+        Assert.Equal(new[] { "Report", "Report" }, Items(ews, Admin, root, "Work", "Projects.mbox"));
     });
 
     [Fact]

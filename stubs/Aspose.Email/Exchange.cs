@@ -125,7 +125,13 @@ namespace Aspose.Email.Clients.Exchange.WebService
                 return folder != null;
             }
 
-            public ExchangeFolderInfo CreateFolder(string parentUri, string name) => GetFolderInfo(Combine(parentUri, name));
+            // As on a server, a folder that exists already cannot be created again.
+            public ExchangeFolderInfo CreateFolder(string parentUri, string name)
+            {
+                if (Directory.Exists(Combine(parentUri, name)))
+                    throw new WebException("A folder with the specified name already exists.");
+                return GetFolderInfo(Combine(parentUri, name));
+            }
 
             public string AppendMessage(string folderUri, MailMessage message)
             {
