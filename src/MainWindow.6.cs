@@ -357,7 +357,7 @@ namespace MBOXConverterWizard
                                     //create subfolders
                                     int idx = 0;
                                     int partIndex = 0;
-                                    string remaining = targetfolderpath;
+                                    string remaining = targetfolderpath.Replace("%5C", "\\");
                                     string cleanPath = string.Empty;
                                     while (idx != -1)
                                     {

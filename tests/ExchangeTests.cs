@@ -99,8 +99,9 @@ public class ExchangeTests
     public void LocalizeTakesTheNamesOfTheChosenLanguage() => Ui.Run(() =>
     {
         var ews = Ui.TempDir();
-        // Dutch (1): the source's standard folder gets the language's name under the destination root.
-        var w = Upload(21, Source(Id(24036)), ews, x =>
+        // Dutch (1): the source's standard folder gets the language's name under the destination
+        // root, each level its own.
+        var w = Upload(21, Source(Id(24036), "Work/" + Id(24036)), ews, x =>
         {
             Check(x, "LocalizeFolderNamesCheckBox");
             x.Get<ComboBox>("encodingCombo").SelectedIndex = 1;
@@ -108,6 +109,7 @@ public class ExchangeTests
         var root = w.Get<TextBox>("DestinationTextBox").Text;
         w.Close();
         Assert.Equal(new[] { Id(24036) }, Items(ews, Admin, root, Id(25975)));
+        Assert.Equal(new[] { Id(24036) }, Items(ews, Admin, root, "Work", Id(25975)));
 
         // Flattened, a source folder with the language's name goes into the standard folder.
         ews = Ui.TempDir();
