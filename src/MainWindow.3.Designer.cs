@@ -210,6 +210,9 @@ namespace MBOXConverterWizard
                     }
                     catch
                     {
+                        // A failed connection leaves no client behind: neither the one it made
+                        // nor one from an earlier attempt may start the upload.
+                        this.Client = null;
                         if (this.Client == null)
                         {
                             strMessage = StringTable.GetString(21570);
@@ -340,6 +343,9 @@ namespace MBOXConverterWizard
                     }
                     catch (Exception)
                     {
+                        // A failed connection leaves no client behind: neither the one it made
+                        // nor one from an earlier attempt may start the upload.
+                        this.Client = null;
                         if (this.Client == null)
                         {
                             strMessage = StringTable.GetString(21929);

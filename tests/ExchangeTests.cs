@@ -170,6 +170,23 @@ public class ExchangeTests
     });
 
     [Fact]
+    public void AFailedConnectAfterAnEarlierRunGivesTheWarning() => Ui.Run(() =>
+    {
+        var ews = Ui.TempDir();
+        foreach (var (index, warning) in new[] { (19, 21570), (21, 21929) })
+        {
+            var w = Upload(index, ConvertTests.Source(), ews);
+            // no server now: the client of the run before must not be taken for a connection
+            Environment.SetEnvironmentVariable("MBOX_EWS_ROOT", null);
+            w.Press("OnConnectClicked");
+            Wait(w);
+            w.Close();
+            Assert.Contains(Ui.Messages, m => m.Contains(Id(warning)));
+        }
+        Assert.Equal(6, Directory.GetFiles(ews, "*.eml", SearchOption.AllDirectories).Length);
+    });
+
+    [Fact]
     public void FlattenMapsEachStandardNameToItsFolder() => Ui.Run(() =>
     {
         var names = new[] { (24036, "Inbox"), (24938, "Deleted Items"), (24978, "Drafts"), (24991, "Sent Items"), (25068, "Sent Items"),
