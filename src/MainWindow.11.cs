@@ -438,13 +438,14 @@ namespace MBOXConverterWizard
                             }
 
                             // The trailing separator added by the loop is removed before the path
-                            // is joined to the target.
-                            if (strPSTFolder.Substring(strPSTFolder.Length - 1) == "\\")
+                            // is joined to the target; a file in the source root that gets no
+                            // folder of its own goes into the target itself.
+                            if (strPSTFolder.EndsWith("\\"))
                             {
                                 strPSTFolder = strPSTFolder.Remove(strPSTFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = DestinationTextBox.Text.ToString() + "\\" + strPSTFolder;
+                            string strDestinationFolder = DestinationTextBox.Text.ToString() + (strPSTFolder.Length > 0 ? "\\" + strPSTFolder : "");
 
                             // bEnable still holds the connect, login and create result from above.
                             if (bEnable == true)
@@ -530,12 +531,12 @@ namespace MBOXConverterWizard
                                 }
                             }
 
-                            if (strFolder.Substring(strFolder.Length - 1) == "\\")
+                            if (strFolder.EndsWith("\\"))
                             {
                                 strFolder = strFolder.Remove(strFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = DestinationTextBox.Text.ToString() + "\\" + strFolder;
+                            string strDestinationFolder = DestinationTextBox.Text.ToString() + (strFolder.Length > 0 ? "\\" + strFolder : "");
 
                             CurrentMboxPath = srcMboxFiles[strIndex].ToString();
                             // Same mode 21 with the Aspose client in its own slot; the Chilkat

@@ -101,13 +101,15 @@ namespace inbox {{
 
 public class ImapTests : IClassFixture<Dovecot>
 {
-    /// <summary>A Thunderbird-like source folder: Inbox (two messages) and Work/Projects (one).</summary>
+    /// <summary>A Thunderbird-like source folder: Inbox (two messages), Work/Projects (one) and, read
+    /// as no folder of its own, Archive (one).</summary>
     static string Source()
     {
         var d = Path.Combine(Ui.TempDir(), "Mail");
         Directory.CreateDirectory(Path.Combine(d, "Work"));
         File.WriteAllText(Path.Combine(d, "Inbox"), Ui.Mbox("Hello", "Grüße"));
         File.WriteAllText(Path.Combine(d, "Work", "Projects"), Ui.Mbox("Report"));
+        File.WriteAllText(Path.Combine(d, "Archive"), Ui.Mbox("Old"));
         return d;
     }
 
@@ -149,6 +151,7 @@ public class ImapTests : IClassFixture<Dovecot>
             var folders = Dovecot.Folders();
             Assert.Equal(new[] { "Grüße", "Hello" }, folders[target + "/Inbox"]);
             Assert.Equal(new[] { "Report" }, folders[target + "/Work/Projects"]);
+            Assert.Equal(new[] { "Old" }, folders[target]);
             Assert.Contains(Ui.Messages, m => m.Contains(target));
             w.Close();
         }
@@ -192,6 +195,7 @@ public class ImapTests : IClassFixture<Dovecot>
         var folders = Dovecot.Folders();
         Assert.Equal(new[] { "Grüße", "Hello" }, folders["5398|*_Inbox"]);
         Assert.Equal(new[] { "Report" }, folders["5398|*_Work_Projects"]);
+        Assert.Equal(new[] { "Old" }, folders["5398|*"]);
         Assert.Contains(Ui.Messages, m => m.Contains("IMAP Folder Path : 5398|*"));
         w.Close();
     });
