@@ -162,6 +162,8 @@ namespace MBOXConverterWizard
                     }
                     catch (Exception e1)
                     {
+                        // The file is left out and the user is told why; the other files go on.
+                        DialogResult rFile = TopMostMessageBox.Show(e1.Message, messageTitle);
                     }
 
                     // The report and clean-up run once, inside the loop, on the last index; a stop
