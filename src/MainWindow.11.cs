@@ -695,6 +695,11 @@ namespace MBOXConverterWizard
                             curLine.Close();
                         }
                     }
+                    else
+                    {
+                        mboxfileReader.Dispose();
+                        mboxfile.Close();
+                    }
                 }
             }
             catch
