@@ -484,7 +484,9 @@ namespace MBOXConverterWizard
                 if (isDemoVersion == true)
                 {
                     Msg = "Would you like to view the log file?";
-                    DialogResult resMessage = MainWindow.TopMostMessageBox.Show(Msg, messageTitle);
+                    DialogResult resMessage = MainWindow.TopMostMessageBox.Show(Msg, messageTitle, MessageBoxButtons.YesNo);
+                    if (resMessage == DialogResult.Yes)
+                        OpenLogFile(this, EventArgs.Empty);
                 }
             }
             catch (Exception Ex)
