@@ -282,6 +282,7 @@ namespace MBOXConverterWizard
                     }
                     if (bEnable == false)
                     {
+                        imap.Disconnect();
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
                         // index1 picks the warning text; other values
                         // show no message but still end the job.
@@ -332,6 +333,7 @@ namespace MBOXConverterWizard
                             MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         else if (index1 == 25)
                             MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
+                        imap.Disconnect();
                         ThreadCleanup();
                         return;
                     }
@@ -548,8 +550,16 @@ namespace MBOXConverterWizard
                     }
                     catch (Exception e1)
                     {
-                        // Unlike ProcessFilesLocal, any error on a file ends the whole job here.
+                        // Unlike ProcessFilesLocal, any error on a file ends the whole job here,
+                        // and the open client is closed.
                         DialogResult r = MessageBox.Show(e1.Message);
+                        try
+                        {
+                            if (imap != null) imap.Disconnect();
+                            if (ipmap != null) ipmap.Dispose();
+                        }
+                        catch
+                        { }
                         ThreadCleanup();
                         return;
                     }

@@ -85,6 +85,8 @@ namespace MBOXConverterWizard
                             {
                                 bool bDisconnect = imap.Disconnect();
                             }
+                            else
+                                imap.Disconnect();
                         }
                         if (!bIsConnected || !bIsLoggedIn)
                         {

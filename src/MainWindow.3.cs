@@ -275,7 +275,8 @@ namespace MBOXConverterWizard
                 {
                     try
                     {
-                        client.Dispose();
+                        if (client != null)
+                            client.Dispose();
                         client = new ImapClient(imapServer, port, mailfolder, password);
                         client.Timeout = 30000;
                         ImapFolderInfo fc = client.GetFolderInfo("INBOX");
@@ -298,6 +299,8 @@ namespace MBOXConverterWizard
 
                     catch
                     {
+                        if (client != null)
+                            client.Dispose();
                         System.Windows.Forms.MessageBoxButtons button = System.Windows.Forms.MessageBoxButtons.OK;
                         if (index1 == 22 || index1 == 23)
                         {
