@@ -162,6 +162,8 @@ namespace MBOXConverterWizard
                     }
                     catch (Exception e1)
                     {
+                        // The file is left out and the user is told why; the other files go on.
+                        DialogResult rFile = TopMostMessageBox.Show(e1.Message, messageTitle);
                     }
 
                     // The report and clean-up run once, inside the loop, on the last index; a stop
@@ -280,6 +282,7 @@ namespace MBOXConverterWizard
                     }
                     if (bEnable == false)
                     {
+                        imap.Disconnect();
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
                         // index1 picks the warning text; other values
                         // show no message but still end the job.
@@ -330,6 +333,7 @@ namespace MBOXConverterWizard
                             MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         else if (index1 == 25)
                             MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
+                        imap.Disconnect();
                         ThreadCleanup();
                         return;
                     }
@@ -438,13 +442,14 @@ namespace MBOXConverterWizard
                             }
 
                             // The trailing separator added by the loop is removed before the path
-                            // is joined to the target.
-                            if (strPSTFolder.Substring(strPSTFolder.Length - 1) == "\\")
+                            // is joined to the target; a file in the source root that gets no
+                            // folder of its own goes into the target itself.
+                            if (strPSTFolder.EndsWith("\\"))
                             {
                                 strPSTFolder = strPSTFolder.Remove(strPSTFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = DestinationTextBox.Text.ToString() + "\\" + strPSTFolder;
+                            string strDestinationFolder = DestinationTextBox.Text.ToString() + (strPSTFolder.Length > 0 ? "\\" + strPSTFolder : "");
 
                             // bEnable still holds the connect, login and create result from above.
                             if (bEnable == true)
@@ -530,12 +535,12 @@ namespace MBOXConverterWizard
                                 }
                             }
 
-                            if (strFolder.Substring(strFolder.Length - 1) == "\\")
+                            if (strFolder.EndsWith("\\"))
                             {
                                 strFolder = strFolder.Remove(strFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = DestinationTextBox.Text.ToString() + "\\" + strFolder;
+                            string strDestinationFolder = DestinationTextBox.Text.ToString() + (strFolder.Length > 0 ? "\\" + strFolder : "");
 
                             CurrentMboxPath = srcMboxFiles[strIndex].ToString();
                             // Same mode 21 with the Aspose client in its own slot; the Chilkat
@@ -545,8 +550,16 @@ namespace MBOXConverterWizard
                     }
                     catch (Exception e1)
                     {
-                        // Unlike ProcessFilesLocal, any error on a file ends the whole job here.
+                        // Unlike ProcessFilesLocal, any error on a file ends the whole job here,
+                        // and the open client is closed.
                         DialogResult r = MessageBox.Show(e1.Message);
+                        try
+                        {
+                            if (imap != null) imap.Disconnect();
+                            if (ipmap != null) ipmap.Dispose();
+                        }
+                        catch
+                        { }
                         ThreadCleanup();
                         return;
                     }
@@ -691,6 +704,11 @@ namespace MBOXConverterWizard
 
                             curLine.Close();
                         }
+                    }
+                    else
+                    {
+                        mboxfileReader.Dispose();
+                        mboxfile.Close();
                     }
                 }
             }

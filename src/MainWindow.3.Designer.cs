@@ -85,6 +85,8 @@ namespace MBOXConverterWizard
                             {
                                 bool bDisconnect = imap.Disconnect();
                             }
+                            else
+                                imap.Disconnect();
                         }
                         if (!bIsConnected || !bIsLoggedIn)
                         {
@@ -210,6 +212,9 @@ namespace MBOXConverterWizard
                     }
                     catch
                     {
+                        // A failed connection leaves no client behind: neither the one it made
+                        // nor one from an earlier attempt may start the upload.
+                        this.Client = null;
                         if (this.Client == null)
                         {
                             strMessage = StringTable.GetString(21570);
@@ -340,6 +345,9 @@ namespace MBOXConverterWizard
                     }
                     catch (Exception)
                     {
+                        // A failed connection leaves no client behind: neither the one it made
+                        // nor one from an earlier attempt may start the upload.
+                        this.Client = null;
                         if (this.Client == null)
                         {
                             strMessage = StringTable.GetString(21929);

@@ -357,7 +357,7 @@ namespace MBOXConverterWizard
                                     //create subfolders
                                     int idx = 0;
                                     int partIndex = 0;
-                                    string remaining = targetfolderpath;
+                                    string remaining = targetfolderpath.Replace("%5C", "\\");
                                     string cleanPath = string.Empty;
                                     while (idx != -1)
                                     {
@@ -421,12 +421,14 @@ namespace MBOXConverterWizard
                                     targetfolderpath = cleanPath;
                                 }
 
-                                // Unlike the flattened branch, there is no existence check here.
-                                // If CreateFolder throws, the error is swallowed and the import
-                                // still runs with the default folder.
+                                // As in the flattened branch, an existing folder is reused and
+                                // only a missing one is created. If CreateFolder throws, the error
+                                // is swallowed and the import still runs with the default folder.
                                 string fromUser = targetfolderpath.Replace("%5C", "\\");
                                 string uniqueTitle = DestinationRoot + "\\" + fromUser;
-                                exchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, uniqueTitle);
+                                bool flag = Client.FolderExists(mailboxInfo.RootUri, uniqueTitle, out exchangeFolder);
+                                if (exchangeFolder == null)
+                                    exchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, uniqueTitle);
                             }
                         }
                         catch { }
@@ -482,7 +484,9 @@ namespace MBOXConverterWizard
                 if (isDemoVersion == true)
                 {
                     Msg = "Would you like to view the log file?";
-                    DialogResult resMessage = MainWindow.TopMostMessageBox.Show(Msg, messageTitle);
+                    DialogResult resMessage = MainWindow.TopMostMessageBox.Show(Msg, messageTitle, MessageBoxButtons.YesNo);
+                    if (resMessage == DialogResult.Yes)
+                        OpenLogFile(this, EventArgs.Empty);
                 }
             }
             catch (Exception Ex)

@@ -74,6 +74,9 @@ public class ExchangeTests
         Assert.Equal(new[] { "Grüße aus Köln", "Hello" }, Items(ews, Admin, root + Id(21926) + "Inbox.mbox"));
         Assert.Equal(new[] { "Report" }, Items(ews, Admin, root + Id(21926) + "Work" + Id(21926) + "Projects.mbox"));
         Assert.Contains(Ui.Messages, m => m.Contains(Id(24180)));
+        // a rerun adds to the folders the first run made
+        Upload(19, src, ews).Close();
+        Assert.Equal(new[] { "Report", "Report" }, Items(ews, Admin, root + Id(21926) + "Work" + Id(21926) + "Projects.mbox"));
 
         ews = Ui.TempDir();
         w = Upload(21, src, ews);
@@ -82,6 +85,8 @@ public class ExchangeTests
         Assert.Equal(new[] { "Grüße aus Köln", "Hello" }, Items(ews, Admin, root, "Inbox.mbox"));
         Assert.Equal(new[] { "Report" }, Items(ews, Admin, root, "Work", "Projects.mbox"));
         Assert.Contains(Ui.Messages, m => m.Contains("Migration of MBOX files is complete"));
+        Upload(21, src, ews).Close();
+        Assert.Equal(new[] { "Report", "Report" }, Items(ews, Admin, root, "Work", "Projects.mbox"));
     });
 
     [Fact]
@@ -99,8 +104,9 @@ public class ExchangeTests
     public void LocalizeTakesTheNamesOfTheChosenLanguage() => Ui.Run(() =>
     {
         var ews = Ui.TempDir();
-        // Dutch (1): the source's standard folder gets the language's name under the destination root.
-        var w = Upload(21, Source(Id(24036)), ews, x =>
+        // Dutch (1): the source's standard folder gets the language's name under the destination
+        // root, each level its own.
+        var w = Upload(21, Source(Id(24036), "Work/" + Id(24036)), ews, x =>
         {
             Check(x, "LocalizeFolderNamesCheckBox");
             x.Get<ComboBox>("encodingCombo").SelectedIndex = 1;
@@ -108,6 +114,7 @@ public class ExchangeTests
         var root = w.Get<TextBox>("DestinationTextBox").Text;
         w.Close();
         Assert.Equal(new[] { Id(24036) }, Items(ews, Admin, root, Id(25975)));
+        Assert.Equal(new[] { Id(24036) }, Items(ews, Admin, root, "Work", Id(25975)));
 
         // Flattened, a source folder with the language's name goes into the standard folder.
         ews = Ui.TempDir();
@@ -165,6 +172,23 @@ public class ExchangeTests
             Assert.Contains(Ui.Messages, m => m.Contains(Id(warning)));
         }
         Assert.Empty(Directory.GetFileSystemEntries(ews));
+    });
+
+    [Fact]
+    public void AFailedConnectAfterAnEarlierRunGivesTheWarning() => Ui.Run(() =>
+    {
+        var ews = Ui.TempDir();
+        foreach (var (index, warning) in new[] { (19, 21570), (21, 21929) })
+        {
+            var w = Upload(index, ConvertTests.Source(), ews);
+            // no server now: the client of the run before must not be taken for a connection
+            Environment.SetEnvironmentVariable("MBOX_EWS_ROOT", null);
+            w.Press("OnConnectClicked");
+            Wait(w);
+            w.Close();
+            Assert.Contains(Ui.Messages, m => m.Contains(Id(warning)));
+        }
+        Assert.Equal(6, Directory.GetFiles(ews, "*.eml", SearchOption.AllDirectories).Length);
     });
 
     [Fact]
