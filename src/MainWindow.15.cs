@@ -210,7 +210,7 @@ namespace MBOXConverterWizard
                                     blnBoundaryDirtyOutlook = true;
                                 }
                             }
-                            else
+                            else if (strPrevLine.Length == 0)
                             {
                                 // With nothing collected, the file drops into the single-item
                                 // handling below.
@@ -2860,7 +2860,9 @@ namespace MBOXConverterWizard
                             }
 
                             timerRange(false);
-                            if ((strLine == null) && (nNoText == 1))
+                            // A first message that filled the whole file was read at the start and
+                            // is dropped here; once lines were read, they are the next message.
+                            if ((strLine == null) && (nNoText == 1) && (nTimePass == 0))
                                 strPrevLine = string.Empty;
                             // At end of file, the last collected block is parsed as the final
                             // message.

@@ -146,9 +146,14 @@ public class ConvertTests
     {
         var src = Path.Combine(Ui.TempDir(), "One");
         Directory.CreateDirectory(src);
-        File.WriteAllText(Path.Combine(src, "lone.mbox"), "From: A <a@example.com>\nTo: b@example.com\nSubject: Lone\nDate: Mon, 1 Jan 2024 11:00:00 +0000\n\nJust one\n");
+        var lone = "From: A <a@example.com>\nTo: b@example.com\nSubject: Lone\nDate: Mon, 1 Jan 2024 11:00:00 +0000\n\nJust one\n";
+        File.WriteAllText(Path.Combine(src, "lone.mbox"), lone);
         var output = Ui.TempDir();
         Run(2, src, output).Close();
         Assert.Equal("Lone", MimeKit.MimeMessage.Load(Written(output).Single()).Subject);
+        // two such blocks are two messages, the last one too
+        File.WriteAllText(Path.Combine(src, "lone.mbox"), lone + lone.Replace("Lone", "Last"));
+        Run(2, src, output = Ui.TempDir()).Close();
+        Assert.Equal(new[] { "Last", "Lone" }, Written(output).Select(f => MimeKit.MimeMessage.Load(f).Subject).OrderBy(x => x));
     });
 }
