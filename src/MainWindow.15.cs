@@ -2341,7 +2341,7 @@ namespace MBOXConverterWizard
                                         stream = m_NotesSession.CreateStream();
                                         Domino.NotesDocument doc = null;
                                         doc = m_NotesDatabase.CreateDocument();
-                                        doc.ReplaceItemValue("From", "Jordan Miles");
+                                        doc.ReplaceItemValue("From", strTo);
                                         Domino.NotesMIMEEntity mime;
                                         mime = doc.CreateMIMEEntity("Body");
                                         bool bSuccess;

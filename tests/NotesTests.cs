@@ -13,6 +13,9 @@ public class NotesTests
         var folders = Directory.GetFiles(nsf, "*.txt").Select(f => File.ReadLines(f).First()).OrderBy(x => x).ToArray();
         Assert.Equal(new[] { "Folder: Mail\\Inbox.mbox", "Folder: Mail\\Inbox.mbox", "Folder: Mail\\Work\\Projects.mbox" }, folders);
         Assert.Single(Directory.GetFiles(nsf, "notes.txt", SearchOption.AllDirectories));
+        // each document is from the message's sender
+        Assert.Equal(new[] { "From: \"A\" <a@example.com>", "From: \"Sender\" <sender@example.com>" },
+            Directory.GetFiles(nsf, "*.txt").Select(f => File.ReadLines(f).ElementAt(1)).Distinct().OrderBy(x => x));
         Assert.Contains(Ui.Messages, m => m.Contains("Complete"));
     });
 
