@@ -392,9 +392,9 @@ namespace MBOXConverterWizard
                         // and its following separator are removed.
                         entryName = fileName.Remove(0, inputDir.Length + 1);
                         entryName = entryName.Replace(Convert.ToChar(47).ToString(), Convert.ToChar(92).ToString());
-                        // Only an attribute value that equals Directory exactly counts as a
+                        // Any entry with the Directory attribute, whatever others it has, is a
                         // folder; those names get a trailing backslash and no file data.
-                        if (fi.Attributes == FileAttributes.Directory)
+                        if (fi.Attributes.HasFlag(FileAttributes.Directory))
                         {
                             entryName = entryName + Convert.ToChar(92);
                         }
@@ -418,7 +418,7 @@ namespace MBOXConverterWizard
 
                         try
                         {
-                            if (fi.Attributes != FileAttributes.Directory)
+                            if (!fi.Attributes.HasFlag(FileAttributes.Directory))
                             {
                                 string sFile = fileName;
 
@@ -483,7 +483,7 @@ namespace MBOXConverterWizard
 
                         // The file is read a second time here to copy its bytes right after the
                         // header, so the data always follows its own local header.
-                        if (fi.Attributes != FileAttributes.Directory)
+                        if (!fi.Attributes.HasFlag(FileAttributes.Directory))
                         {
                             string sFile = fileName;
                             byte[] fileData = System.IO.File.ReadAllBytes(sFile);
@@ -509,7 +509,7 @@ namespace MBOXConverterWizard
                         string entryName = string.Empty;
                         entryName = fileName.Remove(0, inputDir.Length + 1);
                         entryName = entryName.Replace(Convert.ToChar(47).ToString(), Convert.ToChar(92).ToString());
-                        if (fi.Attributes == FileAttributes.Directory)
+                        if (fi.Attributes.HasFlag(FileAttributes.Directory))
                             entryName = entryName + Convert.ToChar(92);
                         fs.Write(CentralHeader, 0, 12);
                         try
@@ -526,7 +526,7 @@ namespace MBOXConverterWizard
 
                         try
                         {
-                            if (fi.Attributes != FileAttributes.Directory)
+                            if (!fi.Attributes.HasFlag(FileAttributes.Directory))
                             {
                                 string sFile = fileName;
 

@@ -56,6 +56,8 @@ public class ProfileTests
         File.AppendAllText(Path.Combine(src, "Inbox.mbox"), "From c@example.com Mon Jan  1 12:00:00 2024\nFrom: C <c@example.com>\nTo: to@example.com\n" +
             "Cc: Copy <cc@example.com>\nSubject: Styled\nDate: Mon, 1 Jan 2024 12:00:00 +0000\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=yy\n\n" +
             "--yy\nContent-Type: text/html\n\n<b>Bold</b>\n--yy\nContent-Type: text/plain; name=\"Grüße.txt\"\nContent-Disposition: attachment; filename=\"Grüße.txt\"\n\nhallo\n--yy--\n\n");
+        // a hidden mailbox gives a folder with one more attribute
+        File.WriteAllText(Path.Combine(src, ".Old.mbox"), Ui.Mbox("Old"));
         var output = Ui.TempDir();
         // Under the test host the program's folder, where the build puts the page template, is
         // the test's output folder, not the host's.
@@ -66,7 +68,8 @@ public class ProfileTests
         {
             string Read(string name) => new StreamReader(archive.GetEntry("ImportFiles\\Mail\\" + name).Open()).ReadToEnd();
             var pages = archive.Entries.Where(e => e.Name.StartsWith("MobileWait")).Select(e => new StreamReader(e.Open()).ReadToEnd()).ToList();
-            Assert.Equal(4, pages.Count);
+            Assert.Equal(5, pages.Count);
+            Assert.NotNull(archive.GetEntry("ImportFiles\\Mail\\.Old.mbox\\"));
             var hello = pages.Single(p => p.Contains("{#subjectDetails}\rHello{#/subjectDetails}"));
             Assert.Contains("sender@example.com", hello);
             Assert.Contains("{#MessageBodyPlain}\rBody of Hello", hello);
