@@ -103,7 +103,7 @@ namespace MBOXConverterWizard
                                         }
                                     }
 
-                                    box_Title += "Attachment: " + "'" + nameExtensionOnly + "'" + "<br>";
+                                    box_Title += "Attachment: " + "'" + System.Net.WebUtility.HtmlEncode(nameExtensionOnly) + "'" + "<br>";
 
                                     string sizeFormat = "#,##0";
                                     string bytesCount = len.ToString(sizeFormat);
@@ -112,11 +112,11 @@ namespace MBOXConverterWizard
 
                                     if (PR_PROP_CONTENT_ID.Length > 0)
                                     {
-                                        box_Title += "ContentId: " + "'" + PR_PROP_CONTENT_ID + "'" + "<br>";
+                                        box_Title += "ContentId: " + "'" + System.Net.WebUtility.HtmlEncode(PR_PROP_CONTENT_ID) + "'" + "<br>";
                                     }
 
-                                    box_Title += "Extension: " + "'" + item.MimeTag.ToString() + "'" + "<br>";
-                                    box_Title += "FN: " + "'" + str_AttName + "'" + "<br>";
+                                    box_Title += "Extension: " + "'" + System.Net.WebUtility.HtmlEncode(item.MimeTag.ToString()) + "'" + "<br>";
+                                    box_Title += "FN: " + "'" + System.Net.WebUtility.HtmlEncode(str_AttName) + "'" + "<br>";
 
                                     string imgPath = string.Empty;
 
@@ -125,7 +125,7 @@ namespace MBOXConverterWizard
 
                                     imgPath = imgPath.Replace(Convert.ToChar(92), Convert.ToChar(47));
 
-                                    item_info = box_Title + "<img src=" + "'" + imgPath + "'" + "></img></div>";
+                                    item_info = box_Title + "<img src=" + "'" + System.Net.WebUtility.HtmlEncode(imgPath) + "'" + "></img></div>";
                                     attachmentFiles += item_info;
                                 }
                             }
@@ -158,15 +158,15 @@ namespace MBOXConverterWizard
                                     nameExtensionOnly = item.Name.Substring(dotpos + 1);
                                 }
 
-                                box_Title += "Attachment: " + "'" + nameExtensionOnly + "'" + "<br>";
+                                box_Title += "Attachment: " + "'" + System.Net.WebUtility.HtmlEncode(nameExtensionOnly) + "'" + "<br>";
 
                                 string sizeFormat = "#,##0";
                                 string bytesCount = len.ToString(sizeFormat);
 
                                 box_Title += "Size: " + "'" + bytesCount + "'" + "<br>";
 
-                                box_Title += "Extension: " + "'" + item.ContentType.MediaType.ToString() + "'" + "<br>";
-                                box_Title += "FN: " + "'" + item.Name + "'" + "<br>";
+                                box_Title += "Extension: " + "'" + System.Net.WebUtility.HtmlEncode(item.ContentType.MediaType.ToString()) + "'" + "<br>";
+                                box_Title += "FN: " + "'" + System.Net.WebUtility.HtmlEncode(item.Name) + "'" + "<br>";
 
                                 string imgPath = string.Empty;
                                 string url11 = SavingAttachmentPath;
@@ -174,7 +174,7 @@ namespace MBOXConverterWizard
                                 imgPath = url11.Remove(0, DestinationTextBox.Text.ToString().Length + 1);
                                 imgPath = imgPath.Replace(Convert.ToChar(92), Convert.ToChar(47));
 
-                                item_info = box_Title + "<img src=" + "'" + imgPath + "'" + "></img></div>";
+                                item_info = box_Title + "<img src=" + "'" + System.Net.WebUtility.HtmlEncode(imgPath) + "'" + "></img></div>";
                                 attachmentFiles += item_info;
                             }
                         }
@@ -254,8 +254,8 @@ namespace MBOXConverterWizard
                         string boxTitle;
 
                         boxTitle = "<div class='emailBox'>";
-                        boxTitle += "Name: " + "'" + EmailId + "'" + "<br>";
-                        boxTitle += "Email Id: " + "'" + Name + "'" + "<br>";
+                        boxTitle += "Name: " + "'" + System.Net.WebUtility.HtmlEncode(Name) + "'" + "<br>";
+                        boxTitle += "Email Id: " + "'" + System.Net.WebUtility.HtmlEncode(EmailId) + "'" + "<br>";
                         boxTitle += "</div>";
 
                         cc_details += boxTitle;
@@ -296,8 +296,8 @@ namespace MBOXConverterWizard
                         string boxTitle;
 
                         boxTitle = "<div class='emailBox'>";
-                        boxTitle += "Name: " + "'" + EmailId + "'" + "<br>";
-                        boxTitle += "Email Id: " + "'" + Name + "'" + "<br>";
+                        boxTitle += "Name: " + "'" + System.Net.WebUtility.HtmlEncode(Name) + "'" + "<br>";
+                        boxTitle += "Email Id: " + "'" + System.Net.WebUtility.HtmlEncode(EmailId) + "'" + "<br>";
                         boxTitle += "</div>";
 
                         item_info += boxTitle;
@@ -329,8 +329,8 @@ namespace MBOXConverterWizard
                         string boxTitle;
 
                         boxTitle = "<div class='emailBox'>";
-                        boxTitle += "Name: " + "'" + EmailId + "'" + "<br>";
-                        boxTitle += "Email Id: " + "'" + Name + "'" + "<br>";
+                        boxTitle += "Name: " + "'" + System.Net.WebUtility.HtmlEncode(Name) + "'" + "<br>";
+                        boxTitle += "Email Id: " + "'" + System.Net.WebUtility.HtmlEncode(EmailId) + "'" + "<br>";
                         boxTitle += "</div>";
 
                         item_info += boxTitle;
@@ -352,7 +352,7 @@ namespace MBOXConverterWizard
                     destinationHtmlString = destinationHtmlString.Remove(low1, pos1 - low1);
 
                     string item_info = string.Empty;
-                    item_info = Fcatcher + Convert.ToChar(13) + mapiMessage.Subject + Lcatcher;
+                    item_info = Fcatcher + Convert.ToChar(13) + System.Net.WebUtility.HtmlEncode(mapiMessage.Subject) + Lcatcher;
                     destinationHtmlString = destinationHtmlString.Insert(low1, item_info);
                 }
                 catch

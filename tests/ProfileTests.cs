@@ -54,8 +54,8 @@ public class ProfileTests
     {
         var src = ConvertTests.Source();
         File.AppendAllText(Path.Combine(src, "Inbox.mbox"), "From c@example.com Mon Jan  1 12:00:00 2024\nFrom: C <c@example.com>\nTo: to@example.com\n" +
-            "Cc: Copy <cc@example.com>\nSubject: Styled\nDate: Mon, 1 Jan 2024 12:00:00 +0000\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=yy\n\n" +
-            "--yy\nContent-Type: text/html\n\n<b>Bold</b>\n--yy\nContent-Type: text/plain; name=\"Grüße.txt\"\nContent-Disposition: attachment; filename=\"Grüße.txt\"\n\nhallo\n--yy--\n\n");
+            "Cc: Copy <cc@example.com>\nSubject: Styled & <b>bold</b>\nDate: Mon, 1 Jan 2024 12:00:00 +0000\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=yy\n\n" +
+            "--yy\nContent-Type: text/html\n\n<b>Bold</b>\n--yy\nContent-Type: text/plain; name=\"Grüße & Tom's.txt\"\nContent-Disposition: attachment; filename=\"Grüße & Tom's.txt\"\n\nhallo\n--yy--\n\n");
         // a hidden mailbox gives a folder with one more attribute
         File.WriteAllText(Path.Combine(src, ".Old.mbox"), Ui.Mbox("Old"));
         var output = Ui.TempDir();
@@ -75,12 +75,13 @@ public class ProfileTests
             Assert.Contains("{#MessageBodyPlain}\rBody of Hello", hello);
             Assert.Contains("{#isBodyTextvalue}true", hello);
             var styled = pages.Single(p => p.Contains("Styled"));
+            Assert.Contains("{#subjectDetails}\rStyled &amp; &lt;b&gt;bold&lt;/b&gt;{#/subjectDetails}", styled);
             Assert.Contains("{#MessageBody}\r&lt;b&gt;Bold&lt;/b&gt;", styled);
             Assert.Contains("{#isBodyTextvalue}\rfalse", styled);
-            Assert.Contains("CC: <div><div class='emailBox'>Name: 'cc@example.com'", styled);
+            Assert.Contains("CC: <div><div class='emailBox'>Name: 'cc'<br>Email Id: 'cc@example.com'", styled);
             // attachments lie beside the pages, linked from the archive's root
-            Assert.Contains("<img src='ImportFiles/Mail/Inbox.mbox/AttachedFiles/Grüße.txt'>", styled);
-            Assert.Equal("hallo", Read("Inbox.mbox\\AttachedFiles\\Grüße.txt").Trim());
+            Assert.Contains("FN: 'Gr&#252;&#223;e &amp; Tom&#39;s.txt'<br><img src='ImportFiles/Mail/Inbox.mbox/AttachedFiles/Gr&#252;&#223;e &amp; Tom&#39;s.txt'>", styled);
+            Assert.Equal("hallo", Read("Inbox.mbox\\AttachedFiles\\Grüße & Tom's.txt").Trim());
             Assert.Equal("attached text", Read("Work\\Projects.mbox\\AttachedFiles\\notes.txt").Trim());
         }
     });
