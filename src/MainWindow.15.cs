@@ -1669,35 +1669,35 @@ namespace MBOXConverterWizard
                                     try
                                     {
                                         if (rvMailMessage.From.ToString().Length > 0)
-                                            tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.To.ToString().Length > 0)
-                                            tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.CC.Count > 0)
-                                            tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.Bcc.Count > 0)
-                                            tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.Subject.ToString().Length > 0)
-                                            tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                     }
                                     catch { }
                                     if (FileAttach.Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                     tempMessage = tempMessage + Environment.NewLine;
                                     tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                     tempMessage = tempMessage + "</body></html>";
@@ -1814,35 +1814,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (rvMailMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2028,35 +2028,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (rvMailMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2181,35 +2181,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (rvMailMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2551,35 +2551,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (newsMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + newsMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + newsMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + newsMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + newsMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + newsMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";

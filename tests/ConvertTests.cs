@@ -61,6 +61,9 @@ public class ConvertTests
                 Assert.Equal("notes.txt", MimeKit.MimeMessage.Load(report).Attachments.Single().ContentDisposition.FileName);
             else
                 Assert.Contains("See attached", File.ReadAllText(report));
+            // the page's header shows the sender's address as text
+            if (ext == ".html")
+                Assert.Contains("From: </b>&quot;A&quot; &lt;a@example.com&gt;", File.ReadAllText(report));
         }
         Assert.Contains(Written(Run(16, src, Ui.TempDir()).Get<TextBox>("DestinationTextBox").Text), f => Path.GetFileName(f).StartsWith("0[.Report_1_1_2024[.Projects."));
     });
