@@ -303,7 +303,7 @@ namespace MBOXConverterWizard
 
                 try
                 {
-                    result = result + DoubleQuote + eml.Subject + DoubleQuote + Comma; //value
+                    result = result + DoubleQuote + eml.Subject.Replace(DoubleQuote.ToString(), DoubleQuote.ToString() + DoubleQuote) + DoubleQuote + Comma; //value
                 }
                 catch
                 {
@@ -315,9 +315,10 @@ namespace MBOXConverterWizard
                 {
                     string Body = eml.Body;
                     // Commas are removed from the body and it is cut to 32500 characters, so a
-                    // long body cannot make a very large cell.
+                    // long body cannot make a very large cell; its double quotes are then doubled.
                     Body = Body.Replace(Comma.ToString(), string.Empty); 
                     if (Body.Length > 32500) Body = Body.Remove(32500);
+                    Body = Body.Replace(DoubleQuote.ToString(), DoubleQuote.ToString() + DoubleQuote);
                     
                     result = result + DoubleQuote + Body + DoubleQuote + Comma;//value
                 }
