@@ -39,6 +39,9 @@ namespace MBOXConverterWizard
             bool blnBoundaryDirtyOutlook = false;
             System.IO.StreamReader objStreamReader = null;
             System.IO.FileStream fStream1 = null;
+            // A client made here on a retry is closed here; the caller's client is left open for
+            // the caller's later files.
+            ImapClient clientImapCaller = clientImapTarget;
 
             try
             {
@@ -2731,7 +2734,7 @@ namespace MBOXConverterWizard
                                         }
                                         else if (iResult == System.Windows.Forms.DialogResult.Retry)
                                         {
-                                            try { clientImapTarget.Dispose(); }
+                                            try { if (clientImapTarget != clientImapCaller) clientImapTarget.Dispose(); }
                                             catch { }
                                             try
                                             {
@@ -2938,6 +2941,9 @@ namespace MBOXConverterWizard
                 {
 
                 }
+
+                try { if (clientImapTarget != clientImapCaller) clientImapTarget.Dispose(); }
+                catch { }
             }
             catch (Exception)
             {

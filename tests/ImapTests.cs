@@ -20,12 +20,14 @@ using Xunit;
 public sealed class Dovecot : IDisposable
 {
     readonly Process server;
+    /// <summary>The server's password file, read again whenever it changes.</summary>
+    public static string Users;
 
     public Dovecot()
     {
         var d = Ui.TempDir();
         foreach (var s in new[] { "run", "state", "mail" }) Directory.CreateDirectory(Path.Combine(d, s));
-        File.WriteAllText(d + "/users", string.Concat(new[] { "", "@gmail.com", "@yahoo.com" }.Select(u => "testuser" + u + ":{PLAIN}secret::::::\n")));
+        File.WriteAllText(Users = d + "/users", string.Concat(new[] { "", "@gmail.com", "@yahoo.com" }.Select(u => "testuser" + u + ":{PLAIN}secret::::::\n")));
         File.WriteAllText(d + "/dovecot.conf", $@"protocols = imap
 listen = 127.0.0.1
 base_dir = {d}/run
@@ -240,6 +242,37 @@ public class ImapTests : IClassFixture<Dovecot>
         Assert.Equal("MBOX Converter :~Backup", w.Get<TextBox>("DestinationTextBox").Text);
         Assert.True(w.Get<bool>("isFolderExist"));
         Assert.Equal(new[] { "Report" }, Dovecot.Folders()["MBOX Converter :~Backup/Work/Projects"]);
+        w.Close();
+    });
+
+    [Fact]
+    public void RetryLeavesTheClientTheNextFileIsUploadedWith() => Ui.Run(() =>
+    {
+        const string yahoo = "testuser@yahoo.com";
+        Dovecot.Clear();
+        Dovecot.Clear(yahoo);
+        var users = File.ReadAllText(Dovecot.Users);
+        string Mbox(string s) { var f = Path.Combine(Ui.TempDir(), s); File.WriteAllText(f, Ui.Mbox(s)); return f; }
+        var w = Ui.Open();
+        foreach (var (name, value) in new[] { ("imapServer", "imap.gmail.com"), ("mailfolder", "testuser"), ("password", "secret") }) w.Set(name, value);
+        w.Set("port", 993);
+        using (var other = new Aspose.Email.Clients.Imap.ImapClient("imap.gmail.com", 993, "testuser", "secret"))
+            other.CreateFolder("Up");
+        // While the server refuses the client's account, the upload is retried on a new
+        // connection with the window's account; the server reads its password file once a second.
+        File.WriteAllText(Dovecot.Users, users.Replace(yahoo + ":{PLAIN}secret::::::", yahoo + ":{PLAIN}secret::::::nologin=y"));
+        Thread.Sleep(1100);
+        using (var client = new Aspose.Email.Clients.Imap.ImapClient("imap.gmail.com", 993, yahoo, "secret"))
+        {
+            Ui.Answer = DialogResult.Retry;
+            w.Call("ReadFolderStructure", 0, 21, null, "Up", Mbox("First"), "", client, null, null);
+            File.WriteAllText(Dovecot.Users, users);
+            Thread.Sleep(1100);
+            Ui.Answer = DialogResult.Ignore;
+            w.Call("ReadFolderStructure", 1, 21, null, "Up", Mbox("Second"), "", client, null, null);
+        }
+        Assert.Equal(new[] { "First" }, Dovecot.Folders()["Up"]);
+        Assert.Equal(new[] { "Second" }, Dovecot.Folders(yahoo)["Up"]);
         w.Close();
     });
 
