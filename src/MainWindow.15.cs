@@ -1878,12 +1878,14 @@ namespace MBOXConverterWizard
                                 string strPdfTempPath = strPdfPath;
                                 if (rvMapiMessage1.Attachments.Count > 0)
                                     strPdfTempPath = folderPath + "\\" + "TempMessage" + ".pdf";
-                                System.IO.FileStream htmlStream = new System.IO.FileStream(StrConvertedMessage, System.IO.FileMode.Open);
-                                Aspose.Pdf.HtmlLoadOptions htmlOptions = new Aspose.Pdf.HtmlLoadOptions(StrConvertedMessage);
-                                htmlOptions.PageInfo.IsLandscape = false;
-                                Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(htmlStream, htmlOptions);
-                                pdfDocument.Save(strPdfTempPath);
-                                htmlStream.Close();
+                                using (System.IO.FileStream htmlStream = new System.IO.FileStream(StrConvertedMessage, System.IO.FileMode.Open))
+                                {
+                                    Aspose.Pdf.HtmlLoadOptions htmlOptions = new Aspose.Pdf.HtmlLoadOptions(StrConvertedMessage);
+                                    htmlOptions.PageInfo.IsLandscape = false;
+                                    Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(htmlStream, htmlOptions);
+                                    pdfDocument.Save(strPdfTempPath);
+                                    htmlStream.Close();
+                                }
 
                                 string strStampedPath = folderPath + "\\" + "TempAttached" + ".pdf";
                                 iTextSharp.text.pdf.PdfReader pdfReader = new iTextSharp.text.pdf.PdfReader(strPdfTempPath);
@@ -2088,7 +2090,7 @@ namespace MBOXConverterWizard
                                 }
                                 else
                                 {
-                                    strPrintPath = folderPath + "\\" + nNoText + ".pdf";
+                                    strPrintPath = folderPath + "\\" + nNoText + ".tiff";
                                 }
 
                                 Aspose.Email.Printing.MailPrinter mailPrinter = new Aspose.Email.Printing.MailPrinter();
@@ -2948,6 +2950,11 @@ namespace MBOXConverterWizard
             catch (Exception)
             {
                 isCancelClicked = true;
+                // the readers and streams still open are released
+                try { if (storageReader != null) storageReader.Dispose(); } catch { }
+                try { if (objStreamReader != null) objStreamReader.Close(); } catch { }
+                try { if (fStream != null) fStream.Close(); } catch { }
+                try { if (fStream1 != null) fStream1.Close(); } catch { }
             }
 
         }

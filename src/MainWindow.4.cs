@@ -63,7 +63,7 @@ namespace MBOXConverterWizard
                 if (inputmsg.From.ToString().Length > 0)
                 {
                     strFrom = inputmsg.From.ToString();
-                    strFrom.Trim();
+                    strFrom = strFrom.Trim();
                     //Replace characters that are invalid in file names with an underscore.
                     strFrom = strFrom.Replace(':', '_');
                     strFrom = strFrom.Replace('*', '_');

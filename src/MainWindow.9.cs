@@ -225,7 +225,7 @@ namespace MBOXConverterWizard
                 string msg;
                 if (isCancelClicked == true)
                 {
-                    msg = "PST Conversion done.\n \n";
+                    msg = "Job has been stopped successfully !\n \n";
                 }
                 else
                 {
@@ -266,6 +266,9 @@ namespace MBOXConverterWizard
             }
             catch (Exception err)
             {
+                // the PST is completed and released on this path too
+                try { if (m_PersonalStorage != null) m_PersonalStorage.Dispose(); }
+                catch { }
                 MessageBox.Show(err.Message);
 
                 ThreadCleanup();
@@ -375,13 +378,14 @@ namespace MBOXConverterWizard
         // Ver 2.5 - creates zip files from folders
         private void CompressFilesToZip(string inputDir, string zipFilePath)
         {
+            FileStream fs = null;
             try
             {
                 List<long> offset = new List<long>();
                 // All files and subfolders under inputDir are listed once, and both passes walk
                 // this same array in the same order.
                 string[] values = Directory.GetFileSystemEntries(inputDir, "*", SearchOption.AllDirectories);
-                FileStream fs = System.IO.File.Create(zipFilePath);
+                fs = System.IO.File.Create(zipFilePath);
                 byte[] headerInfo = { 0x50, 0x4b, 0x03, 0x04, 0x2D, 0x00, 0x00, 0x08, 0x00, 0x00 };
                 foreach (string fileName in values)
                 {
@@ -600,12 +604,13 @@ namespace MBOXConverterWizard
                         bilbo[0] = (byte)((offset[counter] >> 0) & 0xFF);
 
                         fs.Write(bilbo, 0, 8);
-                        // The counter only advances when a central record is written through to
-                        // the end, so it picks the next recorded offset from the list in order.
+                        // The counter advances once per entry, also when its record fails, so
+                        // each record picks the offset recorded for the same entry.
                         counter++;
                     }
                     catch
                     {
+                        counter++;
                     }
                 }
 
@@ -705,12 +710,16 @@ namespace MBOXConverterWizard
                 catch
                 {
                 }
-                // The stream is closed only on the normal path; an exception before this line
-                // leaves it open.
                 fs.Close();
             }
             catch
             { }
+            finally
+            {
+                // an exception on the way does not leave the file open
+                if (fs != null)
+                    fs.Close();
+            }
         }
     }
 }
