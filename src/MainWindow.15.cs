@@ -39,6 +39,9 @@ namespace MBOXConverterWizard
             bool blnBoundaryDirtyOutlook = false;
             System.IO.StreamReader objStreamReader = null;
             System.IO.FileStream fStream1 = null;
+            // A client made here on a retry is closed here; the caller's client is left open for
+            // the caller's later files.
+            ImapClient clientImapCaller = clientImapTarget;
 
             try
             {
@@ -210,7 +213,7 @@ namespace MBOXConverterWizard
                                     blnBoundaryDirtyOutlook = true;
                                 }
                             }
-                            else
+                            else if (strPrevLine.Length == 0)
                             {
                                 // With nothing collected, the file drops into the single-item
                                 // handling below.
@@ -1669,35 +1672,35 @@ namespace MBOXConverterWizard
                                     try
                                     {
                                         if (rvMailMessage.From.ToString().Length > 0)
-                                            tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.To.ToString().Length > 0)
-                                            tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.CC.Count > 0)
-                                            tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.Bcc.Count > 0)
-                                            tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                     }
                                     catch { }
                                     try
                                     {
                                         if (rvMailMessage.Subject.ToString().Length > 0)
-                                            tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                            tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                     }
                                     catch { }
                                     if (FileAttach.Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                     tempMessage = tempMessage + Environment.NewLine;
                                     tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                     tempMessage = tempMessage + "</body></html>";
@@ -1814,35 +1817,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (rvMailMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -1875,12 +1878,14 @@ namespace MBOXConverterWizard
                                 string strPdfTempPath = strPdfPath;
                                 if (rvMapiMessage1.Attachments.Count > 0)
                                     strPdfTempPath = folderPath + "\\" + "TempMessage" + ".pdf";
-                                System.IO.FileStream htmlStream = new System.IO.FileStream(StrConvertedMessage, System.IO.FileMode.Open);
-                                Aspose.Pdf.HtmlLoadOptions htmlOptions = new Aspose.Pdf.HtmlLoadOptions(StrConvertedMessage);
-                                htmlOptions.PageInfo.IsLandscape = false;
-                                Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(htmlStream, htmlOptions);
-                                pdfDocument.Save(strPdfTempPath);
-                                htmlStream.Close();
+                                using (System.IO.FileStream htmlStream = new System.IO.FileStream(StrConvertedMessage, System.IO.FileMode.Open))
+                                {
+                                    Aspose.Pdf.HtmlLoadOptions htmlOptions = new Aspose.Pdf.HtmlLoadOptions(StrConvertedMessage);
+                                    htmlOptions.PageInfo.IsLandscape = false;
+                                    Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(htmlStream, htmlOptions);
+                                    pdfDocument.Save(strPdfTempPath);
+                                    htmlStream.Close();
+                                }
 
                                 string strStampedPath = folderPath + "\\" + "TempAttached" + ".pdf";
                                 iTextSharp.text.pdf.PdfReader pdfReader = new iTextSharp.text.pdf.PdfReader(strPdfTempPath);
@@ -2028,35 +2033,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (rvMailMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2085,7 +2090,7 @@ namespace MBOXConverterWizard
                                 }
                                 else
                                 {
-                                    strPrintPath = folderPath + "\\" + nNoText + ".pdf";
+                                    strPrintPath = folderPath + "\\" + nNoText + ".tiff";
                                 }
 
                                 Aspose.Email.Printing.MailPrinter mailPrinter = new Aspose.Email.Printing.MailPrinter();
@@ -2181,35 +2186,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (rvMailMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + rvMailMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + rvMailMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + rvMailMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + rvMailMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + rvMailMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2341,7 +2346,7 @@ namespace MBOXConverterWizard
                                         stream = m_NotesSession.CreateStream();
                                         Domino.NotesDocument doc = null;
                                         doc = m_NotesDatabase.CreateDocument();
-                                        doc.ReplaceItemValue("From", "Jordan Miles");
+                                        doc.ReplaceItemValue("From", strTo);
                                         Domino.NotesMIMEEntity mime;
                                         mime = doc.CreateMIMEEntity("Body");
                                         bool bSuccess;
@@ -2551,35 +2556,35 @@ namespace MBOXConverterWizard
                                 try
                                 {
                                     if (newsMessage.From.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>From: </b>" + newsMessage.From.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>From: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.From.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.To.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>To: </b>" + newsMessage.To.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>To: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.To.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.CC.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>CC: </b>" + newsMessage.CC.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>CC: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.CC.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.Bcc.Count > 0)
-                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + newsMessage.Bcc.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Bcc: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.Bcc.ToString()) + "</p>";
                                 }
                                 catch { }
                                 try
                                 {
                                     if (newsMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + newsMessage.Subject.ToString() + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.Subject.ToString()) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + FileAttach.ToString() + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2731,7 +2736,7 @@ namespace MBOXConverterWizard
                                         }
                                         else if (iResult == System.Windows.Forms.DialogResult.Retry)
                                         {
-                                            try { clientImapTarget.Dispose(); }
+                                            try { if (clientImapTarget != clientImapCaller) clientImapTarget.Dispose(); }
                                             catch { }
                                             try
                                             {
@@ -2860,7 +2865,9 @@ namespace MBOXConverterWizard
                             }
 
                             timerRange(false);
-                            if ((strLine == null) && (nNoText == 1))
+                            // A first message that filled the whole file was read at the start and
+                            // is dropped here; once lines were read, they are the next message.
+                            if ((strLine == null) && (nNoText == 1) && (nTimePass == 0))
                                 strPrevLine = string.Empty;
                             // At end of file, the last collected block is parsed as the final
                             // message.
@@ -2936,10 +2943,18 @@ namespace MBOXConverterWizard
                 {
 
                 }
+
+                try { if (clientImapTarget != clientImapCaller) clientImapTarget.Dispose(); }
+                catch { }
             }
             catch (Exception)
             {
                 isCancelClicked = true;
+                // the readers and streams still open are released
+                try { if (storageReader != null) storageReader.Dispose(); } catch { }
+                try { if (objStreamReader != null) objStreamReader.Close(); } catch { }
+                try { if (fStream != null) fStream.Close(); } catch { }
+                try { if (fStream1 != null) fStream1.Close(); } catch { }
             }
 
         }

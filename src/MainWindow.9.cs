@@ -225,7 +225,7 @@ namespace MBOXConverterWizard
                 string msg;
                 if (isCancelClicked == true)
                 {
-                    msg = "PST Conversion done.\n \n";
+                    msg = "Job has been stopped successfully !\n \n";
                 }
                 else
                 {
@@ -266,6 +266,9 @@ namespace MBOXConverterWizard
             }
             catch (Exception err)
             {
+                // the PST is completed and released on this path too
+                try { if (m_PersonalStorage != null) m_PersonalStorage.Dispose(); }
+                catch { }
                 MessageBox.Show(err.Message);
 
                 ThreadCleanup();
@@ -303,7 +306,7 @@ namespace MBOXConverterWizard
 
                 try
                 {
-                    result = result + DoubleQuote + eml.Subject + DoubleQuote + Comma; //value
+                    result = result + DoubleQuote + eml.Subject.Replace(DoubleQuote.ToString(), DoubleQuote.ToString() + DoubleQuote) + DoubleQuote + Comma; //value
                 }
                 catch
                 {
@@ -315,9 +318,10 @@ namespace MBOXConverterWizard
                 {
                     string Body = eml.Body;
                     // Commas are removed from the body and it is cut to 32500 characters, so a
-                    // long body cannot make a very large cell.
+                    // long body cannot make a very large cell; its double quotes are then doubled.
                     Body = Body.Replace(Comma.ToString(), string.Empty); 
                     if (Body.Length > 32500) Body = Body.Remove(32500);
+                    Body = Body.Replace(DoubleQuote.ToString(), DoubleQuote.ToString() + DoubleQuote);
                     
                     result = result + DoubleQuote + Body + DoubleQuote + Comma;//value
                 }
@@ -374,13 +378,14 @@ namespace MBOXConverterWizard
         // Ver 2.5 - creates zip files from folders
         private void CompressFilesToZip(string inputDir, string zipFilePath)
         {
+            FileStream fs = null;
             try
             {
                 List<long> offset = new List<long>();
                 // All files and subfolders under inputDir are listed once, and both passes walk
                 // this same array in the same order.
                 string[] values = Directory.GetFileSystemEntries(inputDir, "*", SearchOption.AllDirectories);
-                FileStream fs = System.IO.File.Create(zipFilePath);
+                fs = System.IO.File.Create(zipFilePath);
                 byte[] headerInfo = { 0x50, 0x4b, 0x03, 0x04, 0x2D, 0x00, 0x00, 0x08, 0x00, 0x00 };
                 foreach (string fileName in values)
                 {
@@ -392,9 +397,9 @@ namespace MBOXConverterWizard
                         // and its following separator are removed.
                         entryName = fileName.Remove(0, inputDir.Length + 1);
                         entryName = entryName.Replace(Convert.ToChar(47).ToString(), Convert.ToChar(92).ToString());
-                        // Only an attribute value that equals Directory exactly counts as a
+                        // Any entry with the Directory attribute, whatever others it has, is a
                         // folder; those names get a trailing backslash and no file data.
-                        if (fi.Attributes == FileAttributes.Directory)
+                        if (fi.Attributes.HasFlag(FileAttributes.Directory))
                         {
                             entryName = entryName + Convert.ToChar(92);
                         }
@@ -418,7 +423,7 @@ namespace MBOXConverterWizard
 
                         try
                         {
-                            if (fi.Attributes != FileAttributes.Directory)
+                            if (!fi.Attributes.HasFlag(FileAttributes.Directory))
                             {
                                 string sFile = fileName;
 
@@ -483,7 +488,7 @@ namespace MBOXConverterWizard
 
                         // The file is read a second time here to copy its bytes right after the
                         // header, so the data always follows its own local header.
-                        if (fi.Attributes != FileAttributes.Directory)
+                        if (!fi.Attributes.HasFlag(FileAttributes.Directory))
                         {
                             string sFile = fileName;
                             byte[] fileData = System.IO.File.ReadAllBytes(sFile);
@@ -509,7 +514,7 @@ namespace MBOXConverterWizard
                         string entryName = string.Empty;
                         entryName = fileName.Remove(0, inputDir.Length + 1);
                         entryName = entryName.Replace(Convert.ToChar(47).ToString(), Convert.ToChar(92).ToString());
-                        if (fi.Attributes == FileAttributes.Directory)
+                        if (fi.Attributes.HasFlag(FileAttributes.Directory))
                             entryName = entryName + Convert.ToChar(92);
                         fs.Write(CentralHeader, 0, 12);
                         try
@@ -526,7 +531,7 @@ namespace MBOXConverterWizard
 
                         try
                         {
-                            if (fi.Attributes != FileAttributes.Directory)
+                            if (!fi.Attributes.HasFlag(FileAttributes.Directory))
                             {
                                 string sFile = fileName;
 
@@ -599,12 +604,13 @@ namespace MBOXConverterWizard
                         bilbo[0] = (byte)((offset[counter] >> 0) & 0xFF);
 
                         fs.Write(bilbo, 0, 8);
-                        // The counter only advances when a central record is written through to
-                        // the end, so it picks the next recorded offset from the list in order.
+                        // The counter advances once per entry, also when its record fails, so
+                        // each record picks the offset recorded for the same entry.
                         counter++;
                     }
                     catch
                     {
+                        counter++;
                     }
                 }
 
@@ -704,12 +710,16 @@ namespace MBOXConverterWizard
                 catch
                 {
                 }
-                // The stream is closed only on the normal path; an exception before this line
-                // leaves it open.
                 fs.Close();
             }
             catch
             { }
+            finally
+            {
+                // an exception on the way does not leave the file open
+                if (fs != null)
+                    fs.Close();
+            }
         }
     }
 }
