@@ -178,7 +178,7 @@ namespace MBOXConverterWizard
             ImapClient client = null;
             try
             {
-                if (this.passwordTextBox.Text.Trim() == string.Empty || this.confirmTextBox.Text.Trim() == string.Empty)
+                if (this.userNameTextBox.Text.Trim() == string.Empty || this.passwordTextBox.Text.Trim() == string.Empty)
                 {
                     string msg = string.Empty;
                     if (this.index1 == 22)
@@ -217,10 +217,10 @@ namespace MBOXConverterWizard
                     }
                     else if (this.index1 == 25)
                     {
-                        if (this.domainTextBox.Text.Trim() == string.Empty || this.filterTextBox.Text.Trim() == string.Empty)
+                        if (this.serverTextBox.Text.Trim() == string.Empty || this.portTextBox.Text.Trim() == string.Empty)
                         {
                             string msg = string.Empty;
-                            if (this.domainTextBox.Text.Trim() == string.Empty)
+                            if (this.serverTextBox.Text.Trim() == string.Empty)
                                 msg = "Please enter user name";
                             else
                                 msg = "please enter mail server";
@@ -235,12 +235,12 @@ namespace MBOXConverterWizard
                         }
                         GognameSpace = string.Empty;
 
-                        this.imapServer = this.domainTextBox.Text;
-                        int.TryParse(this.filterTextBox.Text, out this.port);
+                        this.imapServer = this.serverTextBox.Text;
+                        int.TryParse(this.portTextBox.Text, out this.port);
                     }
 
-                    mailfolder = this.passwordTextBox.Text;
-                    password = this.confirmTextBox.Text;
+                    mailfolder = this.userNameTextBox.Text;
+                    password = this.passwordTextBox.Text;
 
                     string folderpath = mailfolder;
 
@@ -367,10 +367,10 @@ namespace MBOXConverterWizard
                     {
                         this.connectButton.Text = "Cancel";
                         this.browseOutputButton.Enabled = false;
+                        this.userNameTextBox.Enabled = false;
                         this.passwordTextBox.Enabled = false;
-                        this.confirmTextBox.Enabled = false;
-                        this.domainTextBox.Enabled = false;
-                        this.filterTextBox.Enabled = false;
+                        this.serverTextBox.Enabled = false;
+                        this.portTextBox.Enabled = false;
                     }
 
                     this.Backgroundworkerthread.Start();
@@ -403,10 +403,10 @@ namespace MBOXConverterWizard
                     {
                         this.connectButton.Text = "Cancel";
                         this.browseOutputButton.Enabled = false;
+                        this.userNameTextBox.Enabled = false;
                         this.passwordTextBox.Enabled = false;
-                        this.confirmTextBox.Enabled = false;
-                        this.domainTextBox.Enabled = false;
-                        this.filterTextBox.Enabled = false;
+                        this.serverTextBox.Enabled = false;
+                        this.portTextBox.Enabled = false;
                     }
 
                     this.Backgroundworkerthread.Start();

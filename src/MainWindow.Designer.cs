@@ -21,10 +21,10 @@ namespace MBOXConverterWizard {
       fileGrid = new System.Windows.Forms.DataGridView();
       noteLabel = new System.Windows.Forms.Label();
       hintLabel = new System.Windows.Forms.Label();
-      filterTextBox = new System.Windows.Forms.TextBox();
-      filterLabel = new System.Windows.Forms.Label();
-      domainTextBox = new System.Windows.Forms.TextBox();
-      domainLabel = new System.Windows.Forms.Label();
+      portTextBox = new System.Windows.Forms.TextBox();
+      portLabel = new System.Windows.Forms.Label();
+      serverTextBox = new System.Windows.Forms.TextBox();
+      serverLabel = new System.Windows.Forms.Label();
       advancedCheckBox = new System.Windows.Forms.CheckBox();
       itemCombo = new System.Windows.Forms.ComboBox();
       cloudRadio = new System.Windows.Forms.RadioButton();
@@ -33,10 +33,10 @@ namespace MBOXConverterWizard {
       profileCheckBox = new System.Windows.Forms.CheckBox();
       folderCombo = new System.Windows.Forms.ComboBox();
       folderLabel = new System.Windows.Forms.Label();
+      userNameLabel = new System.Windows.Forms.Label();
+      userNameTextBox = new System.Windows.Forms.TextBox();
       passwordLabel = new System.Windows.Forms.Label();
       passwordTextBox = new System.Windows.Forms.TextBox();
-      confirmLabel = new System.Windows.Forms.Label();
-      confirmTextBox = new System.Windows.Forms.TextBox();
       browseOutputButton = new System.Windows.Forms.Button();
       outputLabel = new System.Windows.Forms.Label();
       sourceLabel = new System.Windows.Forms.Label();
@@ -274,10 +274,10 @@ namespace MBOXConverterWizard {
       this.uiPanel.Controls.Add(this.fileGrid);
       this.uiPanel.Controls.Add(this.noteLabel);
       this.uiPanel.Controls.Add(this.hintLabel);
-      this.uiPanel.Controls.Add(this.filterTextBox);
-      this.uiPanel.Controls.Add(this.filterLabel);
-      this.uiPanel.Controls.Add(this.domainTextBox);
-      this.uiPanel.Controls.Add(this.domainLabel);
+      this.uiPanel.Controls.Add(this.portTextBox);
+      this.uiPanel.Controls.Add(this.portLabel);
+      this.uiPanel.Controls.Add(this.serverTextBox);
+      this.uiPanel.Controls.Add(this.serverLabel);
       this.uiPanel.Controls.Add(this.advancedCheckBox);
       this.uiPanel.Controls.Add(this.itemCombo);
       this.uiPanel.Controls.Add(this.cloudRadio);
@@ -286,10 +286,10 @@ namespace MBOXConverterWizard {
       this.uiPanel.Controls.Add(this.profileCheckBox);
       this.uiPanel.Controls.Add(this.folderCombo);
       this.uiPanel.Controls.Add(this.folderLabel);
+      this.uiPanel.Controls.Add(this.userNameLabel);
+      this.uiPanel.Controls.Add(this.userNameTextBox);
       this.uiPanel.Controls.Add(this.passwordLabel);
       this.uiPanel.Controls.Add(this.passwordTextBox);
-      this.uiPanel.Controls.Add(this.confirmLabel);
-      this.uiPanel.Controls.Add(this.confirmTextBox);
       this.uiPanel.Controls.Add(this.browseOutputButton);
       this.uiPanel.Controls.Add(this.outputLabel);
       this.uiPanel.Controls.Add(this.sourceLabel);
@@ -422,60 +422,60 @@ namespace MBOXConverterWizard {
       this.hintLabel.Text = StringTable.GetString(10065);
       this.hintLabel.Visible = false;
       // 
-      // filterTextBox
+      // portTextBox
       // 
-      this.filterTextBox.BackColor = System.Drawing.Color.White;
-      this.filterTextBox.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.filterTextBox.Location = new System.Drawing.Point(668, 272);
-      this.filterTextBox.Margin = new System.Windows.Forms.Padding(4);
-      this.filterTextBox.Name = StringTable.GetString(10182);
-      this.filterTextBox.Size = new System.Drawing.Size(86, 27);
-      this.filterTextBox.TabIndex = 190;
-      this.filterTextBox.Text = StringTable.GetString(10209);
-      this.filterTextBox.Visible = false;
+      this.portTextBox.BackColor = System.Drawing.Color.White;
+      this.portTextBox.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.portTextBox.Location = new System.Drawing.Point(668, 272);
+      this.portTextBox.Margin = new System.Windows.Forms.Padding(4);
+      this.portTextBox.Name = StringTable.GetString(10182);
+      this.portTextBox.Size = new System.Drawing.Size(86, 27);
+      this.portTextBox.TabIndex = 190;
+      this.portTextBox.Text = StringTable.GetString(10209);
+      this.portTextBox.Visible = false;
       // 
-      // filterLabel
+      // portLabel
       // 
-      this.filterLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+      this.portLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-      this.filterLabel.AutoSize = true;
-      this.filterLabel.BackColor = System.Drawing.Color.Transparent;
-      this.filterLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F);
-      this.filterLabel.ForeColor = System.Drawing.Color.Black;
-      this.filterLabel.Location = new System.Drawing.Point(505, 276);
-      this.filterLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-      this.filterLabel.Name = StringTable.GetString(10216);
-      this.filterLabel.Size = new System.Drawing.Size(152, 23);
-      this.filterLabel.TabIndex = 192;
-      this.filterLabel.Text = StringTable.GetString(10239);
-      this.filterLabel.Visible = false;
+      this.portLabel.AutoSize = true;
+      this.portLabel.BackColor = System.Drawing.Color.Transparent;
+      this.portLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F);
+      this.portLabel.ForeColor = System.Drawing.Color.Black;
+      this.portLabel.Location = new System.Drawing.Point(505, 276);
+      this.portLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+      this.portLabel.Name = StringTable.GetString(10216);
+      this.portLabel.Size = new System.Drawing.Size(152, 23);
+      this.portLabel.TabIndex = 192;
+      this.portLabel.Text = StringTable.GetString(10239);
+      this.portLabel.Visible = false;
       // 
-      // domainTextBox
+      // serverTextBox
       // 
-      this.domainTextBox.BackColor = System.Drawing.Color.White;
-      this.domainTextBox.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.domainTextBox.Location = new System.Drawing.Point(251, 272);
-      this.domainTextBox.Margin = new System.Windows.Forms.Padding(4);
-      this.domainTextBox.Name = StringTable.GetString(10268);
-      this.domainTextBox.Size = new System.Drawing.Size(222, 27);
-      this.domainTextBox.TabIndex = 189;
-      this.domainTextBox.Visible = false;
+      this.serverTextBox.BackColor = System.Drawing.Color.White;
+      this.serverTextBox.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.serverTextBox.Location = new System.Drawing.Point(251, 272);
+      this.serverTextBox.Margin = new System.Windows.Forms.Padding(4);
+      this.serverTextBox.Name = StringTable.GetString(10268);
+      this.serverTextBox.Size = new System.Drawing.Size(222, 27);
+      this.serverTextBox.TabIndex = 189;
+      this.serverTextBox.Visible = false;
       // 
-      // domainLabel
+      // serverLabel
       // 
-      this.domainLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+      this.serverLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-      this.domainLabel.AutoSize = true;
-      this.domainLabel.BackColor = System.Drawing.Color.Transparent;
-      this.domainLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F);
-      this.domainLabel.ForeColor = System.Drawing.Color.Black;
-      this.domainLabel.Location = new System.Drawing.Point(79, 276);
-      this.domainLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-      this.domainLabel.Name = StringTable.GetString(10291);
-      this.domainLabel.Size = new System.Drawing.Size(124, 23);
-      this.domainLabel.TabIndex = 191;
-      this.domainLabel.Text = StringTable.GetString(10310);
-      this.domainLabel.Visible = false;
+      this.serverLabel.AutoSize = true;
+      this.serverLabel.BackColor = System.Drawing.Color.Transparent;
+      this.serverLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F);
+      this.serverLabel.ForeColor = System.Drawing.Color.Black;
+      this.serverLabel.Location = new System.Drawing.Point(79, 276);
+      this.serverLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+      this.serverLabel.Name = StringTable.GetString(10291);
+      this.serverLabel.Size = new System.Drawing.Size(124, 23);
+      this.serverLabel.TabIndex = 191;
+      this.serverLabel.Text = StringTable.GetString(10310);
+      this.serverLabel.Visible = false;
       // 
       // advancedCheckBox
       // 
@@ -611,6 +611,35 @@ namespace MBOXConverterWizard {
       this.folderLabel.TabIndex = 121;
       this.folderLabel.Text = StringTable.GetString(11346);
       // 
+      // userNameLabel
+      // 
+      this.userNameLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+      this.userNameLabel.AutoSize = true;
+      this.userNameLabel.BackColor = System.Drawing.Color.Transparent;
+      this.userNameLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.userNameLabel.ForeColor = System.Drawing.Color.Black;
+      this.userNameLabel.Location = new System.Drawing.Point(21, 174);
+      this.userNameLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+      this.userNameLabel.Name = StringTable.GetString(11387);
+      this.userNameLabel.Size = new System.Drawing.Size(208, 23);
+      this.userNameLabel.TabIndex = 120;
+      this.userNameLabel.Text = StringTable.GetString(11426);
+      this.userNameLabel.Visible = false;
+      // 
+      // userNameTextBox
+      // 
+      this.userNameTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+      this.userNameTextBox.BackColor = System.Drawing.Color.White;
+      this.userNameTextBox.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.userNameTextBox.Location = new System.Drawing.Point(251, 176);
+      this.userNameTextBox.Margin = new System.Windows.Forms.Padding(4);
+      this.userNameTextBox.Name = StringTable.GetString(11465);
+      this.userNameTextBox.Size = new System.Drawing.Size(587, 27);
+      this.userNameTextBox.TabIndex = 117;
+      this.userNameTextBox.Visible = false;
+      // 
       // passwordLabel
       // 
       this.passwordLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
@@ -619,12 +648,12 @@ namespace MBOXConverterWizard {
       this.passwordLabel.BackColor = System.Drawing.Color.Transparent;
       this.passwordLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
       this.passwordLabel.ForeColor = System.Drawing.Color.Black;
-      this.passwordLabel.Location = new System.Drawing.Point(21, 174);
+      this.passwordLabel.Location = new System.Drawing.Point(113, 215);
       this.passwordLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-      this.passwordLabel.Name = StringTable.GetString(11387);
-      this.passwordLabel.Size = new System.Drawing.Size(208, 23);
-      this.passwordLabel.TabIndex = 120;
-      this.passwordLabel.Text = StringTable.GetString(11426);
+      this.passwordLabel.Name = StringTable.GetString(11508);
+      this.passwordLabel.Size = new System.Drawing.Size(116, 23);
+      this.passwordLabel.TabIndex = 118;
+      this.passwordLabel.Text = StringTable.GetString(11543);
       this.passwordLabel.Visible = false;
       // 
       // passwordTextBox
@@ -633,42 +662,13 @@ namespace MBOXConverterWizard {
             | System.Windows.Forms.AnchorStyles.Right)));
       this.passwordTextBox.BackColor = System.Drawing.Color.White;
       this.passwordTextBox.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.passwordTextBox.Location = new System.Drawing.Point(251, 176);
+      this.passwordTextBox.Location = new System.Drawing.Point(251, 214);
       this.passwordTextBox.Margin = new System.Windows.Forms.Padding(4);
-      this.passwordTextBox.Name = StringTable.GetString(11465);
+      this.passwordTextBox.Name = StringTable.GetString(11564);
       this.passwordTextBox.Size = new System.Drawing.Size(587, 27);
-      this.passwordTextBox.TabIndex = 117;
+      this.passwordTextBox.TabIndex = 119;
+      this.passwordTextBox.UseSystemPasswordChar = true;
       this.passwordTextBox.Visible = false;
-      // 
-      // confirmLabel
-      // 
-      this.confirmLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-      this.confirmLabel.AutoSize = true;
-      this.confirmLabel.BackColor = System.Drawing.Color.Transparent;
-      this.confirmLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.confirmLabel.ForeColor = System.Drawing.Color.Black;
-      this.confirmLabel.Location = new System.Drawing.Point(113, 215);
-      this.confirmLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-      this.confirmLabel.Name = StringTable.GetString(11508);
-      this.confirmLabel.Size = new System.Drawing.Size(116, 23);
-      this.confirmLabel.TabIndex = 118;
-      this.confirmLabel.Text = StringTable.GetString(11543);
-      this.confirmLabel.Visible = false;
-      // 
-      // confirmTextBox
-      // 
-      this.confirmTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-      this.confirmTextBox.BackColor = System.Drawing.Color.White;
-      this.confirmTextBox.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.confirmTextBox.Location = new System.Drawing.Point(251, 214);
-      this.confirmTextBox.Margin = new System.Windows.Forms.Padding(4);
-      this.confirmTextBox.Name = StringTable.GetString(11564);
-      this.confirmTextBox.Size = new System.Drawing.Size(587, 27);
-      this.confirmTextBox.TabIndex = 119;
-      this.confirmTextBox.UseSystemPasswordChar = true;
-      this.confirmTextBox.Visible = false;
       // 
       // browseOutputButton
       // 
@@ -1790,10 +1790,10 @@ namespace MBOXConverterWizard {
     private System.Windows.Forms.DataGridView fileGrid;
     private System.Windows.Forms.Label noteLabel;
     private System.Windows.Forms.Label hintLabel;
-    private System.Windows.Forms.TextBox filterTextBox;
-    private System.Windows.Forms.Label filterLabel;
-    private System.Windows.Forms.TextBox domainTextBox;
-    private System.Windows.Forms.Label domainLabel;
+    private System.Windows.Forms.TextBox portTextBox;
+    private System.Windows.Forms.Label portLabel;
+    private System.Windows.Forms.TextBox serverTextBox;
+    private System.Windows.Forms.Label serverLabel;
     private System.Windows.Forms.CheckBox advancedCheckBox;
     private System.Windows.Forms.ComboBox itemCombo;
     private System.Windows.Forms.RadioButton cloudRadio;
@@ -1802,10 +1802,10 @@ namespace MBOXConverterWizard {
     private System.Windows.Forms.CheckBox profileCheckBox;
     private System.Windows.Forms.ComboBox folderCombo;
     private System.Windows.Forms.Label folderLabel;
+    private System.Windows.Forms.Label userNameLabel;
+    private System.Windows.Forms.TextBox userNameTextBox;
     private System.Windows.Forms.Label passwordLabel;
     private System.Windows.Forms.TextBox passwordTextBox;
-    private System.Windows.Forms.Label confirmLabel;
-    private System.Windows.Forms.TextBox confirmTextBox;
     private System.Windows.Forms.Button browseOutputButton;
     private System.Windows.Forms.Label outputLabel;
     private System.Windows.Forms.Label sourceLabel;

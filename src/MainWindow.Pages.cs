@@ -16,8 +16,8 @@ namespace MBOXConverterWizard
         private void OnSourceComboChanged(object sender, EventArgs e)
         {
             connectButton.Text = StringTable.GetString(5124);
-            domainLabel.Visible = false;
-            domainTextBox.Visible = false;
+            serverLabel.Visible = false;
+            serverTextBox.Visible = false;
             journalLabel.Visible = false;
             ImpersonateCheckBox.Visible = false;
             DestinationTextBox.Text = "";
@@ -47,7 +47,7 @@ namespace MBOXConverterWizard
                         selectionTabPage.Text = StringTable.GetString(16860);
                         mainTabs.TabPages.Insert(1, selectionTabPage);
                         rowsGroupBox.Text = StringTable.GetString(16891);
-                        passwordLabel.Text = StringTable.GetString(16940);
+                        userNameLabel.Text = StringTable.GetString(16940);
                         FlattenFoldersCheckBox.Visible = true;
                         LocalizeFolderNamesCheckBox.Visible = true;
                         encodingCombo.Visible = true;
@@ -75,14 +75,14 @@ namespace MBOXConverterWizard
                     }
                     else if (index1 == 20)
                     {
-                        passwordLabel.Text = StringTable.GetString(11426);
+                        userNameLabel.Text = StringTable.GetString(11426);
                     }
                     else if (index1 == 21)
                     {
                         selectionTabPage.Text = StringTable.GetString(16860);
                         mainTabs.TabPages.Insert(1, selectionTabPage);
                         rowsGroupBox.Text = StringTable.GetString(16891);
-                        passwordLabel.Text = StringTable.GetString(17119);
+                        userNameLabel.Text = StringTable.GetString(17119);
                         FlattenFoldersCheckBox.Visible = true;
                         LocalizeFolderNamesCheckBox.Visible = true;
                         encodingCombo.Visible = true;
@@ -105,19 +105,19 @@ namespace MBOXConverterWizard
                     }
                     else if (index1 == 22)
                     {
-                        passwordLabel.Text = StringTable.GetString(17156);
+                        userNameLabel.Text = StringTable.GetString(17156);
                     }
                     else if (index1 == 23)
                     {
-                        passwordLabel.Text = StringTable.GetString(17205);
+                        userNameLabel.Text = StringTable.GetString(17205);
                     }
                     else if (index1 == 24)
                     {
-                        passwordLabel.Text = StringTable.GetString(17258);
+                        userNameLabel.Text = StringTable.GetString(17258);
                     }
                     else if (index1 == 25)
                     {
-                        passwordLabel.Text = StringTable.GetString(17303);
+                        userNameLabel.Text = StringTable.GetString(17303);
                     }
                     strOutputExtension = StringTable.GetString(5431);
                     folderCombo.Enabled = false;
@@ -135,10 +135,10 @@ namespace MBOXConverterWizard
                     outputLabel.Visible = false;
                     DestinationTextBox.Visible = false;
                     browseOutputButton.Visible = false;
+                    userNameLabel.Visible = true;
+                    userNameTextBox.Visible = true;
                     passwordLabel.Visible = true;
                     passwordTextBox.Visible = true;
-                    confirmLabel.Visible = true;
-                    confirmTextBox.Visible = true;
                     // The timestamp is written into the path box even though that box is hidden in
                     // this group, so the box never keeps the value left by an earlier format.
                     DateTime now = DateTime.Now;
@@ -150,27 +150,27 @@ namespace MBOXConverterWizard
                     }
                     else if (index1 == 21)
                     {
-                        domainLabel.Visible = true;
-                        domainLabel.Text = StringTable.GetString(17346);
-                        domainTextBox.Visible = true;
-                        filterLabel.Visible = false;
-                        filterTextBox.Visible = false;
+                        serverLabel.Visible = true;
+                        serverLabel.Text = StringTable.GetString(17346);
+                        serverTextBox.Visible = true;
+                        portLabel.Visible = false;
+                        portTextBox.Visible = false;
                         ImpersonateCheckBox.Enabled = true;
                     }
                     else if (index1 == 25)
                     {
-                        domainLabel.Visible = true;
-                        domainLabel.Text = StringTable.GetString(17373);
-                        filterLabel.Visible = true;
-                        domainTextBox.Visible = true;
-                        filterTextBox.Visible = true;
+                        serverLabel.Visible = true;
+                        serverLabel.Text = StringTable.GetString(17373);
+                        portLabel.Visible = true;
+                        serverTextBox.Visible = true;
+                        portTextBox.Visible = true;
                     }
                     else
                     {
-                        domainLabel.Visible = false;
-                        filterLabel.Visible = false;
-                        domainTextBox.Visible = false;
-                        filterTextBox.Visible = false;
+                        serverLabel.Visible = false;
+                        portLabel.Visible = false;
+                        serverTextBox.Visible = false;
+                        portTextBox.Visible = false;
                     }
                     return;
                 }
@@ -181,14 +181,14 @@ namespace MBOXConverterWizard
                     outputLabel.Visible = true;
                     DestinationTextBox.Visible = true;
                     browseOutputButton.Visible = true;
+                    userNameLabel.Visible = false;
+                    userNameTextBox.Visible = false;
                     passwordLabel.Visible = false;
                     passwordTextBox.Visible = false;
-                    confirmLabel.Visible = false;
-                    confirmTextBox.Visible = false;
-                    domainLabel.Visible = false;
-                    filterLabel.Visible = false;
-                    domainTextBox.Visible = false;
-                    filterTextBox.Visible = false;
+                    serverLabel.Visible = false;
+                    portLabel.Visible = false;
+                    serverTextBox.Visible = false;
+                    portTextBox.Visible = false;
                     folderCombo.Enabled = false;
                     folderCombo.Visible = false;
                     folderLabel.Visible = false;
@@ -213,14 +213,14 @@ namespace MBOXConverterWizard
                 outputLabel.Visible = true;
                 DestinationTextBox.Visible = true;
                 browseOutputButton.Visible = true;
+                userNameLabel.Visible = false;
+                userNameTextBox.Visible = false;
                 passwordLabel.Visible = false;
                 passwordTextBox.Visible = false;
-                confirmLabel.Visible = false;
-                confirmTextBox.Visible = false;
-                domainLabel.Visible = false;
-                filterLabel.Visible = false;
-                domainTextBox.Visible = false;
-                filterTextBox.Visible = false;
+                serverLabel.Visible = false;
+                portLabel.Visible = false;
+                serverTextBox.Visible = false;
+                portTextBox.Visible = false;
                 // The desktop mail client target does not ask for an output path; instead it looks
                 // for a profile folder under the roaming application data folder.
                 if (index1 == 17)
@@ -333,14 +333,14 @@ namespace MBOXConverterWizard
                 outputLabel.Visible = true;
                 DestinationTextBox.Visible = true;
                 browseOutputButton.Visible = true;
+                userNameLabel.Visible = false;
+                userNameTextBox.Visible = false;
                 passwordLabel.Visible = false;
                 passwordTextBox.Visible = false;
-                confirmLabel.Visible = false;
-                confirmTextBox.Visible = false;
-                domainLabel.Visible = false;
-                filterLabel.Visible = false;
-                domainTextBox.Visible = false;
-                filterTextBox.Visible = false;
+                serverLabel.Visible = false;
+                portLabel.Visible = false;
+                serverTextBox.Visible = false;
+                portTextBox.Visible = false;
                 folderCombo.Enabled = false;
                 folderCombo.Visible = false;
                 folderLabel.Visible = false;

@@ -18,7 +18,7 @@ namespace MBOXConverterWizard
             MessageBoxButtons msgBoxButtons;
             try
             {
-                if ((passwordTextBox.Text.Trim() != string.Empty) && (confirmTextBox.Text.Trim() != string.Empty))
+                if ((userNameTextBox.Text.Trim() != string.Empty) && (passwordTextBox.Text.Trim() != string.Empty))
                 {
                     Chilkat.Imap imap;
                     try
@@ -57,9 +57,9 @@ namespace MBOXConverterWizard
                         }
                         else if (index1 == 25)
                         {
-                            if (domainTextBox.Text.Trim() == string.Empty || filterTextBox.Text.Trim() == string.Empty)
+                            if (serverTextBox.Text.Trim() == string.Empty || portTextBox.Text.Trim() == string.Empty)
                             {
-                                if (domainTextBox.Text.Trim() == string.Empty)
+                                if (serverTextBox.Text.Trim() == string.Empty)
                                     strMessage = StringTable.GetString(22682);
                                 else
                                     strMessage = StringTable.GetString(22739);
@@ -68,11 +68,11 @@ namespace MBOXConverterWizard
                                 this.EnableDisableControls();
                                 return;
                             }
-                            this.imapServer = domainTextBox.Text;
-                            int.TryParse(filterTextBox.Text, out this.port);
+                            this.imapServer = serverTextBox.Text;
+                            int.TryParse(portTextBox.Text, out this.port);
                         }
-                        this.mailfolder = passwordTextBox.Text;
-                        this.password = confirmTextBox.Text;
+                        this.mailfolder = userNameTextBox.Text;
+                        this.password = passwordTextBox.Text;
                         string strLoginName = this.mailfolder;
                         imap.Ssl = true;
                         imap.Port = this.port;
@@ -167,12 +167,12 @@ namespace MBOXConverterWizard
             MessageBoxButtons msgBoxButtons;
             try
             {
-                if ((this.passwordTextBox.Text.Trim() != string.Empty) && (this.confirmTextBox.Text.Trim() != string.Empty))
+                if ((this.userNameTextBox.Text.Trim() != string.Empty) && (this.passwordTextBox.Text.Trim() != string.Empty))
                 {
                     try
                     {
                         this.SetServerState(-1);
-                        System.Net.NetworkCredential o365Creds = new System.Net.NetworkCredential(this.passwordTextBox.Text, this.confirmTextBox.Text, "");
+                        System.Net.NetworkCredential o365Creds = new System.Net.NetworkCredential(this.userNameTextBox.Text, this.passwordTextBox.Text, "");
                         try
                         {
                             this.Client = EWSClient.GetEWSClient(StringTable.GetString(21388), o365Creds);
@@ -182,7 +182,7 @@ namespace MBOXConverterWizard
                             this.Client = EWSClient.GetEWSClient(StringTable.GetString(21483), o365Creds);
                         }
                         this.Client.UseSlashAsFolderSeparator = true;
-                        mailboxInfo = this.Client.GetMailboxInfo(this.passwordTextBox.Text);
+                        mailboxInfo = this.Client.GetMailboxInfo(this.userNameTextBox.Text);
 
                         if (this.Client == null)
                         {
@@ -260,8 +260,8 @@ namespace MBOXConverterWizard
                     {
                         this.connectButton.Text = StringTable.GetString(5287);
                         this.browseOutputButton.Enabled = false;
+                        this.userNameTextBox.Enabled = false;
                         this.passwordTextBox.Enabled = false;
-                        this.confirmTextBox.Enabled = false;
                     }
                     this.Backgroundworkerthread.Start();
                 }
@@ -278,7 +278,7 @@ namespace MBOXConverterWizard
             MessageBoxButtons msgBoxButtons;
             try
             {
-                if ((this.domainTextBox.Text.Trim() != string.Empty) && (this.passwordTextBox.Text.Trim() != string.Empty) && (this.confirmTextBox.Text.Trim() != string.Empty))
+                if ((this.serverTextBox.Text.Trim() != string.Empty) && (this.userNameTextBox.Text.Trim() != string.Empty) && (this.passwordTextBox.Text.Trim() != string.Empty))
                 {
                     try
                     {
@@ -286,23 +286,23 @@ namespace MBOXConverterWizard
                             EXCHANGE_SERVERBASEDORWEBSERVICEID(0);
                         else
                             SetServerState(-1);
-                        string strEXExchSvrString = StringTable.GetString(21872) + this.domainTextBox.Text + StringTable.GetString(21889);
+                        string strEXExchSvrString = StringTable.GetString(21872) + this.serverTextBox.Text + StringTable.GetString(21889);
                         int index;
-                        index = passwordTextBox.Text.IndexOf(StringTable.GetString(5469));
+                        index = userNameTextBox.Text.IndexOf(StringTable.GetString(5469));
                         if (index == -1)
                         {
-                            index = passwordTextBox.Text.IndexOf(StringTable.GetString(21926));
+                            index = userNameTextBox.Text.IndexOf(StringTable.GetString(21926));
                         }
                         string strUName = string.Empty;
                         string strDomainName = string.Empty;
                         if (index != -1)
                         {
-                            strDomainName = passwordTextBox.Text.Substring(0, index);
-                            strUName = passwordTextBox.Text.Substring(index + 1);
+                            strDomainName = userNameTextBox.Text.Substring(0, index);
+                            strUName = userNameTextBox.Text.Substring(index + 1);
                         }
                         else
                         {
-                            strUName = passwordTextBox.Text;
+                            strUName = userNameTextBox.Text;
                         }
                         try
                         {
@@ -312,7 +312,7 @@ namespace MBOXConverterWizard
                         catch
                         {
                         }
-                        this.Client = EWSClient.GetEWSClient(strEXExchSvrString, strUName, confirmTextBox.Text, strDomainName);
+                        this.Client = EWSClient.GetEWSClient(strEXExchSvrString, strUName, passwordTextBox.Text, strDomainName);
 
                         this.Client.UseSlashAsFolderSeparator = true;
                         mailboxInfo = this.Client.GetMailboxInfo();
@@ -394,9 +394,9 @@ namespace MBOXConverterWizard
                     {
                         this.connectButton.Text = StringTable.GetString(5287);
                         this.browseOutputButton.Enabled = false;
+                        this.userNameTextBox.Enabled = false;
                         this.passwordTextBox.Enabled = false;
-                        this.confirmTextBox.Enabled = false;
-                        this.domainTextBox.Enabled = false;
+                        this.serverTextBox.Enabled = false;
                     }
                     this.Backgroundworkerthread.Start();
                 }
@@ -424,10 +424,10 @@ namespace MBOXConverterWizard
             this.connectButton.Enabled = true;
             this.connectButton.Text = StringTable.GetString(5124);
             this.browseOutputButton.Enabled = true;
+            this.userNameTextBox.Enabled = true;
             this.passwordTextBox.Enabled = true;
-            this.confirmTextBox.Enabled = true;
-            this.domainTextBox.Enabled = true;
-            this.filterTextBox.Enabled = true;
+            this.serverTextBox.Enabled = true;
+            this.portTextBox.Enabled = true;
             this.progressBar.Visible = false;
             this.Cursor = Cursors.Default;
         }

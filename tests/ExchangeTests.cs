@@ -35,9 +35,9 @@ public class ExchangeTests
             w.Get<ArrayList>("srcMboxFiles").Add(f.Replace('/', '\\'));
         w.Call("ShowPage", 2);
         w.Get<ComboBox>("sourceCombo").SelectedIndex = index;
-        w.Get<TextBox>("passwordTextBox").Text = user;
-        w.Get<TextBox>("confirmTextBox").Text = user == "" ? "" : "secret";
-        w.Get<TextBox>("domainTextBox").Text = "localhost";
+        w.Get<TextBox>("userNameTextBox").Text = user;
+        w.Get<TextBox>("passwordTextBox").Text = user == "" ? "" : "secret";
+        w.Get<TextBox>("serverTextBox").Text = "localhost";
         set?.Invoke(w);
         w.Press("OnConnectClicked");
         Wait(w);

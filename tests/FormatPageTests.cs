@@ -49,16 +49,16 @@ public class FormatPageTests
 
         combo.SelectedIndex = 19;  // Office 365: credentials and the Exchange options
         Assert.False(Shown(w, "DestinationTextBox"));
-        Assert.True(Shown(w, "passwordTextBox") && Shown(w, "confirmTextBox"));
+        Assert.True(Shown(w, "userNameTextBox") && Shown(w, "passwordTextBox"));
         Assert.True(Shown(w, "ImpersonateCheckBox") && Shown(w, "FlattenFoldersCheckBox"));
         Assert.False(Shown(w, "advancedCheckBox"));
 
         combo.SelectedIndex = 25;  // any IMAP server: host, port and the second client
-        Assert.True(Shown(w, "domainTextBox") && Shown(w, "filterTextBox") && Shown(w, "advancedCheckBox"));
+        Assert.True(Shown(w, "serverTextBox") && Shown(w, "portTextBox") && Shown(w, "advancedCheckBox"));
         Assert.False(Shown(w, "ImpersonateCheckBox"));
 
         combo.SelectedIndex = 22;  // a named IMAP host: no host or port boxes
-        Assert.False(Shown(w, "domainTextBox") || Shown(w, "filterTextBox"));
+        Assert.False(Shown(w, "serverTextBox") || Shown(w, "portTextBox"));
         w.Close();
     });
 

@@ -129,8 +129,8 @@ public class ImapTests : IClassFixture<Dovecot>
             files.Add(f.Replace('/', '\\'));
         w.Call("ShowPage", 2);
         w.Get<ComboBox>("sourceCombo").SelectedIndex = index;
-        w.Get<TextBox>("passwordTextBox").Text = user;
-        w.Get<TextBox>("confirmTextBox").Text = password;
+        w.Get<TextBox>("userNameTextBox").Text = user;
+        w.Get<TextBox>("passwordTextBox").Text = password;
         set?.Invoke(w);
         w.Press("OnConnectClicked");
         Assert.True(Ui.Pump(() => !w.Get<System.ComponentModel.BackgroundWorker>("conversionWorker").IsBusy && Job(w)?.IsAlive != true, 120));
@@ -146,8 +146,8 @@ public class ImapTests : IClassFixture<Dovecot>
         {
             var w = Upload(25, "testuser", "secret", x =>
             {
-                x.Get<TextBox>("domainTextBox").Text = "127.0.0.1";
-                x.Get<TextBox>("filterTextBox").Text = "10143";
+                x.Get<TextBox>("serverTextBox").Text = "127.0.0.1";
+                x.Get<TextBox>("portTextBox").Text = "10143";
             });
             var target = w.Get<TextBox>("DestinationTextBox").Text;
             var folders = Dovecot.Folders();
@@ -207,8 +207,8 @@ public class ImapTests : IClassFixture<Dovecot>
     {
         var w = Upload(25, "testuser", "wrong", x =>
         {
-            x.Get<TextBox>("domainTextBox").Text = "127.0.0.1";
-            x.Get<TextBox>("filterTextBox").Text = "10143";
+            x.Get<TextBox>("serverTextBox").Text = "127.0.0.1";
+            x.Get<TextBox>("portTextBox").Text = "10143";
         });
         Assert.Contains(Ui.Messages, m => m.EndsWith("|Invalid user mail server."));
         Assert.Equal("5124|*", w.Get<Button>("connectButton").Text);
@@ -239,8 +239,8 @@ public class ImapTests : IClassFixture<Dovecot>
         // dovecot refuses a name that begins with '~'
         var w = Upload(25, "testuser", "secret", x =>
         {
-            x.Get<TextBox>("domainTextBox").Text = "127.0.0.1";
-            x.Get<TextBox>("filterTextBox").Text = "10143";
+            x.Get<TextBox>("serverTextBox").Text = "127.0.0.1";
+            x.Get<TextBox>("portTextBox").Text = "10143";
             x.Get<TextBox>("DestinationTextBox").Text = "~Backup";
         });
         Assert.Equal("MBOX Converter :~Backup", w.Get<TextBox>("DestinationTextBox").Text);
