@@ -331,7 +331,7 @@ namespace MBOXConverterWizard
                         return;
                     }
                 }
-                this.FillApplyBtn();  //convert sub folders
+                this.StartImapThread();  //convert sub folders
             }
             catch (Exception)
             {
@@ -385,13 +385,13 @@ namespace MBOXConverterWizard
         /// <summary>
         /// Method to start the conversion thread and disable the input controls
         /// </summary>
-        private void FillApplyBtn()
+        private void StartImapThread()
         {
             try
             {
                 if (this.uiPanel.InvokeRequired)
                 {
-                    MyDelegate d = new MyDelegate(this.FillApplyBtn);
+                    StartImapHandler d = new StartImapHandler(this.StartImapThread);
                     this.Invoke(d, new object[] { });
                 }
                 else
@@ -448,12 +448,12 @@ namespace MBOXConverterWizard
                 }
                 else if (this.index1 == 14)
                 {
-                    this.callNotesAddinConversion();
+                    this.ConvertToNotesDatabase();
                 }
                 else if (this.index1 == 15)
                 {
                     this.strTarGzFilePath = this.DestinationTextBox.Text + ".tar.gz";
-                    this.callLNAddinConversion();
+                    this.ConvertToFolderFormats();
                 }
                 else if (this.index1 == 17)
                 {
@@ -468,7 +468,7 @@ namespace MBOXConverterWizard
                     // The other formats are written per message into a folder tree like the
                     // source's; the table gives the writer for each format index.
                     int[] savingTypes = { 0, 1, 2, 2, 20, 4, 3, 3, 6, 8, 7, 9, 19, 5, 10, 9, 16 };
-                    this.callLNAddinConversion(savingTypes[this.index1]);
+                    this.ConvertToFolderFormats(savingTypes[this.index1]);
                 }
             }
             catch
@@ -659,7 +659,7 @@ namespace MBOXConverterWizard
 
         private delegate void StatusDelegate();
 
-        private delegate void MyDelegate();
+        private delegate void StartImapHandler();
 
         /// <summary>
         /// Writes the name under which the target folder was made back into the output box, so

@@ -755,7 +755,7 @@ namespace MBOXConverterWizard {
       this.sourceCombo.Name = StringTable.GetString(12184);
       this.sourceCombo.Size = new System.Drawing.Size(343, 26);
       this.sourceCombo.TabIndex = 113;
-      this.sourceCombo.SelectedIndexChanged += new System.EventHandler(this.OnSourceComboChanged);
+      this.sourceCombo.SelectedIndexChanged += new System.EventHandler(this.OnFormatComboChanged);
       // 
       // DestinationTextBox
       // 
@@ -836,7 +836,7 @@ namespace MBOXConverterWizard {
       this.detailsNextButton.Text = StringTable.GetString(5287);
       this.detailsNextButton.UseVisualStyleBackColor = false;
       this.detailsNextButton.Visible = false;
-      this.detailsNextButton.Click += new System.EventHandler(this.OnDetailsNextClicked);
+      this.detailsNextButton.Click += new System.EventHandler(this.OnStopScanClicked);
       // 
       // processingLabel
       // 
@@ -887,7 +887,7 @@ namespace MBOXConverterWizard {
       this.convertButton.Text = StringTable.GetString(12674);
       this.convertButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
       this.convertButton.UseVisualStyleBackColor = true;
-      this.convertButton.Click += new System.EventHandler(this.OnConvertClicked);
+      this.convertButton.Click += new System.EventHandler(this.BrowseSourceFiles);
       // 
       // browseButton
       // 
@@ -1335,7 +1335,7 @@ namespace MBOXConverterWizard {
       this.selectionNextButton.Text = StringTable.GetString(9247);
       this.selectionNextButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
       this.selectionNextButton.UseVisualStyleBackColor = false;
-      this.selectionNextButton.Click += new System.EventHandler(this.ShowPasswordPage);
+      this.selectionNextButton.Click += new System.EventHandler(this.ShowConfigTab);
       // 
       // rowsGroupBox
       // 

@@ -18,7 +18,7 @@ namespace MBOXConverterWizard
         /// completion notice. Most steps swallow their own errors, so one file's failure to resolve
         /// a folder does not stop the others.
         /// </summary>
-        private void ConvertMailboxes2()
+        private void UploadToExchange()
         {
             //code to loop through the hierarchy
             try
@@ -216,7 +216,7 @@ namespace MBOXConverterWizard
                                 {
                                     // The localized labels only affect the "label%5C" prefix tests
                                     // below. The EndsWith tests always use the table strings.
-                                    LoadStepLabels(ref strDeletedItems, ref strInbox, ref strOutbox, ref strDrafts, ref strSentItems, ref strOtherLabel1, ref strOtherLabel2);
+                                    LoadStandardFolderNames(ref strDeletedItems, ref strInbox, ref strOutbox, ref strDrafts, ref strSentItems, ref strOtherLabel1, ref strOtherLabel2);
                                 }
 
                                 try
@@ -350,7 +350,7 @@ namespace MBOXConverterWizard
                             else
                             {
                                 // Rebuilds the path one backslash segment at a time, giving each
-                                // segment its localized target name when GetTargetExtension
+                                // segment its localized target name when GetLocalizedFolderName
                                 // returns one.
                                 if (LocalizeFolderNamesCheckBox.Checked)
                                 {
@@ -379,7 +379,7 @@ namespace MBOXConverterWizard
                                             string cleanString = string.Empty;
 
                                             if (LocalizeFolderNamesCheckBox.Checked)
-                                                cleanString = GetTargetExtension(ref element);
+                                                cleanString = GetLocalizedFolderName(ref element);
 
                                             if (cleanString.Length > 0)
                                                 element = cleanString;
@@ -402,7 +402,7 @@ namespace MBOXConverterWizard
                                             string cleanString = string.Empty;
 
                                             if (LocalizeFolderNamesCheckBox.Checked)
-                                                cleanString = GetTargetExtension(ref remaining);
+                                                cleanString = GetLocalizedFolderName(ref remaining);
 
                                             if (cleanString.Length > 0)
                                                 remaining = cleanString;

@@ -160,7 +160,7 @@ namespace MBOXConverterWizard
         }
 
 
-        private void callLNAddinConversion(int iSavingType = 9)
+        private void ConvertToFolderFormats(int iSavingType = 9)
         {
             try
             {
@@ -378,7 +378,7 @@ namespace MBOXConverterWizard
                 System.Windows.Forms.DialogResult dirss = System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
-        private void callNotesAddinConversion()
+        private void ConvertToNotesDatabase()
         {
             try
             {

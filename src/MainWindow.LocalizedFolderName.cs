@@ -13,7 +13,7 @@ namespace MBOXConverterWizard
         /// its ending. The caller sees the replaced value. A null strPath throws on the first
         /// EndsWith for steps 1 to 8.
         /// </summary>
-        private string GetTargetExtension(ref string strPath)
+        private string GetLocalizedFolderName(ref string strPath)
         {
             // Stays empty when currentStep is outside 1 to 8 or when the second pass finds no key,
             // so callers must read an empty result as "no target name". For a step outside 1 to 8,

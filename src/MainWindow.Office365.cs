@@ -23,7 +23,7 @@ namespace MBOXConverterWizard
         /// any one file shows its message, closes everything and ends the run, so no summary is
         /// shown for that run.
         /// </summary>
-        private void ConvertMailboxes()
+        private void UploadToOffice365()
         {
             try
             {
@@ -194,7 +194,7 @@ namespace MBOXConverterWizard
                             string destinationFolder = directoryPath;
                             // In flatten mode the path is mapped onto the mailbox's own standard
                             // folders. Table strings 24938 to 25029 are defaults that
-                            // LoadStepLabels may replace with localized names. Only the inbox,
+                            // LoadStandardFolderNames may replace with localized names. Only the inbox,
                             // deleted, unsent and sent names take part in the tests below.
                             if (FlattenFoldersCheckBox.Checked)
                             {
@@ -206,7 +206,7 @@ namespace MBOXConverterWizard
                                 string folderExtraA = StringTable.GetString(25012);
                                 string folderExtraB = StringTable.GetString(25029);
                                 if (LocalizeFolderNamesCheckBox.Checked)
-                                    LoadStepLabels(ref folderDeleted, ref folderInbox, ref folderOutgoing, ref folderUnsent, ref folderSent, ref folderExtraA, ref folderExtraB);
+                                    LoadStandardFolderNames(ref folderDeleted, ref folderInbox, ref folderOutgoing, ref folderUnsent, ref folderSent, ref folderExtraA, ref folderExtraB);
                                 try
                                 {
                                     // The path is lowercased before EndsWith, so these table
@@ -367,9 +367,9 @@ namespace MBOXConverterWizard
                                                 string invalidCharRemovedString = string.Empty;
                                                 if (LocalizeFolderNamesCheckBox.Checked)
                                                 {
-                                                    invalidCharRemovedString = GetTargetExtension(ref temp);
+                                                    invalidCharRemovedString = GetLocalizedFolderName(ref temp);
                                                 }
-                                                // GetTargetExtension's result replaces the segment
+                                                // GetLocalizedFolderName's result replaces the segment
                                                 // only when it is non-empty. Otherwise the segment
                                                 // is kept as it stands.
                                                 if (invalidCharRemovedString.Length > 0)
@@ -396,7 +396,7 @@ namespace MBOXConverterWizard
                                                 string invalidCharRemovedString = string.Empty;
                                                 if (LocalizeFolderNamesCheckBox.Checked)
                                                 {
-                                                    invalidCharRemovedString = GetTargetExtension(ref tempDestinationFolder);
+                                                    invalidCharRemovedString = GetLocalizedFolderName(ref tempDestinationFolder);
                                                 }
                                                 if (invalidCharRemovedString.Length > 0)
                                                     tempDestinationFolder = invalidCharRemovedString;
@@ -516,7 +516,7 @@ namespace MBOXConverterWizard
                 StartOffice365Thread();
         }
 
-        private void ShowPasswordPage(object sender, EventArgs e)
+        private void ShowConfigTab(object sender, EventArgs e)
         {
             mainTabs.SelectedTab = configTabPage;
         }

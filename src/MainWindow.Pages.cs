@@ -13,7 +13,7 @@ namespace MBOXConverterWizard
         /// shown, then shows only what the new index needs; a branch that shows a control relies on
         /// this reset to hide it again on the next change.
         /// </summary>
-        private void OnSourceComboChanged(object sender, EventArgs e)
+        private void OnFormatComboChanged(object sender, EventArgs e)
         {
             connectButton.Text = StringTable.GetString(5124);
             serverLabel.Visible = false;
@@ -538,7 +538,7 @@ namespace MBOXConverterWizard
                 }
                 else
                 {
-                    OnSourceComboChanged(sourceCombo, EventArgs.Empty);
+                    OnFormatComboChanged(sourceCombo, EventArgs.Empty);
                 }
             }
         }

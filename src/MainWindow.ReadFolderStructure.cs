@@ -261,7 +261,7 @@ namespace MBOXConverterWizard
                             // The extracted text of the .vcf goes to a per-file temp path. It is
                             // deleted after all cards are processed (line 683).
                             strTempFilePath = strTempFilePath + "////Tempmbox" + iCurrentFileNo + ".txt";
-                            bool blnCall = ExtractMimeFromWords(strTreePath, strTempFilePath);
+                            bool blnCall = CopyTextAsUtf8(strTreePath, strTempFilePath);
                             SetStatus("", true);
 
                             if (System.IO.File.Exists(strTempFilePath))
@@ -2816,12 +2816,12 @@ namespace MBOXConverterWizard
                                 if (isCancelClicked == true)
                                 { break; }
                                 nTimePass++;
-                                // After 10000 lines without a new separator, timerRange(true) is
+                                // After 10000 lines without a new separator, ShowBusyBar(true) is
                                 // called once for this search. It is reset at line 2655.
                                 if ((nTimePass > 10000) && (blnReadNextMsg == false))
                                 {
                                     blnReadNextMsg = true;
-                                    timerRange(true);
+                                    ShowBusyBar(true);
                                 }
 
                                 if (((strLine.IndexOf("From MAILER")) == 0 || (strLine.IndexOf("From:")) == 0))
@@ -2864,7 +2864,7 @@ namespace MBOXConverterWizard
 
                             }
 
-                            timerRange(false);
+                            ShowBusyBar(false);
                             // A first message that filled the whole file was read at the start and
                             // is dropped here; once lines were read, they are the next message.
                             if ((strLine == null) && (nNoText == 1) && (nTimePass == 0))
@@ -2981,11 +2981,11 @@ namespace MBOXConverterWizard
         /// <summary>
         /// Shows the busy bar while a long item is read, and hides it after.
         /// </summary>
-        private void timerRange(bool on)
+        private void ShowBusyBar(bool on)
         {
             if (uiPanel.InvokeRequired)
             {
-                Invoke(new Action<bool>(timerRange), on);
+                Invoke(new Action<bool>(ShowBusyBar), on);
                 return;
             }
             progressBar.Style = ProgressBarStyle.Marquee;
@@ -3013,7 +3013,7 @@ namespace MBOXConverterWizard
         /// Writes the text of the .vcf, in whatever encoding its byte order mark gives, to the
         /// temp file as UTF-8, which the cards are then split from.
         /// </summary>
-        private bool ExtractMimeFromWords(string vcfPath, string tempTxtPath)
+        private bool CopyTextAsUtf8(string vcfPath, string tempTxtPath)
         {
             try
             {

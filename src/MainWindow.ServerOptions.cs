@@ -133,7 +133,7 @@ namespace MBOXConverterWizard
                         this.EnableDisableControls();
                         return;
                     }
-                    this.FillApplyBtn();
+                    this.StartImapThread();
                 }
                 else
                 {
@@ -200,7 +200,7 @@ namespace MBOXConverterWizard
                             {
                                 this.mailboxes = this.Client.GetMailboxes();
                                 this.mailboxesLoaded = true;
-                                this.EXCHANGE_SERVERBASEDORWEBSERVICEID(1);
+                                this.SetImpersonationState(1);
                                 return;
                             }
                             catch//catch to proceed into the normal flow 
@@ -255,7 +255,7 @@ namespace MBOXConverterWizard
                 else
                 {
                     this.connectButton.Enabled = true;
-                    this.Backgroundworkerthread = new Thread(new ThreadStart(ConvertMailboxes));
+                    this.Backgroundworkerthread = new Thread(new ThreadStart(UploadToOffice365));
                     if (this.Backgroundworkerthread != null)
                     {
                         this.connectButton.Text = StringTable.GetString(5287);
@@ -283,7 +283,7 @@ namespace MBOXConverterWizard
                     try
                     {
                         if (ImpersonateCheckBox.Checked)
-                            EXCHANGE_SERVERBASEDORWEBSERVICEID(0);
+                            SetImpersonationState(0);
                         else
                             SetServerState(-1);
                         string strEXExchSvrString = StringTable.GetString(21872) + this.serverTextBox.Text + StringTable.GetString(21889);
@@ -333,7 +333,7 @@ namespace MBOXConverterWizard
                             {
                                 this.mailboxes = this.Client.GetMailboxes();
                                 this.mailboxesLoaded = true;
-                                this.EXCHANGE_SERVERBASEDORWEBSERVICEID(1);
+                                this.SetImpersonationState(1);
                                 return;
                             }
                             catch//catch to proceed into the normal flow 
@@ -383,13 +383,13 @@ namespace MBOXConverterWizard
             {
                 if (this.uiPanel.InvokeRequired)
                 {
-                    CancelHandler startExchangeCallBack = new CancelHandler(StartExchangeThread);
+                    StartExchangeHandler startExchangeCallBack = new StartExchangeHandler(StartExchangeThread);
                     this.Invoke(startExchangeCallBack, new object[] { });
                 }
                 else
                 {
                     this.connectButton.Enabled = true;
-                    this.Backgroundworkerthread = new Thread(new ThreadStart(ConvertMailboxes2));
+                    this.Backgroundworkerthread = new Thread(new ThreadStart(UploadToExchange));
                     if (this.Backgroundworkerthread != null)
                     {
                         this.connectButton.Text = StringTable.GetString(5287);
@@ -409,7 +409,7 @@ namespace MBOXConverterWizard
 
         private delegate void StartHandler();
 
-        private delegate void CancelHandler();
+        private delegate void StartExchangeHandler();
 
         /// <summary>
         /// Gives the inputs and the run button back after a job, or after a check that stopped it.
@@ -450,11 +450,11 @@ namespace MBOXConverterWizard
         /// Impersonation: 0 while the mailboxes load; 1 once they are loaded, which lists the top
         /// source folders on the selection tab, each to be given a mailbox there.
         /// </summary>
-        private void EXCHANGE_SERVERBASEDORWEBSERVICEID(int state)
+        private void SetImpersonationState(int state)
         {
             if (this.uiPanel.InvokeRequired)
             {
-                this.Invoke(new Action<int>(this.EXCHANGE_SERVERBASEDORWEBSERVICEID), state);
+                this.Invoke(new Action<int>(this.SetImpersonationState), state);
                 return;
             }
             if (state == 0)

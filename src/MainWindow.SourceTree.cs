@@ -40,7 +40,7 @@ namespace MBOXConverterWizard
                             int lio = childrenStr.ToString().LastIndexOf('\\');
                             if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
 
-                            folderTree.Invoke(new Add(Add1), root, strName, 22, 22);
+                            folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 22, 22);
                             #endregion
                         }
                     }
@@ -56,7 +56,7 @@ namespace MBOXConverterWizard
                             int lio = childrenStr.ToString().LastIndexOf('\\');
                             if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
 
-                            folderTree.Invoke(new Add(Add1), root, strName, 22, 22);
+                            folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 22, 22);
                             #endregion
                         }
                         else
@@ -92,7 +92,7 @@ namespace MBOXConverterWizard
                                     }
                                 }
 
-                                folderTree.Invoke(new Add(Add1), root, strName, 22, 22);
+                                folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 22, 22);
                             }
                             #endregion
                         }
@@ -134,8 +134,8 @@ namespace MBOXConverterWizard
                             // check for files first
                             if (isFileExist == true)
                             {
-                                folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
-                                // The node added by the Add1 call is read back from this field, so
+                                folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 21, 21);
+                                // The node added by the AddTreeNode call is read back from this field, so
                                 // the Invoke must finish before it is read; Invoke is synchronous,
                                 // which keeps this order.
                                 TreeNode tn = lastAddedNode;
@@ -149,7 +149,7 @@ namespace MBOXConverterWizard
                         // recursed into.
                         if (childrenStr.ToLower().EndsWith(Name.tb_outlookfolder))
                         {
-                            folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
+                            folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 21, 21);
                         }
                         else
                         {
@@ -197,7 +197,7 @@ namespace MBOXConverterWizard
                                     if (strName != Name.cs_InboxFolder && strName != Name.cs_OutboxFrom7 && strName != Name.cs_SentItemsFolder)
                                     {
                                         // if it is outlook "Inbox" then don't show it as separate node
-                                        folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
+                                        folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 21, 21);
                                         FillTreeNode(childrenStr, lastAddedNode);
                                     }
                                     else
@@ -215,7 +215,7 @@ namespace MBOXConverterWizard
                                         // the same base name end up in one node.
                                         if (!root.Nodes.ContainsKey(strName))
                                         {
-                                            folderTree.Invoke(new Add(Add1), root, strName, 21, 21);
+                                            folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 21, 21);
                                             tn = lastAddedNode;
                                         }
                                         else tn = root.Nodes[strName];
@@ -288,7 +288,7 @@ namespace MBOXConverterWizard
                     // child instead of adding a duplicate.
                     if (!root.Nodes.ContainsKey(s))
                     {
-                        folderTree.Invoke(new Add(Add1), root, s, imageIndex, imageIndex);
+                        folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, s, imageIndex, imageIndex);
                         child = lastAddedNode;
                     }
                     else
@@ -348,7 +348,7 @@ namespace MBOXConverterWizard
                 // common folder.
                 if (!hasPendingChanges)
                 {
-                    folderTree.Invoke(new Add(Add1), null, strSourceDirectory, 0, 0);
+                    folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), null, strSourceDirectory, 0, 0);
                     root = lastAddedNode;
                     FillTreeNode(sourcePathTextBox.Text, root);
                     ShowTree();
@@ -366,7 +366,7 @@ namespace MBOXConverterWizard
                         if (pos != -1)
                         {
                             strSourceDirectory = filenames[0].ToString().Substring(0, pos);
-                            folderTree.Invoke(new Add(Add1), null, strSourceDirectory, 0, 0);
+                            folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), null, strSourceDirectory, 0, 0);
                             root = lastAddedNode;
 
                             for (int i = 0; i < len; i++)
@@ -388,7 +388,7 @@ namespace MBOXConverterWizard
                                     if (exttn == Name.cs_dB) name = name.Replace(Name.cs_dB, "");
                                 }
 
-                                folderTree.Invoke(new Add(Add1), root, name, 22, 22);
+                                folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, name, 22, 22);
                             }
                         }
                         // The first picked file is made the dialog's current file and the
@@ -456,7 +456,7 @@ namespace MBOXConverterWizard
             catch { }
         }
 
-        private void OnConvertClicked(object sender, EventArgs e)
+        private void BrowseSourceFiles(object sender, EventArgs e)
         {
             try
             {
@@ -498,7 +498,7 @@ namespace MBOXConverterWizard
             
         }
 
-        private void OnDetailsNextClicked(object sender, EventArgs e)
+        private void OnStopScanClicked(object sender, EventArgs e)
         {
             String message = Name.cs_checkoption1;
 
@@ -580,13 +580,13 @@ namespace MBOXConverterWizard
         }
         #endregion functions
 
-        private delegate void Add(TreeNode parent, string text, int imageIndex, int selectedImageIndex);
+        private delegate void AddTreeNodeHandler(TreeNode parent, string text, int imageIndex, int selectedImageIndex);
 
         /// <summary>
         /// Adds a node keyed by its text under parent, or as a root when parent is null; the new
         /// node is left in lastAddedNode for the caller.
         /// </summary>
-        private void Add1(TreeNode parent, string text, int imageIndex, int selectedImageIndex)
+        private void AddTreeNode(TreeNode parent, string text, int imageIndex, int selectedImageIndex)
         {
             TreeNode node = new TreeNode(text, imageIndex, selectedImageIndex);
             node.Name = text;

@@ -9,7 +9,7 @@ namespace MBOXConverterWizard {
         /// a branch does not assign keeps the caller's value. A step outside 1 to 8 leaves every
         /// name unchanged.
         /// </summary>
-        private void LoadStepLabels(ref string headingText, ref string subheadingText, ref string firstLineText, ref string secondLineText, ref string thirdLineText, ref string fourthLineText, ref string fifthLineText) {
+        private void LoadStandardFolderNames(ref string headingText, ref string subheadingText, ref string firstLineText, ref string secondLineText, ref string thirdLineText, ref string fourthLineText, ref string fifthLineText) {
             // Step 1 is the only branch that sets thirdLineText. On later steps the caller's third
             // line stands.
             if (currentStep == 1) {

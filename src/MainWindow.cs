@@ -69,11 +69,11 @@ namespace MBOXConverterWizard
 			{
 				if (e.Node.Checked == true)
 				{
-					UncheckChildNodes(e.Node);
+					CheckChildNodes(e.Node);
 				}
 				else
 				{
-					CheckChildNodes(e.Node);
+					UncheckChildNodes(e.Node);
 				}
 			}
 		}
@@ -81,7 +81,7 @@ namespace MBOXConverterWizard
 		/// <summary>
 		/// Copies the parent's checked state onto its direct children only.
 		/// </summary>
-		void CheckChildNodes(TreeNode itm)
+		void UncheckChildNodes(TreeNode itm)
 		{
 			foreach (TreeNode par in itm.Nodes)
             {
@@ -92,7 +92,7 @@ namespace MBOXConverterWizard
 		/// <summary>
 		/// Copies the parent's checked state onto its direct children only.
 		/// </summary>
-		void UncheckChildNodes(TreeNode itm)
+		void CheckChildNodes(TreeNode itm)
 		{
 			foreach (TreeNode par in itm.Nodes)
             {

@@ -72,7 +72,7 @@ public class ContactsTests
         var w = Ui.Open();
         Ui.Answer = DialogResult.OK;
         w.Get<OpenFileDialog>("sourceFileDialog").FileName = csv;
-        w.Press("OnConvertClicked");
+        w.Press("BrowseSourceFiles");
         Ui.Answer = DialogResult.None;
         w.Press("OnConfigNextClicked");
         Assert.True(Ui.Pump(() => w.Get<int>("wizardPage") == 1));

@@ -218,7 +218,7 @@ public class ExchangeTests
         {
             w.Get<ComboBox>("encodingCombo").SelectedIndex = language;
             var args = new object[] { "Mail\\" + Id(24036) };
-            var name = (string)w.Call("GetTargetExtension", args);
+            var name = (string)w.Call("GetLocalizedFolderName", args);
             if (language == 0)
             {
                 // none chosen: the name is kept
@@ -229,10 +229,10 @@ public class ExchangeTests
             seen.Add(name);
             // the language's own name maps to itself
             args = new object[] { "Mail\\" + name };
-            Assert.Equal(name, (string)w.Call("GetTargetExtension", args));
+            Assert.Equal(name, (string)w.Call("GetLocalizedFolderName", args));
             Assert.Equal(Id(24036), args[0]);
             var labels = new object[] { "d", "i", "o", "u", "s", "a", "b" };
-            w.Call("LoadStepLabels", labels);
+            w.Call("LoadStandardFolderNames", labels);
             Assert.Equal(name, labels[1]);
         }
         w.Close();

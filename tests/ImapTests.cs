@@ -191,7 +191,7 @@ public class ImapTests : IClassFixture<Dovecot>
         w.Set("port", 993);
         w.Set("mailfolder", "testuser");
         w.Set("password", "secret");
-        w.Call("FillApplyBtn");
+        w.Call("StartImapThread");
         Assert.True(Ui.Pump(() => !Job(w).IsAlive, 120));
         // dovecot refuses '.' in a name, so each level is made with '_' at its parent's level
         var folders = Dovecot.Folders();

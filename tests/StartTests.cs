@@ -69,7 +69,7 @@ public class StartTests
         var d = MailFolder();
         var w = Ui.Open();
         Ui.Answer = DialogResult.Yes;
-        w.Press("OnDetailsNextClicked");
+        w.Press("OnStopScanClicked");
         Assert.True(w.Get<bool>("isScanStopped"));
         var root = new TreeNode(d);
         w.Call("FillTreeNode", d, root);
@@ -85,7 +85,7 @@ public class StartTests
         var dialog = w.Get<OpenFileDialog>("sourceFileDialog");
         Ui.Answer = DialogResult.OK;
         dialog.FileName = Path.Combine(d, "Inbox");
-        w.Press("OnConvertClicked");
+        w.Press("BrowseSourceFiles");
         Assert.True(w.Get<bool>("hasPendingChanges"));
         w.Press("OnConfigNextClicked");
         Assert.True(Ui.Pump(() => w.Get<int>("wizardPage") == 1), string.Join(";", Ui.Messages));
