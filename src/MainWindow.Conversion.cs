@@ -16,9 +16,9 @@ namespace MBOXConverterWizard
     public partial class MainWindow : Form
     {
         /// <summary>
-        /// Instance of index1
+        /// Instance of formatIndex
         /// </summary>
-        private int index1;
+        private int formatIndex;
 
         /// <summary>
         /// Instance of conversionimageformat
@@ -181,13 +181,13 @@ namespace MBOXConverterWizard
                 if (this.userNameTextBox.Text.Trim() == string.Empty || this.passwordTextBox.Text.Trim() == string.Empty)
                 {
                     string msg = string.Empty;
-                    if (this.index1 == 22)
+                    if (this.formatIndex == 22)
                         msg = "Please enter User name and Password";
-                    else if (this.index1 == 23)
+                    else if (this.formatIndex == 23)
                         msg = "Please enter User name and Password";
-                    else if (this.index1 == 24)
+                    else if (this.formatIndex == 24)
                         msg = "Please enter User name and Password";
-                    else if (this.index1 == 25)
+                    else if (this.formatIndex == 25)
                         msg = "Please enter User name and Password";
                     System.Windows.Forms.MessageBoxButtons button = System.Windows.Forms.MessageBoxButtons.OK;
                     DialogResult result = System.Windows.Forms.MessageBox.Show(
@@ -203,19 +203,19 @@ namespace MBOXConverterWizard
                 {
                     this.SetServerState(-1);
                     string GognameSpace = string.Empty;
-                    if (this.index1 == 22 || this.index1 == 23)
+                    if (this.formatIndex == 22 || this.formatIndex == 23)
                     {
                         GognameSpace = "@gmail.com";
                         this.imapServer = "imap.gmail.com";
                         this.port = 993;
                     }
-                    else if (this.index1 == 24)
+                    else if (this.formatIndex == 24)
                     {
                         GognameSpace = "@yahoo.com";
                         this.imapServer = "imap.mail.yahoo.com";
                         this.port = 993;
                     }
-                    else if (this.index1 == 25)
+                    else if (this.formatIndex == 25)
                     {
                         if (this.serverTextBox.Text.Trim() == string.Empty || this.portTextBox.Text.Trim() == string.Empty)
                         {
@@ -302,7 +302,7 @@ namespace MBOXConverterWizard
                         if (client != null)
                             client.Dispose();
                         System.Windows.Forms.MessageBoxButtons button = System.Windows.Forms.MessageBoxButtons.OK;
-                        if (index1 == 22 || index1 == 23)
+                        if (formatIndex == 22 || formatIndex == 23)
                         {
                             DialogResult result = System.Windows.Forms.MessageBox.Show(
                             "Please enable POP access for your account, visit Gmail Settings on Gmail.",
@@ -310,7 +310,7 @@ namespace MBOXConverterWizard
                             button,
                             MessageBoxIcon.Warning);
                         }
-                        else if (index1 == 24)
+                        else if (formatIndex == 24)
                         {
                             DialogResult result = System.Windows.Forms.MessageBox.Show(
                             "Please enable POP access for your account.",
@@ -318,7 +318,7 @@ namespace MBOXConverterWizard
                             button,
                             MessageBoxIcon.Warning);
                         }
-                        else if (index1 == 25)
+                        else if (formatIndex == 25)
                         {
                             DialogResult result = System.Windows.Forms.MessageBox.Show(
                             "Invalid user mail server.",
@@ -427,39 +427,39 @@ namespace MBOXConverterWizard
         {
             try
             {
-                if (this.index1 == 22 || this.index1 == 23 || this.index1 == 24 || this.index1 == 25)
+                if (this.formatIndex == 22 || this.formatIndex == 23 || this.formatIndex == 24 || this.formatIndex == 25)
                 {
                     if (!this.advancedCheckBox.Checked)
                         this.GmailOption();
                     else
                         this.IMAPOption();
                 }
-                else if (this.index1 == 19 || this.index1 == 20)
+                else if (this.formatIndex == 19 || this.formatIndex == 20)
                 {
                     this.Office365Option();
                 }
-                else if (this.index1 == 21)
+                else if (this.formatIndex == 21)
                 {
                     this.ExchangeServerOption();
                 }
-                else if (this.index1 == 0)
+                else if (this.formatIndex == 0)
                 {
                     this.MBoxToOutlook();
                 }
-                else if (this.index1 == 14)
+                else if (this.formatIndex == 14)
                 {
                     this.ConvertToNotesDatabase();
                 }
-                else if (this.index1 == 15)
+                else if (this.formatIndex == 15)
                 {
                     this.strTarGzFilePath = this.DestinationTextBox.Text + ".tar.gz";
                     this.ConvertToFolderFormats();
                 }
-                else if (this.index1 == 17)
+                else if (this.formatIndex == 17)
                 {
                     this.ConvertToThunderbirdProfile();
                 }
-                else if (this.index1 == 18)
+                else if (this.formatIndex == 18)
                 {
                     this.ProcessFilesLocal();
                 }
@@ -468,7 +468,7 @@ namespace MBOXConverterWizard
                     // The other formats are written per message into a folder tree like the
                     // source's; the table gives the writer for each format index.
                     int[] savingTypes = { 0, 1, 2, 2, 20, 4, 3, 3, 6, 8, 7, 9, 19, 5, 10, 9, 16 };
-                    this.ConvertToFolderFormats(savingTypes[this.index1]);
+                    this.ConvertToFolderFormats(savingTypes[this.formatIndex]);
                 }
             }
             catch
@@ -483,7 +483,7 @@ namespace MBOXConverterWizard
         /// <param name="e">the event</param>
         private void BrowseOutputFolder(object sender, EventArgs e)
         {        
-            if (this.index1 != 0 && this.index1 != 14)
+            if (this.formatIndex != 0 && this.formatIndex != 14)
             {
                 if (this.folderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
@@ -492,7 +492,7 @@ namespace MBOXConverterWizard
                     string path = this.folderBrowserDialog.SelectedPath;
                     path = path + @"\mbox_" + strDate;
                 
-                    if (this.index1 == 17)
+                    if (this.formatIndex == 17)
                     {
                         newPath = path;
                         System.IO.Directory.CreateDirectory(newPath);
@@ -507,13 +507,13 @@ namespace MBOXConverterWizard
                         outputPath = "notUnixPath";
                     }
 
-                    if (this.index1 == 17)
+                    if (this.formatIndex == 17)
                     {
                         tempPath = this.DestinationTextBox.Text;
                     }
                 }
             }
-            else if (this.index1 == 0)
+            else if (this.formatIndex == 0)
             {
                 DateTime dateValue = DateTime.Now;
                 string strDate = dateValue.ToString("M.dd.yyyy_HH_mm_ss");
@@ -526,7 +526,7 @@ namespace MBOXConverterWizard
                     this.saveFileDialog.FileName = defaultFileName;
                 }
             }
-            else if (this.index1 == 14)
+            else if (this.formatIndex == 14)
             {
                 DateTime dateValue = DateTime.Now;
                 string strDate = dateValue.ToString("M.dd.yyyy_HH_mm_ss");
@@ -552,7 +552,7 @@ namespace MBOXConverterWizard
                 this.conversionimageformat = 0;
                 this.folderCombo.SelectedIndex = 0;
                 this.sourceCombo.SelectedIndex = 0;
-                this.index1 = 0;
+                this.formatIndex = 0;
                 this.encodingCombo.SelectedIndex = 0;
                 this.conversionimageformat = 0;
                 this.folderCombo.Enabled = false;

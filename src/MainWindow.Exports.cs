@@ -314,7 +314,7 @@ namespace MBOXConverterWizard
                 }
 
                 // Only the archive format packs the output folder.
-                if (index1 == 15) try
+                if (formatIndex == 15) try
                 {
                     string strTarSource = DestinationTextBox.Text;
                     SetServerState(-1);

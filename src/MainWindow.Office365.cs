@@ -510,7 +510,7 @@ namespace MBOXConverterWizard
             }
             isCancelClicked = false;
             mainTabs.SelectedTab = configTabPage;
-            if (index1 == 21)
+            if (formatIndex == 21)
                 StartExchangeThread();
             else
                 StartOffice365Thread();

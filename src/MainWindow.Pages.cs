@@ -29,9 +29,9 @@ namespace MBOXConverterWizard
             mainTabs.TabPages.Remove(selectionTabPage);
             // The selected index is stored in the field before any branching, so code elsewhere
             // that reads the field sees the new format even when a branch returns early.
-            index1 = sourceCombo.SelectedIndex;
+            formatIndex = sourceCombo.SelectedIndex;
             string text;
-            if (index1 != 0)
+            if (formatIndex != 0)
             {
                 LocalizeFolderNamesCheckBox.Visible = false;
                 encodingCombo.Visible = false;
@@ -40,9 +40,9 @@ namespace MBOXConverterWizard
                 // Indexes 19 to 25 form one group that shows the text entry fields instead of the
                 // output path box, and the group always returns early, so none of the path or
                 // option code below runs for them.
-                if (index1 == 19 || index1 == 20 || index1 == 21 || index1 == 22 || index1 == 23 || index1 == 24 || index1 == 25)
+                if (formatIndex == 19 || formatIndex == 20 || formatIndex == 21 || formatIndex == 22 || formatIndex == 23 || formatIndex == 24 || formatIndex == 25)
                 {
-                    if (index1 == 19)
+                    if (formatIndex == 19)
                     {
                         selectionTabPage.Text = StringTable.GetString(16860);
                         mainTabs.TabPages.Insert(1, selectionTabPage);
@@ -73,11 +73,11 @@ namespace MBOXConverterWizard
                             connectButton.Text = StringTable.GetString(5185);
                         }
                     }
-                    else if (index1 == 20)
+                    else if (formatIndex == 20)
                     {
                         userNameLabel.Text = StringTable.GetString(11426);
                     }
-                    else if (index1 == 21)
+                    else if (formatIndex == 21)
                     {
                         selectionTabPage.Text = StringTable.GetString(16860);
                         mainTabs.TabPages.Insert(1, selectionTabPage);
@@ -103,19 +103,19 @@ namespace MBOXConverterWizard
                             connectButton.Text = StringTable.GetString(5185);
                         }
                     }
-                    else if (index1 == 22)
+                    else if (formatIndex == 22)
                     {
                         userNameLabel.Text = StringTable.GetString(17156);
                     }
-                    else if (index1 == 23)
+                    else if (formatIndex == 23)
                     {
                         userNameLabel.Text = StringTable.GetString(17205);
                     }
-                    else if (index1 == 24)
+                    else if (formatIndex == 24)
                     {
                         userNameLabel.Text = StringTable.GetString(17258);
                     }
-                    else if (index1 == 25)
+                    else if (formatIndex == 25)
                     {
                         userNameLabel.Text = StringTable.GetString(17303);
                     }
@@ -124,7 +124,7 @@ namespace MBOXConverterWizard
                     folderCombo.Visible = false;
                     folderLabel.Visible = false;
                     // For 19, 20 and 21 this control stays hidden, and for 22 to 25 it is shown.
-                    if (index1 == 19 || index1 == 20 || index1 == 21)
+                    if (formatIndex == 19 || formatIndex == 20 || formatIndex == 21)
                     {
                         advancedCheckBox.Visible = false;
                     }
@@ -144,11 +144,11 @@ namespace MBOXConverterWizard
                     DateTime now = DateTime.Now;
                     text = now.ToString(StringTable.GetString(5398));
                     DestinationTextBox.Text = text;
-                    if (index1 == 19)
+                    if (formatIndex == 19)
                     {
                         ImpersonateCheckBox.Enabled = true;
                     }
-                    else if (index1 == 21)
+                    else if (formatIndex == 21)
                     {
                         serverLabel.Visible = true;
                         serverLabel.Text = StringTable.GetString(17346);
@@ -157,7 +157,7 @@ namespace MBOXConverterWizard
                         portTextBox.Visible = false;
                         ImpersonateCheckBox.Enabled = true;
                     }
-                    else if (index1 == 25)
+                    else if (formatIndex == 25)
                     {
                         serverLabel.Visible = true;
                         serverLabel.Text = StringTable.GetString(17373);
@@ -176,7 +176,7 @@ namespace MBOXConverterWizard
                 }
                 // Index 14 is handled here and returns, so the later test for 14 in the option
                 // list check is never true.
-                if (index1 == 14)
+                if (formatIndex == 14)
                 {
                     outputLabel.Visible = true;
                     DestinationTextBox.Visible = true;
@@ -223,7 +223,7 @@ namespace MBOXConverterWizard
                 portTextBox.Visible = false;
                 // The desktop mail client target does not ask for an output path; instead it looks
                 // for a profile folder under the roaming application data folder.
-                if (index1 == 17)
+                if (formatIndex == 17)
                 {
                     // The flag is cleared first so that it stays false on every path that fails to
                     // find a profile, including the early return.
@@ -306,7 +306,7 @@ namespace MBOXConverterWizard
                 {
                     // These formats, or the checked box, hide and disable the option list; every
                     // other format shows it.
-                    if (index1 == 5 || index1 == 12 || index1 == 14 || index1 == 15 || index1 == 18 || relayRadio.Checked)
+                    if (formatIndex == 5 || formatIndex == 12 || formatIndex == 14 || formatIndex == 15 || formatIndex == 18 || relayRadio.Checked)
                     {
                         folderCombo.Enabled = false;
                         folderCombo.Visible = false;

@@ -284,17 +284,17 @@ namespace MBOXConverterWizard
                     {
                         imap.Disconnect();
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                        // index1 picks the warning text; other values
+                        // formatIndex picks the warning text; other values
                         // show no message but still end the job.
-                        if (index1 == 22 || index1 == 23)
+                        if (formatIndex == 22 || formatIndex == 23)
                         {
                             DialogResult result = MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         }
-                        else if (index1 == 24)
+                        else if (formatIndex == 24)
                         {
                             DialogResult result = MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         }
-                        else if (index1 == 25)
+                        else if (formatIndex == 25)
                         {
                             DialogResult result = MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         }
@@ -327,11 +327,11 @@ namespace MBOXConverterWizard
                     if (bEnable == false)
                     {
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                        if (index1 == 22 || index1 == 23)
+                        if (formatIndex == 22 || formatIndex == 23)
                             MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (index1 == 24)
+                        else if (formatIndex == 24)
                             MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (index1 == 25)
+                        else if (formatIndex == 25)
                             MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         imap.Disconnect();
                         ThreadCleanup();
@@ -349,11 +349,11 @@ namespace MBOXConverterWizard
                     catch
                     {
                         MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                        if (index1 == 22 || index1 == 23)
+                        if (formatIndex == 22 || formatIndex == 23)
                             MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (index1 == 24)
+                        else if (formatIndex == 24)
                             MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
-                        else if (index1 == 25)
+                        else if (formatIndex == 25)
                             MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                         ThreadCleanup();
                         return;
@@ -464,15 +464,15 @@ namespace MBOXConverterWizard
                             else
                             {
                                 MessageBoxButtons messageBoxButtons = MessageBoxButtons.OK;
-                                if (index1 == 22 || index1 == 23)
+                                if (formatIndex == 22 || formatIndex == 23)
                                 {
                                     DialogResult result = MessageBox.Show("IMAP Server, User Name or password, is/are not valid.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                                 }
-                                else if (index1 == 24)
+                                else if (formatIndex == 24)
                                 {
                                     DialogResult result = MessageBox.Show("Please check the IMAP server name and the user name.", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                                 }
-                                else if (index1 == 25)
+                                else if (formatIndex == 25)
                                 {
                                     DialogResult result = MessageBox.Show("Cannot connect to the server !", messageTitle, messageBoxButtons, MessageBoxIcon.Warning);
                                 }

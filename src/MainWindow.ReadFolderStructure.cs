@@ -1554,7 +1554,7 @@ namespace MBOXConverterWizard
                         }
                         else if ((iSavingType == 3))
                         {
-                            if ((index1 == 7))  // save as MHTML selected
+                            if ((formatIndex == 7))  // save as MHTML selected
                             {
                                 string strTempMessage = string.Empty;
                                 string strTempPath = string.Empty;
@@ -1736,7 +1736,7 @@ namespace MBOXConverterWizard
                                 strTempPath = folderPath + "\\" + nNoText + ".eml";
                             }
 
-                            if (index1 == 3)
+                            if (formatIndex == 3)
                             {
                                 strTempPath = strTempPath + ".txt";
                             }

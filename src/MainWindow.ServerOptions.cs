@@ -45,17 +45,17 @@ namespace MBOXConverterWizard
                     try
                     {
                         this.SetServerState(-1);
-                        if (index1 == 22 || index1 == 23)
+                        if (formatIndex == 22 || formatIndex == 23)
                         {
                             this.imapServer = StringTable.GetString(22593);
                             this.port = 993;
                         }
-                        else if (index1 == 24)
+                        else if (formatIndex == 24)
                         {
                             this.imapServer = StringTable.GetString(22643);
                             this.port = 993;
                         }
-                        else if (index1 == 25)
+                        else if (formatIndex == 25)
                         {
                             if (serverTextBox.Text.Trim() == string.Empty || portTextBox.Text.Trim() == string.Empty)
                             {
@@ -91,17 +91,17 @@ namespace MBOXConverterWizard
                         if (!bIsConnected || !bIsLoggedIn)
                         {
                             msgBoxButtons = MessageBoxButtons.OK;
-                            if (index1 == 22 || index1 == 23)
+                            if (formatIndex == 22 || formatIndex == 23)
                             {
                                 DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22804),
                                    this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                             }
-                            else if (index1 == 24)
+                            else if (formatIndex == 24)
                             {
                                 DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23244),
                                     this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                             }
-                            else if (index1 == 25)
+                            else if (formatIndex == 25)
                             {
                                 MessageBox.Show(StringTable.GetString(23750),
                                      this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
@@ -117,15 +117,15 @@ namespace MBOXConverterWizard
                     catch (Exception logonException)
                     {
                         msgBoxButtons = MessageBoxButtons.OK;
-                        if (index1 == 22 || index1 == 23)
+                        if (formatIndex == 22 || formatIndex == 23)
                         {
                             DialogResult dlgResult = MessageBox.Show(StringTable.GetString(22804), messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                         }
-                        else if (index1 == 24)
+                        else if (formatIndex == 24)
                         {
                             DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23244), messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
                         }
-                        else if (index1 == 25)
+                        else if (formatIndex == 25)
                         {
                             DialogResult dlgResult = MessageBox.Show(StringTable.GetString(23750),
                                  this.messageTitle, msgBoxButtons, MessageBoxIcon.Exclamation);
@@ -138,13 +138,13 @@ namespace MBOXConverterWizard
                 else
                 {
                     strMessage = string.Empty;
-                    if (index1 == 22)
+                    if (formatIndex == 22)
                         strMessage = StringTable.GetString(22046);
-                    else if (index1 == 23)
+                    else if (formatIndex == 23)
                         strMessage = StringTable.GetString(22141);
-                    else if (index1 == 24)
+                    else if (formatIndex == 24)
                         strMessage = StringTable.GetString(22240);
-                    else if (index1 == 25)
+                    else if (formatIndex == 25)
                         strMessage = StringTable.GetString(22335);
                     msgBoxButtons = MessageBoxButtons.OK;
                     DialogResult dlgResult = MessageBox.Show(strMessage, messageTitle, msgBoxButtons, MessageBoxIcon.Warning);

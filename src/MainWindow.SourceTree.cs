@@ -527,8 +527,8 @@ namespace MBOXConverterWizard
             DestinationTextBox.Text = "";
             // Index 0 proposes a single destination file; every other index proposes a dated
             // output folder on the desktop.
-            index1 = sourceCombo.SelectedIndex;
-            switch (index1)
+            formatIndex = sourceCombo.SelectedIndex;
+            switch (formatIndex)
             {
                 case 0: folderCombo.Enabled = false;
                     DestinationTextBox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
@@ -564,7 +564,7 @@ namespace MBOXConverterWizard
                 default:
                     // Index 5 disables the same control that index 0 disables; all other folder
                     // targets enable it.
-                    if (index1 == 5)
+                    if (formatIndex == 5)
                         folderCombo.Enabled = false;
                     else folderCombo.Enabled = true;
                     string strDestDir = string.Empty;
