@@ -551,7 +551,7 @@ namespace MBOXConverterWizard
             {
                 this.conversionimageformat = 0;
                 this.folderCombo.SelectedIndex = 0;
-                this.sourceCombo.SelectedIndex = 0;
+                this.formatCombo.SelectedIndex = 0;
                 this.formatIndex = 0;
                 this.encodingCombo.SelectedIndex = 0;
                 this.conversionimageformat = 0;
@@ -575,44 +575,44 @@ namespace MBOXConverterWizard
                 this.folderLabel.Visible = false;
                 if (this.relayRadio.Checked)
                 {
-                    this.sourceCombo.Items.Clear();
-                    int index1 = this.sourceCombo.Items.Add("MBOX");
-                    this.sourceCombo.Items.Add("Outlook  Data File");
-                    int index2 = this.sourceCombo.Items.Add("Exchange Server");
-                    this.sourceCombo.SelectedIndex = 0;
+                    this.formatCombo.Items.Clear();
+                    int index1 = this.formatCombo.Items.Add("MBOX");
+                    this.formatCombo.Items.Add("Outlook  Data File");
+                    int index2 = this.formatCombo.Items.Add("Exchange Server");
+                    this.formatCombo.SelectedIndex = 0;
                 }
                 else
                 {
-                    this.sourceCombo.Items.Clear();
-                    this.sourceCombo.Items.Add("MBOX");
+                    this.formatCombo.Items.Clear();
+                    this.formatCombo.Items.Add("MBOX");
 
-                    int index1 = this.sourceCombo.Items.Add("Outlook Data File (.pst)");
-                    int index2 = this.sourceCombo.Items.Add("EMLX");
-                    int index3 = this.sourceCombo.Items.Add("EML");
-                    this.sourceCombo.Items.Add("MSG");
-                    int index4 = this.sourceCombo.Items.Add("Lotus Notes(nsf)");
-                    this.sourceCombo.Items.Add("Lotus Notes ID file");
-                    int index5 = this.sourceCombo.Items.Add("MSG Folder");
-                    int index6 = this.sourceCombo.Items.Add("thunderbird");
-                    int index7 = this.sourceCombo.Items.Add("Apple Mail");
-                    int index8 = this.sourceCombo.Items.Add("PLIST");
-                    int index9 = this.sourceCombo.Items.Add("Sea Monkey");
-                    int index10 = this.sourceCombo.Items.Add("Com(Plesk)");
-                    this.sourceCombo.Items.Add("gwise (Email,Appointment,Tasks,Contacts)");
-                    int index11 = this.sourceCombo.Items.Add("Postbox");
-                    this.sourceCombo.Items.Add("Exchange Edb file (Mail,Task,Calendar,Contacts)");
-                    int index12 = this.sourceCombo.Items.Add("Apple Backup (Mail,Calendar,Contacts)");
-                    this.sourceCombo.Items.Add("Seamonkey File(Mail,Calendar,Contacts)");
-                    int index14 = this.sourceCombo.Items.Add("Netscape(Mail,Contacts)");
-                    int index15 = this.sourceCombo.Items.Add("Evolution Mail");
-                    int index16 = this.sourceCombo.Items.Add("Text Mail");
-                    int index17 = this.sourceCombo.Items.Add("Mails with attachments(One folder per mail box)");
-                    int index18 = this.sourceCombo.Items.Add("HCL Domino/Notes Server");
-                    int index19 = this.sourceCombo.Items.Add("Microsoft Exchange Server");
-                    int index20 = this.sourceCombo.Items.Add("Yahoo Mail");
-                    int index21 = this.sourceCombo.Items.Add("IMAP Server");
+                    int index1 = this.formatCombo.Items.Add("Outlook Data File (.pst)");
+                    int index2 = this.formatCombo.Items.Add("EMLX");
+                    int index3 = this.formatCombo.Items.Add("EML");
+                    this.formatCombo.Items.Add("MSG");
+                    int index4 = this.formatCombo.Items.Add("Lotus Notes(nsf)");
+                    this.formatCombo.Items.Add("Lotus Notes ID file");
+                    int index5 = this.formatCombo.Items.Add("MSG Folder");
+                    int index6 = this.formatCombo.Items.Add("thunderbird");
+                    int index7 = this.formatCombo.Items.Add("Apple Mail");
+                    int index8 = this.formatCombo.Items.Add("PLIST");
+                    int index9 = this.formatCombo.Items.Add("Sea Monkey");
+                    int index10 = this.formatCombo.Items.Add("Com(Plesk)");
+                    this.formatCombo.Items.Add("gwise (Email,Appointment,Tasks,Contacts)");
+                    int index11 = this.formatCombo.Items.Add("Postbox");
+                    this.formatCombo.Items.Add("Exchange Edb file (Mail,Task,Calendar,Contacts)");
+                    int index12 = this.formatCombo.Items.Add("Apple Backup (Mail,Calendar,Contacts)");
+                    this.formatCombo.Items.Add("Seamonkey File(Mail,Calendar,Contacts)");
+                    int index14 = this.formatCombo.Items.Add("Netscape(Mail,Contacts)");
+                    int index15 = this.formatCombo.Items.Add("Evolution Mail");
+                    int index16 = this.formatCombo.Items.Add("Text Mail");
+                    int index17 = this.formatCombo.Items.Add("Mails with attachments(One folder per mail box)");
+                    int index18 = this.formatCombo.Items.Add("HCL Domino/Notes Server");
+                    int index19 = this.formatCombo.Items.Add("Microsoft Exchange Server");
+                    int index20 = this.formatCombo.Items.Add("Yahoo Mail");
+                    int index21 = this.formatCombo.Items.Add("IMAP Server");
 
-                    this.sourceCombo.SelectedIndex = 0;
+                    this.formatCombo.SelectedIndex = 0;
 
                     bool resultCondition;
                     if (this.isOdc)
@@ -622,31 +622,31 @@ namespace MBOXConverterWizard
 
                     if (!resultCondition)
                     {
-                        this.sourceCombo.Items.RemoveAt(19);
-                        this.sourceCombo.Items.RemoveAt(19);
-                        this.sourceCombo.Items.RemoveAt(19);
-                        this.sourceCombo.Items.RemoveAt(19);
-                        this.sourceCombo.Items.RemoveAt(19);
-                        this.sourceCombo.Items.RemoveAt(19);
-                        this.sourceCombo.Items.RemoveAt(19);
+                        this.formatCombo.Items.RemoveAt(19);
+                        this.formatCombo.Items.RemoveAt(19);
+                        this.formatCombo.Items.RemoveAt(19);
+                        this.formatCombo.Items.RemoveAt(19);
+                        this.formatCombo.Items.RemoveAt(19);
+                        this.formatCombo.Items.RemoveAt(19);
+                        this.formatCombo.Items.RemoveAt(19);
                     }
                     else
                     {
                         if (!this.isOdc)
                         {
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
-                            this.sourceCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
+                            this.formatCombo.Items.RemoveAt(13);
                         }
                     }
                 }

@@ -39,8 +39,8 @@ namespace MBOXConverterWizard {
       passwordTextBox = new System.Windows.Forms.TextBox();
       browseOutputButton = new System.Windows.Forms.Button();
       outputLabel = new System.Windows.Forms.Label();
-      sourceLabel = new System.Windows.Forms.Label();
-      sourceCombo = new System.Windows.Forms.ComboBox();
+      formatLabel = new System.Windows.Forms.Label();
+      formatCombo = new System.Windows.Forms.ComboBox();
       DestinationTextBox = new System.Windows.Forms.TextBox();
       statusLabel = new System.Windows.Forms.Label();
       progressBar = new System.Windows.Forms.ProgressBar();
@@ -292,8 +292,8 @@ namespace MBOXConverterWizard {
       this.uiPanel.Controls.Add(this.passwordTextBox);
       this.uiPanel.Controls.Add(this.browseOutputButton);
       this.uiPanel.Controls.Add(this.outputLabel);
-      this.uiPanel.Controls.Add(this.sourceLabel);
-      this.uiPanel.Controls.Add(this.sourceCombo);
+      this.uiPanel.Controls.Add(this.formatLabel);
+      this.uiPanel.Controls.Add(this.formatCombo);
       this.uiPanel.Controls.Add(this.DestinationTextBox);
       this.uiPanel.Controls.Add(this.statusLabel);
       this.uiPanel.Controls.Add(this.progressBar);
@@ -703,27 +703,27 @@ namespace MBOXConverterWizard {
       this.outputLabel.TabIndex = 115;
       this.outputLabel.Text = StringTable.GetString(11701);
       // 
-      // sourceLabel
+      // formatLabel
       // 
-      this.sourceLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+      this.formatLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-      this.sourceLabel.AutoSize = true;
-      this.sourceLabel.BackColor = System.Drawing.Color.Transparent;
-      this.sourceLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.sourceLabel.ForeColor = System.Drawing.Color.Black;
-      this.sourceLabel.Location = new System.Drawing.Point(4, 51);
-      this.sourceLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-      this.sourceLabel.Name = StringTable.GetString(11738);
-      this.sourceLabel.Size = new System.Drawing.Size(234, 23);
-      this.sourceLabel.TabIndex = 114;
-      this.sourceLabel.Text = StringTable.GetString(11751);
+      this.formatLabel.AutoSize = true;
+      this.formatLabel.BackColor = System.Drawing.Color.Transparent;
+      this.formatLabel.Font = new System.Drawing.Font(StringTable.GetString(1089), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.formatLabel.ForeColor = System.Drawing.Color.Black;
+      this.formatLabel.Location = new System.Drawing.Point(4, 51);
+      this.formatLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+      this.formatLabel.Name = StringTable.GetString(11738);
+      this.formatLabel.Size = new System.Drawing.Size(234, 23);
+      this.formatLabel.TabIndex = 114;
+      this.formatLabel.Text = StringTable.GetString(11751);
       // 
-      // sourceCombo
+      // formatCombo
       // 
-      this.sourceCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-      this.sourceCombo.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.sourceCombo.FormattingEnabled = true;
-      this.sourceCombo.Items.AddRange(new object[] {
+      this.formatCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+      this.formatCombo.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.formatCombo.FormattingEnabled = true;
+      this.formatCombo.Items.AddRange(new object[] {
             StringTable.GetString(11798),
             StringTable.GetString(11805),
             StringTable.GetString(11812),
@@ -750,12 +750,12 @@ namespace MBOXConverterWizard {
             StringTable.GetString(12149),
             StringTable.GetString(12164),
             StringTable.GetString(12175)});
-      this.sourceCombo.Location = new System.Drawing.Point(251, 51);
-      this.sourceCombo.Margin = new System.Windows.Forms.Padding(4);
-      this.sourceCombo.Name = StringTable.GetString(12184);
-      this.sourceCombo.Size = new System.Drawing.Size(343, 26);
-      this.sourceCombo.TabIndex = 113;
-      this.sourceCombo.SelectedIndexChanged += new System.EventHandler(this.OnFormatComboChanged);
+      this.formatCombo.Location = new System.Drawing.Point(251, 51);
+      this.formatCombo.Margin = new System.Windows.Forms.Padding(4);
+      this.formatCombo.Name = StringTable.GetString(12184);
+      this.formatCombo.Size = new System.Drawing.Size(343, 26);
+      this.formatCombo.TabIndex = 113;
+      this.formatCombo.SelectedIndexChanged += new System.EventHandler(this.OnFormatComboChanged);
       // 
       // DestinationTextBox
       // 
@@ -1808,8 +1808,8 @@ namespace MBOXConverterWizard {
     private System.Windows.Forms.TextBox passwordTextBox;
     private System.Windows.Forms.Button browseOutputButton;
     private System.Windows.Forms.Label outputLabel;
-    private System.Windows.Forms.Label sourceLabel;
-    private System.Windows.Forms.ComboBox sourceCombo;
+    private System.Windows.Forms.Label formatLabel;
+    private System.Windows.Forms.ComboBox formatCombo;
     private System.Windows.Forms.TextBox DestinationTextBox;
     private System.Windows.Forms.Label statusLabel;
     private System.Windows.Forms.ProgressBar progressBar;

@@ -29,7 +29,7 @@ namespace MBOXConverterWizard
             mainTabs.TabPages.Remove(selectionTabPage);
             // The selected index is stored in the field before any branching, so code elsewhere
             // that reads the field sees the new format even when a branch returns early.
-            formatIndex = sourceCombo.SelectedIndex;
+            formatIndex = formatCombo.SelectedIndex;
             string text;
             if (formatIndex != 0)
             {
@@ -532,13 +532,13 @@ namespace MBOXConverterWizard
                     return;
                 }
                 ShowPage(2);
-                if (sourceCombo.SelectedIndex < 0)
+                if (formatCombo.SelectedIndex < 0)
                 {
-                    sourceCombo.SelectedIndex = 0;
+                    formatCombo.SelectedIndex = 0;
                 }
                 else
                 {
-                    OnFormatComboChanged(sourceCombo, EventArgs.Empty);
+                    OnFormatComboChanged(formatCombo, EventArgs.Empty);
                 }
             }
         }

@@ -521,13 +521,13 @@ namespace MBOXConverterWizard
 
         private void cmbImportType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            sourceCombo.Enabled = true;
+            formatCombo.Enabled = true;
             folderCombo.Enabled = true;
             itemCombo.Visible = false;
             DestinationTextBox.Text = "";
             // Index 0 proposes a single destination file; every other index proposes a dated
             // output folder on the desktop.
-            formatIndex = sourceCombo.SelectedIndex;
+            formatIndex = formatCombo.SelectedIndex;
             switch (formatIndex)
             {
                 case 0: folderCombo.Enabled = false;

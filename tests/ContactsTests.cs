@@ -78,7 +78,7 @@ public class ContactsTests
         Assert.True(Ui.Pump(() => w.Get<int>("wizardPage") == 1));
         w.Get<TreeView>("folderTree").Nodes[0].Checked = true;
         w.Press("OnConfigNextClicked");
-        w.Get<ComboBox>("sourceCombo").SelectedIndex = 2;
+        w.Get<ComboBox>("formatCombo").SelectedIndex = 2;
         w.Get<TextBox>("DestinationTextBox").Text = output;
         w.Press("OnConnectClicked");
         Assert.True(Ui.Pump(() => !w.Get<BackgroundWorker>("exportWorker").IsBusy && Ui.Messages.Any(m => m.Contains(output))));

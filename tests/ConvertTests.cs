@@ -30,7 +30,7 @@ public class ConvertTests
         foreach (var f in Directory.GetFiles(source, "*", SearchOption.AllDirectories).OrderBy(f => f))
             files.Add(f.Replace('/', '\\'));
         w.Call("ShowPage", 2);
-        w.Get<ComboBox>("sourceCombo").SelectedIndex = index;
+        w.Get<ComboBox>("formatCombo").SelectedIndex = index;
         w.Get<TextBox>("DestinationTextBox").Text = output;
         set?.Invoke(w);
         w.Press("OnConnectClicked");

@@ -34,7 +34,7 @@ public class ExchangeTests
         foreach (var f in Directory.GetFiles(source, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
             w.Get<ArrayList>("srcMboxFiles").Add(f.Replace('/', '\\'));
         w.Call("ShowPage", 2);
-        w.Get<ComboBox>("sourceCombo").SelectedIndex = index;
+        w.Get<ComboBox>("formatCombo").SelectedIndex = index;
         w.Get<TextBox>("userNameTextBox").Text = user;
         w.Get<TextBox>("passwordTextBox").Text = user == "" ? "" : "secret";
         w.Get<TextBox>("serverTextBox").Text = "localhost";

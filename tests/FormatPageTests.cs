@@ -21,7 +21,7 @@ public class FormatPageTests
     public void EachFormatShowsItsControlsAndProposesItsOutput() => Ui.Run(() =>
     {
         var w = OnFormatPage("\\tmp\\src\\inbox.mbox");
-        var combo = w.Get<ComboBox>("sourceCombo");
+        var combo = w.Get<ComboBox>("formatCombo");
         var output = w.Get<TextBox>("DestinationTextBox");
         var desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
@@ -67,7 +67,7 @@ public class FormatPageTests
     {
         var d = Ui.TempDir();
         var w = OnFormatPage(d + "\\a.mbox", d + "\\b.mbox");
-        w.Get<ComboBox>("sourceCombo").SelectedIndex = 2;
+        w.Get<ComboBox>("formatCombo").SelectedIndex = 2;
         w.Get<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = d;
         Ui.Answer = DialogResult.OK;
         w.Press("BrowseOutputFolder");

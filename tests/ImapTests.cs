@@ -128,7 +128,7 @@ public class ImapTests : IClassFixture<Dovecot>
         foreach (var f in Directory.GetFiles(source, "*", SearchOption.AllDirectories).OrderBy(f => f))
             files.Add(f.Replace('/', '\\'));
         w.Call("ShowPage", 2);
-        w.Get<ComboBox>("sourceCombo").SelectedIndex = index;
+        w.Get<ComboBox>("formatCombo").SelectedIndex = index;
         w.Get<TextBox>("userNameTextBox").Text = user;
         w.Get<TextBox>("passwordTextBox").Text = password;
         set?.Invoke(w);

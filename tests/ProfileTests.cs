@@ -36,8 +36,8 @@ public class ProfileTests
         // The format handler, not the test, puts the profile's local folders into the output box.
         var w = ConvertTests.Run(17, ConvertTests.Source(), "", x =>
         {
-            x.Get<ComboBox>("sourceCombo").SelectedIndex = 0;
-            x.Get<ComboBox>("sourceCombo").SelectedIndex = 17;
+            x.Get<ComboBox>("formatCombo").SelectedIndex = 0;
+            x.Get<ComboBox>("formatCombo").SelectedIndex = 17;
         });
         Assert.Equal(local, w.Get<TextBox>("DestinationTextBox").Text);
         w.Close();
@@ -56,7 +56,7 @@ public class ProfileTests
         var d = Ui.TempDir();
         var w = Ui.Open();
         w.Call("ShowPage", 2);
-        w.Get<ComboBox>("sourceCombo").SelectedIndex = 17;
+        w.Get<ComboBox>("formatCombo").SelectedIndex = 17;
         w.Get<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = d;
         Ui.Answer = DialogResult.OK;
         w.Press("BrowseOutputFolder");
@@ -111,7 +111,7 @@ public class ProfileTests
         {
             var w = Ui.Open();
             w.Call("ShowPage", 2);
-            w.Get<ComboBox>("sourceCombo").SelectedIndex = 17;
+            w.Get<ComboBox>("formatCombo").SelectedIndex = 17;
             var text = w.Get<TextBox>("DestinationTextBox").Text;
             w.Close();
             return text;

@@ -59,7 +59,7 @@ public class StartTests
         Assert.Equal(3, files.Length);
         Assert.All(files, f => Assert.True(File.Exists(f)));
         Assert.True(w.Get<Panel>("uiPanel").Visible);
-        Assert.Equal(0, w.Get<ComboBox>("sourceCombo").SelectedIndex);
+        Assert.Equal(0, w.Get<ComboBox>("formatCombo").SelectedIndex);
         w.Close();
     });
 
