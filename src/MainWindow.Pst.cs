@@ -51,7 +51,7 @@ namespace MBOXConverterWizard
                                 b_isIMPORTANT = true;
                             }
 
-                        PersonalStorageFolder folderPredefined = null;
+                        FolderInfo folderPredefined = null;
                         string sSourceDirOnly = string.Empty;
                         // The PST root folder is named after the last part of the source
                         // directory, with the suffix built below removed when present.
@@ -172,7 +172,7 @@ namespace MBOXConverterWizard
                                 if (position2 != -1)
                                 {
                                     string strFolderName = strSubFolder.Substring(0, position2);
-                                    PersonalStorageFolder folder = folderPredefined.GetSubFolder(strFolderName);
+                                    FolderInfo folder = folderPredefined.GetSubFolder(strFolderName);
                                     if (folder == null)
                                         folderPredefined = folderPredefined.AddSubFolder(strFolderName);
                                     else
@@ -190,7 +190,7 @@ namespace MBOXConverterWizard
                                     {
                                         if (Inbox == true)
                                         {
-                                            PersonalStorageFolder folder = folderPredefined.GetSubFolder(strSubFolder);
+                                            FolderInfo folder = folderPredefined.GetSubFolder(strSubFolder);
                                             if (folder == null)
                                                 folderPredefined = folderPredefined.AddSubFolder(strSubFolder, "Inbox");
                                             else
@@ -199,7 +199,7 @@ namespace MBOXConverterWizard
                                         else
                                             if (Sent == true)
                                             {
-                                                PersonalStorageFolder folder = folderPredefined.GetSubFolder(strSubFolder);
+                                                FolderInfo folder = folderPredefined.GetSubFolder(strSubFolder);
                                                 if (folder == null)
                                                     folderPredefined = folderPredefined.AddSubFolder(strSubFolder, "Sent Items");
                                                 else

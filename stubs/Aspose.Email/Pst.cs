@@ -21,7 +21,7 @@ namespace Aspose.Email.Storage.Pst
     public class PersonalStorage : IDisposable
     {
         internal ZipArchive Zip;
-        PersonalStorageFolder root;
+        FolderInfo root;
 
         public MessageStore Store { get; } = new MessageStore();
 
@@ -29,16 +29,16 @@ namespace Aspose.Email.Storage.Pst
         {
             var pst = new PersonalStorage();
             pst.Zip = new ZipArchive(new FileStream(path, FileMode.Create), ZipArchiveMode.Create);
-            pst.root = new PersonalStorageFolder(pst, "", "IPF.Note");
+            pst.root = new FolderInfo(pst, "", "IPF.Note");
             return pst;
         }
 
-        public PersonalStorageFolder CreatePredefinedFolder(string name, StandardIpmFolder folder)
+        public FolderInfo CreatePredefinedFolder(string name, StandardIpmFolder folder)
         {
             return root.AddSubFolder(name);
         }
 
-        public PersonalStorageFolder GetPredefinedFolder(StandardIpmFolder folder)
+        public FolderInfo GetPredefinedFolder(StandardIpmFolder folder)
         {
             return root;
         }
@@ -86,11 +86,14 @@ namespace Aspose.Email.Storage.Pst
         internal PersonalStorage Pst;
         internal string Path;
         int count;
+        readonly List<FolderInfo> subFolders = new List<FolderInfo>();
+        readonly string name;
 
         internal FolderInfo(PersonalStorage pst, string path, string containerClass)
         {
             Pst = pst;
             Path = path;
+            name = path.Substring(path.LastIndexOf('/') + 1);
             pst.Write(Prefix + ".folder", containerClass);
         }
 
@@ -116,35 +119,23 @@ namespace Aspose.Email.Storage.Pst
                 return Add(".ics", s => PersonalStorage.Text(s, calendar.ToICalendarText()));
             return null;
         }
-    }
 
-    public class PersonalStorageFolder : FolderInfo
-    {
-        readonly List<PersonalStorageFolder> subFolders = new List<PersonalStorageFolder>();
-        readonly string name;
-
-        internal PersonalStorageFolder(PersonalStorage pst, string path, string containerClass)
-            : base(pst, path, containerClass)
-        {
-            name = path.Substring(path.LastIndexOf('/') + 1);
-        }
-
-        public PersonalStorageFolder GetSubFolder(string name)
+        public FolderInfo GetSubFolder(string name)
         {
             return subFolders.Find(f => string.Equals(f.name, name, StringComparison.OrdinalIgnoreCase));
         }
 
-        public PersonalStorageFolder AddSubFolder(string name)
+        public FolderInfo AddSubFolder(string name)
         {
             return AddSubFolder(name, "IPF.Note");
         }
 
-        public PersonalStorageFolder AddSubFolder(string name, string containerClass)
+        public FolderInfo AddSubFolder(string name, string containerClass)
         {
             var folder = GetSubFolder(name);
             if (folder == null)
             {
-                folder = new PersonalStorageFolder(Pst, (Path.Length == 0 ? "" : Path + "/") + name, containerClass);
+                folder = new FolderInfo(Pst, Prefix + name, containerClass);
                 subFolders.Add(folder);
             }
             return folder;
