@@ -156,9 +156,9 @@ namespace MBOXConverterWizard
         private string outputPath;
 
         /// <summary>
-        /// Instance of mailfolder
+        /// Instance of userName
         /// </summary>
-        private string mailfolder;
+        private string userName;
 
         /// <summary>
         /// Instance of isOis
@@ -239,12 +239,12 @@ namespace MBOXConverterWizard
                         int.TryParse(this.portTextBox.Text, out this.port);
                     }
 
-                    mailfolder = this.userNameTextBox.Text;
+                    userName = this.userNameTextBox.Text;
                     password = this.passwordTextBox.Text;
 
-                    string folderpath = mailfolder;
+                    string folderpath = userName;
 
-                    if (mailfolder.ToLower().Trim().Contains(GognameSpace))
+                    if (userName.ToLower().Trim().Contains(GognameSpace))
                         client = new ImapClient(imapServer, port, folderpath, password);
                     else
                     {
@@ -269,7 +269,7 @@ namespace MBOXConverterWizard
                         }
                     }
                     client.Dispose();
-                    mailfolder = folderpath;
+                    userName = folderpath;
                 }
                 catch
                 {
@@ -277,7 +277,7 @@ namespace MBOXConverterWizard
                     {
                         if (client != null)
                             client.Dispose();
-                        client = new ImapClient(imapServer, port, mailfolder, password);
+                        client = new ImapClient(imapServer, port, userName, password);
                         client.Timeout = 30000;
                         ImapFolderInfo fc = client.GetFolderInfo("INBOX");
                         if (!client.ExistFolder(selFolder))

@@ -506,11 +506,11 @@ namespace MBOXConverterWizard
         {
             if (wizardPage == 0)
             {
-                if (!hasPendingChanges)
+                if (!filesPicked)
                 {
                     strSourceDirectory = sourcePathTextBox.Text.Replace('/', '\\');
                 }
-                if (!hasPendingChanges && !Directory.Exists(strSourceDirectory))
+                if (!filesPicked && !Directory.Exists(strSourceDirectory))
                 {
                     System.Windows.Forms.MessageBox.Show("Please choose a source folder.", messageTitle);
                     return;

@@ -278,7 +278,7 @@ namespace MBOXConverterWizard
                     // failures.
                     if (bEnable == true)
                     {
-                        bEnable = imap.Login(mailfolder, password);
+                        bEnable = imap.Login(userName, password);
                     }
                     if (bEnable == false)
                     {
@@ -342,7 +342,7 @@ namespace MBOXConverterWizard
                 {
                     try
                     {
-                        ipmap = new Aspose.Email.Clients.Imap.ImapClient(imapServer, port, mailfolder, password);
+                        ipmap = new Aspose.Email.Clients.Imap.ImapClient(imapServer, port, userName, password);
                         // Timeout is in milliseconds here, 400000 being 400 seconds.
                         ipmap.Timeout = 400000;
                     }

@@ -1255,7 +1255,7 @@ namespace MBOXConverterWizard
                                                                 bool success2 = true;
                                                                 if (success1)
                                                                 {
-                                                                    success2 = clientImapTargetChilkat.Login(mailfolder, password);
+                                                                    success2 = clientImapTargetChilkat.Login(userName, password);
                                                                 }
                                                             }
                                                             catch { }
@@ -2688,7 +2688,7 @@ namespace MBOXConverterWizard
                                                 bool success2 = true;
                                                 if (success)
                                                 {
-                                                    success2 = clientImapTargetChilkat.Login(mailfolder, password);
+                                                    success2 = clientImapTargetChilkat.Login(userName, password);
                                                 }
                                             }
                                             catch { }
@@ -2741,7 +2741,7 @@ namespace MBOXConverterWizard
                                             try
                                             {
                                                 // reconnect to resolve the server's timeout issue
-                                                clientImapTarget = new ImapClient(imapServer, port, mailfolder, password);
+                                                clientImapTarget = new ImapClient(imapServer, port, userName, password);
                                                 clientImapTarget.SecurityOptions = SecurityOptions.Auto;
                                             }
                                             catch { }

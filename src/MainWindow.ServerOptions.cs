@@ -71,9 +71,9 @@ namespace MBOXConverterWizard
                             this.imapServer = serverTextBox.Text;
                             int.TryParse(portTextBox.Text, out this.port);
                         }
-                        this.mailfolder = userNameTextBox.Text;
+                        this.userName = userNameTextBox.Text;
                         this.password = passwordTextBox.Text;
-                        string strLoginName = this.mailfolder;
+                        string strLoginName = this.userName;
                         imap.Ssl = true;
                         imap.Port = this.port;
                         bool bIsConnected = imap.Connect(this.imapServer);
@@ -111,7 +111,7 @@ namespace MBOXConverterWizard
                         }
                         else
                         {
-                            this.mailfolder = strLoginName;
+                            this.userName = strLoginName;
                         }
                     }
                     catch (Exception logonException)

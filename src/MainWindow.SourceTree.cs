@@ -346,7 +346,7 @@ namespace MBOXConverterWizard
                 // When no files were picked through the open dialog, the whole folder from the
                 // path box is scanned; otherwise only the picked files are listed under their
                 // common folder.
-                if (!hasPendingChanges)
+                if (!filesPicked)
                 {
                     folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), null, strSourceDirectory, 0, 0);
                     root = lastAddedNode;
@@ -475,7 +475,7 @@ namespace MBOXConverterWizard
                     folders.Clear();
                     // Marks that files were picked through the dialog, which makes the fill list
                     // those files rather than scan the folder.
-                    hasPendingChanges = true;
+                    filesPicked = true;
                     string[] filenames = Array.ConvertAll(sourceFileDialog.FileNames, f => f.Replace('/', '\\'));
                     int len = filenames.Length;
                     if (len > 0)

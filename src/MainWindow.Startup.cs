@@ -31,7 +31,7 @@ namespace MBOXConverterWizard
                     defaultFolderRadio.Enabled = true;
                     folders.Clear();
                     sourcePathTextBox.Text = pathLabel.Text;
-                    hasPendingChanges = false;
+                    filesPicked = false;
                     strSourceDirectory = pathLabel.Text;
                 }
                 else
@@ -102,7 +102,7 @@ namespace MBOXConverterWizard
         private System.Collections.ArrayList srcMboxFiles = new System.Collections.ArrayList();
         private string strSourceDirectory = "";
         private List<string> folders = new List<string>();
-        private bool hasPendingChanges;
+        private bool filesPicked;
         private string[,] folderTable;
         private string currentMode = "";
         private int currentStep;

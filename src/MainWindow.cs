@@ -40,7 +40,7 @@ namespace MBOXConverterWizard
                 {   
                     this.folders.Clear();
                     this.sourcePathTextBox.Text = f.FileName;
-                    hasPendingChanges = false;
+                    filesPicked = false;
                     strSourceDirectory = f.FileName;
                 }
             }
@@ -285,7 +285,7 @@ namespace MBOXConverterWizard
 			{
 				folders.Clear();
 				sourcePathTextBox.Text = pathLabel.Text;
-				hasPendingChanges = false;
+				filesPicked = false;
 				strSourceDirectory = pathLabel.Text;
 				browseButton.Enabled = false;
 				convertButton.Enabled = false;

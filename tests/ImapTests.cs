@@ -172,7 +172,7 @@ public class ImapTests : IClassFixture<Dovecot>
             Dovecot.Clear(user);
             var w = Upload(index, "testuser", "secret");
             Assert.Equal(host, w.Get<string>("imapServer"));
-            Assert.Equal(user, w.Get<string>("mailfolder"));
+            Assert.Equal(user, w.Get<string>("userName"));
             var target = w.Get<TextBox>("DestinationTextBox").Text;
             Assert.Equal(new[] { "Report" }, Dovecot.Folders(user)[target + "/Work/Projects"]);
             w.Close();
@@ -189,7 +189,7 @@ public class ImapTests : IClassFixture<Dovecot>
         // what its login check leaves behind, then the upload it starts (ProcessFiles on the Chilkat client)
         w.Set("imapServer", "22593|*");
         w.Set("port", 993);
-        w.Set("mailfolder", "testuser");
+        w.Set("userName", "testuser");
         w.Set("password", "secret");
         w.Call("StartImapThread");
         Assert.True(Ui.Pump(() => !Job(w).IsAlive, 120));
@@ -258,7 +258,7 @@ public class ImapTests : IClassFixture<Dovecot>
         var users = File.ReadAllText(Dovecot.Users);
         string Mbox(string s) { var f = Path.Combine(Ui.TempDir(), s); File.WriteAllText(f, Ui.Mbox(s)); return f; }
         var w = Ui.Open();
-        foreach (var (name, value) in new[] { ("imapServer", "imap.gmail.com"), ("mailfolder", "testuser"), ("password", "secret") }) w.Set(name, value);
+        foreach (var (name, value) in new[] { ("imapServer", "imap.gmail.com"), ("userName", "testuser"), ("password", "secret") }) w.Set(name, value);
         w.Set("port", 993);
         using (var other = new Aspose.Email.Clients.Imap.ImapClient("imap.gmail.com", 993, "testuser", "secret"))
             other.CreateFolder("Up");

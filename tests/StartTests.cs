@@ -86,7 +86,7 @@ public class StartTests
         Ui.Answer = DialogResult.OK;
         dialog.FileName = Path.Combine(d, "Inbox");
         w.Press("BrowseSourceFiles");
-        Assert.True(w.Get<bool>("hasPendingChanges"));
+        Assert.True(w.Get<bool>("filesPicked"));
         w.Press("OnConfigNextClicked");
         Assert.True(Ui.Pump(() => w.Get<int>("wizardPage") == 1), string.Join(";", Ui.Messages));
         Assert.Equal(new[] { d.Replace('/', '\\') + "\\Inbox" }, Leaves(w.Get<TreeView>("folderTree").Nodes));
