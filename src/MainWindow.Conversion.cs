@@ -553,13 +553,13 @@ namespace MBOXConverterWizard
                 this.folderCombo.SelectedIndex = 0;
                 this.formatCombo.SelectedIndex = 0;
                 this.formatIndex = 0;
-                this.encodingCombo.SelectedIndex = 0;
+                this.folderLanguageCombo.SelectedIndex = 0;
                 this.conversionimageformat = 0;
                 this.folderCombo.Enabled = false;
                 this.LocalizeFolderNamesCheckBox.Visible = false;
-                this.encodingCombo.Visible = false;
+                this.folderLanguageCombo.Visible = false;
                 this.LocalizeFolderNamesCheckBox.Enabled = false;
-                this.encodingCombo.Enabled = false;
+                this.folderLanguageCombo.Enabled = false;
 
                 this.DestinationTextBox.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 this.saveFileDialog.InitialDirectory = this.DestinationTextBox.Text;

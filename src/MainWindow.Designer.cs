@@ -16,7 +16,7 @@ namespace MBOXConverterWizard {
       FlattenFoldersCheckBox = new System.Windows.Forms.CheckBox();
       journalLabel = new System.Windows.Forms.Label();
       ImpersonateCheckBox = new System.Windows.Forms.CheckBox();
-      encodingCombo = new System.Windows.Forms.ComboBox();
+      folderLanguageCombo = new System.Windows.Forms.ComboBox();
       LocalizeFolderNamesCheckBox = new System.Windows.Forms.CheckBox();
       fileGrid = new System.Windows.Forms.DataGridView();
       noteLabel = new System.Windows.Forms.Label();
@@ -269,7 +269,7 @@ namespace MBOXConverterWizard {
       this.uiPanel.Controls.Add(this.FlattenFoldersCheckBox);
       this.uiPanel.Controls.Add(this.journalLabel);
       this.uiPanel.Controls.Add(this.ImpersonateCheckBox);
-      this.uiPanel.Controls.Add(this.encodingCombo);
+      this.uiPanel.Controls.Add(this.folderLanguageCombo);
       this.uiPanel.Controls.Add(this.LocalizeFolderNamesCheckBox);
       this.uiPanel.Controls.Add(this.fileGrid);
       this.uiPanel.Controls.Add(this.noteLabel);
@@ -344,14 +344,14 @@ namespace MBOXConverterWizard {
       this.ImpersonateCheckBox.Visible = false;
       this.ImpersonateCheckBox.CheckedChanged += new System.EventHandler(this.UpdateRunButtonText);
       // 
-      // encodingCombo
+      // folderLanguageCombo
       // 
-      this.encodingCombo.DisplayMember = StringTable.GetString(6006);
-      this.encodingCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-      this.encodingCombo.Enabled = false;
-      this.encodingCombo.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.encodingCombo.FormattingEnabled = true;
-      this.encodingCombo.Items.AddRange(new object[] {
+      this.folderLanguageCombo.DisplayMember = StringTable.GetString(6006);
+      this.folderLanguageCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+      this.folderLanguageCombo.Enabled = false;
+      this.folderLanguageCombo.Font = new System.Drawing.Font(StringTable.GetString(1089), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.folderLanguageCombo.FormattingEnabled = true;
+      this.folderLanguageCombo.Items.AddRange(new object[] {
             StringTable.GetString(9677),
             StringTable.GetString(9692),
             StringTable.GetString(9703),
@@ -361,11 +361,11 @@ namespace MBOXConverterWizard {
             StringTable.GetString(9759),
             StringTable.GetString(9778),
             StringTable.GetString(9789)});
-      this.encodingCombo.Location = new System.Drawing.Point(462, 104);
-      this.encodingCombo.Name = StringTable.GetString(9804);
-      this.encodingCombo.Size = new System.Drawing.Size(215, 26);
-      this.encodingCombo.TabIndex = 199;
-      this.encodingCombo.SelectedIndexChanged += new System.EventHandler(this.CaptureEncodingIndex);
+      this.folderLanguageCombo.Location = new System.Drawing.Point(462, 104);
+      this.folderLanguageCombo.Name = StringTable.GetString(9804);
+      this.folderLanguageCombo.Size = new System.Drawing.Size(215, 26);
+      this.folderLanguageCombo.TabIndex = 199;
+      this.folderLanguageCombo.SelectedIndexChanged += new System.EventHandler(this.CaptureFolderLanguage);
       // 
       // LocalizeFolderNamesCheckBox
       // 
@@ -379,7 +379,7 @@ namespace MBOXConverterWizard {
       this.LocalizeFolderNamesCheckBox.TabIndex = 198;
       this.LocalizeFolderNamesCheckBox.Text = StringTable.GetString(9870);
       this.LocalizeFolderNamesCheckBox.UseVisualStyleBackColor = true;
-      this.LocalizeFolderNamesCheckBox.CheckedChanged += new System.EventHandler(this.ToggleEncodingCombo);
+      this.LocalizeFolderNamesCheckBox.CheckedChanged += new System.EventHandler(this.ToggleFolderLanguageCombo);
       // 
       // fileGrid
       // 
@@ -1785,7 +1785,7 @@ namespace MBOXConverterWizard {
     private System.Windows.Forms.CheckBox FlattenFoldersCheckBox;
     private System.Windows.Forms.Label journalLabel;
     private System.Windows.Forms.CheckBox ImpersonateCheckBox;
-    private System.Windows.Forms.ComboBox encodingCombo;
+    private System.Windows.Forms.ComboBox folderLanguageCombo;
     private System.Windows.Forms.CheckBox LocalizeFolderNamesCheckBox;
     private System.Windows.Forms.DataGridView fileGrid;
     private System.Windows.Forms.Label noteLabel;

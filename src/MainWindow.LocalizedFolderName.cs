@@ -7,24 +7,24 @@ namespace MBOXConverterWizard
     public partial class MainWindow : System.Windows.Forms.Form
     {
         /// <summary>
-        /// Maps a trailing name in strPath to the name that the language in currentStep (1 to 8)
+        /// Maps a trailing name in strPath to the name that the language in folderLanguageIndex (1 to 8)
         /// uses, and returns that name. strPath is passed by ref because, when it ends with one
         /// of the group's names, the whole string is replaced by the matching shared key, not just
         /// its ending. The caller sees the replaced value. A null strPath throws on the first
-        /// EndsWith for steps 1 to 8.
+        /// EndsWith for languages 1 to 8.
         /// </summary>
         private string GetLocalizedFolderName(ref string strPath)
         {
-            // Stays empty when currentStep is outside 1 to 8 or when the second pass finds no key,
-            // so callers must read an empty result as "no target name". For a step outside 1 to 8,
+            // Stays empty when folderLanguageIndex is outside 1 to 8 or when the second pass finds no key,
+            // so callers must read an empty result as "no target name". For a language outside 1 to 8,
             // strPath is also left exactly as passed in.
             string strTemp = string.Empty;
-            // Every step runs the same two passes with its own name table. Some names appear in
-            // more than one step: 26354 in steps 3, 5 and 6, 26518 in steps 4 and 7, and 26620 in
-            // steps 5 and 6. Editing one of those entries changes every step that uses it.
-            if (currentStep == 1)
+            // Every language runs the same two passes with its own name table. Some names appear in
+            // more than one language: 26354 in languages 3, 5 and 6, 26518 in languages 4 and 7, and 26620 in
+            // languages 5 and 6. Editing one of those entries changes every language that uses it.
+            if (folderLanguageIndex == 1)
             {
-                // First pass, a case-sensitive suffix test against this step's names. On a hit,
+                // First pass, a case-sensitive suffix test against this language's names. On a hit,
                 // strPath becomes the shared key for that slot. Only the first hit in the chain
                 // counts, so a name that ends with another name in the list has to be tested
                 // before it.
@@ -47,9 +47,9 @@ namespace MBOXConverterWizard
                 else if (strPath.EndsWith(StringTable.GetString(26951)) == true)
                     strPath = StringTable.GetString(25046);
                 // The second pass must come after the first, because it reads the value the first
-                // pass may have just written. A path ending in one of this step's names therefore
+                // pass may have just written. A path ending in one of this language's names therefore
                 // comes back as that same name. A path that already ends in a shared key is mapped
-                // forward to this step's name. Worked case: a path ending in the text of 25940 is
+                // forward to this language's name. Worked case: a path ending in the text of 25940 is
                 // replaced by the text of 24938, and the method then returns the text of 25940
                 // again. Unlike the first pass, the path is lowercased here using the current
                 // culture, so its letter case only matters when the key text itself has capitals.
@@ -72,9 +72,9 @@ namespace MBOXConverterWizard
                 else if (strPath.ToLower().EndsWith(StringTable.GetString(25046)) == true)
                     strTemp = StringTable.GetString(26951);
             }
-            else if (currentStep == 2)
+            else if (folderLanguageIndex == 2)
             {
-                // Step 2 uses the same two passes. Slot 25029 is named by 11111 here, and that id
+                // Language 2 uses the same two passes. Slot 25029 is named by 11111 here, and that id
                 // must stay paired with the same key in the second pass below.
                 if (strPath.EndsWith(StringTable.GetString(26113)) == true)
                     strPath = StringTable.GetString(24938);
@@ -137,9 +137,9 @@ namespace MBOXConverterWizard
                     strTemp = StringTable.GetString(27014);
                 }
             }
-            else if (currentStep == 3)
+            else if (folderLanguageIndex == 3)
             {
-                // Step 3 also tests 26354, which steps 5 and 6 test for the same key 25012.
+                // Language 3 also tests 26354, which languages 5 and 6 test for the same key 25012.
                 if (strPath.EndsWith(StringTable.GetString(27025)) == true)
                     strPath = StringTable.GetString(24938);
                 else if (strPath.EndsWith(StringTable.GetString(26291)) == true)
@@ -195,9 +195,9 @@ namespace MBOXConverterWizard
                     strTemp = StringTable.GetString(27116);
                 }
             }
-            else if (currentStep == 4)
+            else if (folderLanguageIndex == 4)
             {
-                // Step 4 shares 26518 with step 7, both for key 25012.
+                // Language 4 shares 26518 with language 7, both for key 25012.
                 if (strPath.EndsWith(StringTable.GetString(26388)) == true)
                     strPath = StringTable.GetString(24938);
                 else if (strPath.EndsWith(StringTable.GetString(26429)) == true)
@@ -253,11 +253,11 @@ namespace MBOXConverterWizard
                     strTemp = StringTable.GetString(27181);
                 }
             }
-            else if (currentStep == 5)
+            else if (folderLanguageIndex == 5)
             {
-                // Step 5 shares 26620 with step 6 for key 25029 and 26354 with steps 3 and 6 for
+                // Language 5 shares 26620 with language 6 for key 25029 and 26354 with languages 3 and 6 for
                 // key 25012. A path ending in either of these names yields the same key whichever
-                // of these steps is active.
+                // of these languages is active.
                 if (strPath.EndsWith(StringTable.GetString(26558)) == true)
                     strPath = StringTable.GetString(24938);
                 else if (strPath.EndsWith(StringTable.GetString(26581)) == true)
@@ -276,7 +276,7 @@ namespace MBOXConverterWizard
                     strPath = StringTable.GetString(25057);
                 else if (strPath.EndsWith(StringTable.GetString(27226)) == true)
                     strPath = StringTable.GetString(25046);
-                // As in the other steps, the 25068 alternative further down returns the same name
+                // As in the other languages, the 25068 alternative further down returns the same name
                 // as 24991.
                 if (strPath.ToLower().EndsWith(StringTable.GetString(24938)) == true)
                 {
@@ -315,10 +315,10 @@ namespace MBOXConverterWizard
                     strTemp = StringTable.GetString(27226);
                 }
             }
-            else if (currentStep == 6)
+            else if (folderLanguageIndex == 6)
             {
-                // Step 6 reuses step 5's names for keys 25029 and 25012, so its output for those
-                // two keys cannot be told apart from step 5's.
+                // Language 6 reuses language 5's names for keys 25029 and 25012, so its output for those
+                // two keys cannot be told apart from language 5's.
                 if (strPath.EndsWith(StringTable.GetString(26639)) == true)
                     strPath = StringTable.GetString(24938);
                 else if (strPath.EndsWith(StringTable.GetString(26676)) == true)
@@ -374,9 +374,9 @@ namespace MBOXConverterWizard
                     strTemp = StringTable.GetString(27301);
                 }
             }
-            else if (currentStep == 7)
+            else if (folderLanguageIndex == 7)
             {
-                // Step 7 tests 26518 for key 25012, the same name step 4 uses.
+                // Language 7 tests 26518 for key 25012, the same name language 4 uses.
                 if (strPath.EndsWith(StringTable.GetString(26715)) == true)
                     strPath = StringTable.GetString(24938);
                 else if (strPath.EndsWith(StringTable.GetString(26730)) == true)
@@ -432,9 +432,9 @@ namespace MBOXConverterWizard
                     strTemp = StringTable.GetString(27360);
                 }
             }
-            else if (currentStep == 8)
+            else if (folderLanguageIndex == 8)
             {
-                // Step 8 is the last group handled. Any higher or lower currentStep skips both
+                // Language 8 is the last group handled. Any higher or lower folderLanguageIndex skips both
                 // passes and leaves the result empty.
                 if (strPath.EndsWith(StringTable.GetString(26820)) == true)
                     strPath = StringTable.GetString(24938);

@@ -34,9 +34,9 @@ namespace MBOXConverterWizard
             if (formatIndex != 0)
             {
                 LocalizeFolderNamesCheckBox.Visible = false;
-                encodingCombo.Visible = false;
+                folderLanguageCombo.Visible = false;
                 LocalizeFolderNamesCheckBox.Enabled = false;
-                encodingCombo.Enabled = false;
+                folderLanguageCombo.Enabled = false;
                 // Indexes 19 to 25 form one group that shows the text entry fields instead of the
                 // output path box, and the group always returns early, so none of the path or
                 // option code below runs for them.
@@ -50,18 +50,18 @@ namespace MBOXConverterWizard
                         userNameLabel.Text = StringTable.GetString(16940);
                         FlattenFoldersCheckBox.Visible = true;
                         LocalizeFolderNamesCheckBox.Visible = true;
-                        encodingCombo.Visible = true;
+                        folderLanguageCombo.Visible = true;
                         LocalizeFolderNamesCheckBox.Enabled = true;
                         // The dependent control is enabled only while its checkbox is checked,
                         // which keeps it consistent with a box that the user may have left checked
                         // under an earlier format.
                         if (LocalizeFolderNamesCheckBox.Checked)
                         {
-                            encodingCombo.Enabled = true;
+                            folderLanguageCombo.Enabled = true;
                         }
                         else
                         {
-                            encodingCombo.Enabled = false;
+                            folderLanguageCombo.Enabled = false;
                         }
                         ImpersonateCheckBox.Visible = true;
                         journalLabel.Visible = true;
@@ -85,15 +85,15 @@ namespace MBOXConverterWizard
                         userNameLabel.Text = StringTable.GetString(17119);
                         FlattenFoldersCheckBox.Visible = true;
                         LocalizeFolderNamesCheckBox.Visible = true;
-                        encodingCombo.Visible = true;
+                        folderLanguageCombo.Visible = true;
                         LocalizeFolderNamesCheckBox.Enabled = true;
                         if (LocalizeFolderNamesCheckBox.Checked)
                         {
-                            encodingCombo.Enabled = true;
+                            folderLanguageCombo.Enabled = true;
                         }
                         else
                         {
-                            encodingCombo.Enabled = false;
+                            folderLanguageCombo.Enabled = false;
                         }
                         ImpersonateCheckBox.Visible = true;
                         journalLabel.Visible = true;
@@ -468,17 +468,17 @@ namespace MBOXConverterWizard
             connectButton.Text = ImpersonateCheckBox.Checked ? StringTable.GetString(5185) : StringTable.GetString(5124);
         }
 
-        private void ToggleEncodingCombo(object sender, EventArgs e)
+        private void ToggleFolderLanguageCombo(object sender, EventArgs e)
         {
-            encodingCombo.Enabled = LocalizeFolderNamesCheckBox.Checked;
+            folderLanguageCombo.Enabled = LocalizeFolderNamesCheckBox.Checked;
         }
 
         /// <summary>
         /// The chosen language of the standard folder names (0 keeps them as they are).
         /// </summary>
-        private void CaptureEncodingIndex(object sender, EventArgs e)
+        private void CaptureFolderLanguage(object sender, EventArgs e)
         {
-            currentStep = encodingCombo.SelectedIndex;
+            folderLanguageIndex = folderLanguageCombo.SelectedIndex;
         }
 
         /// <summary>

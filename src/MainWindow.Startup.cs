@@ -105,7 +105,7 @@ namespace MBOXConverterWizard
         private bool filesPicked;
         private string[,] folderTable;
         private string currentMode = "";
-        private int currentStep;
+        private int folderLanguageIndex;
         private Aspose.Email.Clients.Exchange.WebService.IEWSClient Client;
         private Aspose.Email.Clients.Exchange.ExchangeMailboxInfo mailboxInfo;
         private Aspose.Email.Clients.Exchange.ExchangeMailboxInfo primaryMailboxInfo;

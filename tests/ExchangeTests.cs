@@ -109,7 +109,7 @@ public class ExchangeTests
         var w = Upload(21, Source(Id(24036), "Work/" + Id(24036)), ews, x =>
         {
             Check(x, "LocalizeFolderNamesCheckBox");
-            x.Get<ComboBox>("encodingCombo").SelectedIndex = 1;
+            x.Get<ComboBox>("folderLanguageCombo").SelectedIndex = 1;
         });
         var root = w.Get<TextBox>("DestinationTextBox").Text;
         w.Close();
@@ -122,7 +122,7 @@ public class ExchangeTests
         {
             Check(x, "LocalizeFolderNamesCheckBox");
             Check(x, "FlattenFoldersCheckBox");
-            x.Get<ComboBox>("encodingCombo").SelectedIndex = 1;
+            x.Get<ComboBox>("folderLanguageCombo").SelectedIndex = 1;
         }).Close();
         Assert.Equal(new[] { "Projects" }, Items(ews, Admin, "Inbox", "Projects"));
     });
@@ -216,7 +216,7 @@ public class ExchangeTests
         var seen = new System.Collections.Generic.List<string>();
         for (int language = 0; language < 9; language++)
         {
-            w.Get<ComboBox>("encodingCombo").SelectedIndex = language;
+            w.Get<ComboBox>("folderLanguageCombo").SelectedIndex = language;
             var args = new object[] { "Mail\\" + Id(24036) };
             var name = (string)w.Call("GetLocalizedFolderName", args);
             if (language == 0)
