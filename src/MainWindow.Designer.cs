@@ -45,11 +45,11 @@ namespace MBOXConverterWizard {
       statusLabel = new System.Windows.Forms.Label();
       progressBar = new System.Windows.Forms.ProgressBar();
       detailsGroupBox = new System.Windows.Forms.GroupBox();
-      detailsNextButton = new System.Windows.Forms.Button();
+      stopScanButton = new System.Windows.Forms.Button();
       processingLabel = new System.Windows.Forms.Label();
       detailsProgressBar = new System.Windows.Forms.ProgressBar();
       arrowLabel = new System.Windows.Forms.Label();
-      convertButton = new System.Windows.Forms.Button();
+      browseFilesButton = new System.Windows.Forms.Button();
       browseButton = new System.Windows.Forms.Button();
       sourcePathTextBox = new System.Windows.Forms.TextBox();
       messageLabel = new System.Windows.Forms.Label();
@@ -235,7 +235,7 @@ namespace MBOXConverterWizard {
       this.configPanel.Controls.Add(this.uiPanel);
       this.configPanel.Controls.Add(this.detailsGroupBox);
       this.configPanel.Controls.Add(this.arrowLabel);
-      this.configPanel.Controls.Add(this.convertButton);
+      this.configPanel.Controls.Add(this.browseFilesButton);
       this.configPanel.Controls.Add(this.browseButton);
       this.configPanel.Controls.Add(this.sourcePathTextBox);
       this.configPanel.Controls.Add(this.messageLabel);
@@ -802,7 +802,7 @@ namespace MBOXConverterWizard {
       // detailsGroupBox
       // 
       this.detailsGroupBox.BackColor = System.Drawing.Color.OldLace;
-      this.detailsGroupBox.Controls.Add(this.detailsNextButton);
+      this.detailsGroupBox.Controls.Add(this.stopScanButton);
       this.detailsGroupBox.Controls.Add(this.processingLabel);
       this.detailsGroupBox.Controls.Add(this.detailsProgressBar);
       this.detailsGroupBox.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
@@ -817,26 +817,26 @@ namespace MBOXConverterWizard {
       this.detailsGroupBox.Text = StringTable.GetString(12404);
       this.detailsGroupBox.Visible = false;
       // 
-      // detailsNextButton
+      // stopScanButton
       // 
-      this.detailsNextButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+      this.stopScanButton.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-      this.detailsNextButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(56)))), ((int)(((byte)(79)))), ((int)(((byte)(117)))));
-      this.detailsNextButton.Cursor = System.Windows.Forms.Cursors.Hand;
-      this.detailsNextButton.FlatAppearance.BorderSize = 0;
-      this.detailsNextButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-      this.detailsNextButton.Font = new System.Drawing.Font(StringTable.GetString(11603), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.detailsNextButton.ForeColor = System.Drawing.Color.White;
-      this.detailsNextButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-      this.detailsNextButton.Location = new System.Drawing.Point(240, 94);
-      this.detailsNextButton.Margin = new System.Windows.Forms.Padding(5);
-      this.detailsNextButton.Name = StringTable.GetString(12471);
-      this.detailsNextButton.Size = new System.Drawing.Size(143, 37);
-      this.detailsNextButton.TabIndex = 84;
-      this.detailsNextButton.Text = StringTable.GetString(5287);
-      this.detailsNextButton.UseVisualStyleBackColor = false;
-      this.detailsNextButton.Visible = false;
-      this.detailsNextButton.Click += new System.EventHandler(this.OnStopScanClicked);
+      this.stopScanButton.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(56)))), ((int)(((byte)(79)))), ((int)(((byte)(117)))));
+      this.stopScanButton.Cursor = System.Windows.Forms.Cursors.Hand;
+      this.stopScanButton.FlatAppearance.BorderSize = 0;
+      this.stopScanButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+      this.stopScanButton.Font = new System.Drawing.Font(StringTable.GetString(11603), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.stopScanButton.ForeColor = System.Drawing.Color.White;
+      this.stopScanButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+      this.stopScanButton.Location = new System.Drawing.Point(240, 94);
+      this.stopScanButton.Margin = new System.Windows.Forms.Padding(5);
+      this.stopScanButton.Name = StringTable.GetString(12471);
+      this.stopScanButton.Size = new System.Drawing.Size(143, 37);
+      this.stopScanButton.TabIndex = 84;
+      this.stopScanButton.Text = StringTable.GetString(5287);
+      this.stopScanButton.UseVisualStyleBackColor = false;
+      this.stopScanButton.Visible = false;
+      this.stopScanButton.Click += new System.EventHandler(this.OnStopScanClicked);
       // 
       // processingLabel
       // 
@@ -874,20 +874,20 @@ namespace MBOXConverterWizard {
       this.arrowLabel.TabIndex = 90;
       this.arrowLabel.Text = StringTable.GetString(12611);
       // 
-      // convertButton
+      // browseFilesButton
       // 
-      this.convertButton.Enabled = false;
-      this.convertButton.Font = new System.Drawing.Font(StringTable.GetString(1089), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-      this.convertButton.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(12616))));
-      this.convertButton.Location = new System.Drawing.Point(334, 281);
-      this.convertButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-      this.convertButton.Name = StringTable.GetString(12651);
-      this.convertButton.Size = new System.Drawing.Size(176, 34);
-      this.convertButton.TabIndex = 28;
-      this.convertButton.Text = StringTable.GetString(12674);
-      this.convertButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-      this.convertButton.UseVisualStyleBackColor = true;
-      this.convertButton.Click += new System.EventHandler(this.BrowseSourceFiles);
+      this.browseFilesButton.Enabled = false;
+      this.browseFilesButton.Font = new System.Drawing.Font(StringTable.GetString(1089), 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.browseFilesButton.Image = ((System.Drawing.Image)(resources.GetObject(StringTable.GetString(12616))));
+      this.browseFilesButton.Location = new System.Drawing.Point(334, 281);
+      this.browseFilesButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+      this.browseFilesButton.Name = StringTable.GetString(12651);
+      this.browseFilesButton.Size = new System.Drawing.Size(176, 34);
+      this.browseFilesButton.TabIndex = 28;
+      this.browseFilesButton.Text = StringTable.GetString(12674);
+      this.browseFilesButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+      this.browseFilesButton.UseVisualStyleBackColor = true;
+      this.browseFilesButton.Click += new System.EventHandler(this.BrowseSourceFiles);
       // 
       // browseButton
       // 
@@ -1814,11 +1814,11 @@ namespace MBOXConverterWizard {
     private System.Windows.Forms.Label statusLabel;
     private System.Windows.Forms.ProgressBar progressBar;
     private System.Windows.Forms.GroupBox detailsGroupBox;
-    private System.Windows.Forms.Button detailsNextButton;
+    private System.Windows.Forms.Button stopScanButton;
     private System.Windows.Forms.Label processingLabel;
     private System.Windows.Forms.ProgressBar detailsProgressBar;
     private System.Windows.Forms.Label arrowLabel;
-    private System.Windows.Forms.Button convertButton;
+    private System.Windows.Forms.Button browseFilesButton;
     private System.Windows.Forms.Button browseButton;
     private System.Windows.Forms.TextBox sourcePathTextBox;
     private System.Windows.Forms.Label messageLabel;

@@ -518,7 +518,7 @@ namespace MBOXConverterWizard
                 folderTree.Nodes.Clear();
                 detailsGroupBox.Visible = true;
                 detailsGroupBox.BringToFront();
-                detailsNextButton.Visible = true;
+                stopScanButton.Visible = true;
                 nextButton.Enabled = false;
                 scanWorker.RunWorkerAsync();
             }

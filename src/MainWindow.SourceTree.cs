@@ -413,7 +413,7 @@ namespace MBOXConverterWizard
                 // it re-invokes itself on the UI thread before touching any control.
                 if (!folderTree.InvokeRequired)
                 {
-                    detailsNextButton.Visible = false;
+                    stopScanButton.Visible = false;
                     // The stop flag is cleared here so the next fill is not cut short by an
                     // earlier answer.
                     isScanStopped = false;

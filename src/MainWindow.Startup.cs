@@ -41,7 +41,7 @@ namespace MBOXConverterWizard
                     customFolderRadio.Checked = true;
                     defaultFolderRadio.Enabled = false;
                     browseButton.Enabled = true;
-                    convertButton.Enabled = true;
+                    browseFilesButton.Enabled = true;
                 }
             }
             catch { }

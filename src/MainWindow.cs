@@ -288,7 +288,7 @@ namespace MBOXConverterWizard
 				filesPicked = false;
 				strSourceDirectory = pathLabel.Text;
 				browseButton.Enabled = false;
-				convertButton.Enabled = false;
+				browseFilesButton.Enabled = false;
 			}
 		}
 		
@@ -299,7 +299,7 @@ namespace MBOXConverterWizard
 				sourcePathTextBox.Text = "";
 				strSourceDirectory = "";
 				browseButton.Enabled = true;
-				convertButton.Enabled = true;
+				browseFilesButton.Enabled = true;
 			}
 		}
 		
