@@ -34,13 +34,13 @@ namespace MBOXConverterWizard
                 try
                 {
                     string attachmentFiles = "";
-                    string nameOfFile = mainFolderPath + Convert.ToChar(92) + "AttachedFiles";
+                    string attachmentsFolder = mainFolderPath + Convert.ToChar(92) + "AttachedFiles";
 
                     if (message.Attachments.Count > 0 || mapiMessage.Attachments.Count > 0)
                     {
-                        if (!Directory.Exists(nameOfFile))
+                        if (!Directory.Exists(attachmentsFolder))
                         {
-                            DirectoryInfo di = Directory.CreateDirectory(nameOfFile);
+                            DirectoryInfo di = Directory.CreateDirectory(attachmentsFolder);
                         }
                         try
                         {
@@ -76,9 +76,9 @@ namespace MBOXConverterWizard
                                 else if (item.FileName != null)
                                     str_AttName = item.FileName;
 
-                                string SavingAttachmentPath = nameOfFile + Convert.ToChar(92) + str_AttName;
+                                string SavingAttachmentPath = attachmentsFolder + Convert.ToChar(92) + str_AttName;
 
-                                if (!IsInsideFolder(nameOfFile, SavingAttachmentPath))
+                                if (!IsInsideFolder(attachmentsFolder, SavingAttachmentPath))
                                     continue;
 
                                 item.Save(SavingAttachmentPath);
@@ -138,9 +138,9 @@ namespace MBOXConverterWizard
                     {
                         try
                         {
-                            string SavingAttachmentPath = nameOfFile + Convert.ToChar(92) + item.Name;
+                            string SavingAttachmentPath = attachmentsFolder + Convert.ToChar(92) + item.Name;
 
-                            if (!IsInsideFolder(nameOfFile, SavingAttachmentPath))
+                            if (!IsInsideFolder(attachmentsFolder, SavingAttachmentPath))
                                 continue;
 
                             item.Save(SavingAttachmentPath);

@@ -19,7 +19,7 @@ namespace MBOXConverterWizard
                 // Length of the source root, used to cut it off each file path. Example: root
                 // "C:\Mail" (7 chars) and file "C:\Mail\Work\Inbox.pst" give Substring(8) =
                 // "Work\Inbox.pst".
-                int strBaseDir = strSourceDirectory.Length;
+                int baseDirLength = strSourceDirectory.Length;
                 int strIndex = 0;
 
                 while (strIndex < srcMboxFiles.Count)
@@ -100,7 +100,7 @@ namespace MBOXConverterWizard
 
                         // Relative path of the file below the source root, with ".pst" removed,
                         // e.g. "Work\Inbox.pst" becomes "Work\Inbox".
-                        string strPath = srcMboxFiles[strIndex].ToString().Substring(strBaseDir + 1);
+                        string strPath = srcMboxFiles[strIndex].ToString().Substring(baseDirLength + 1);
                         if (strPath.Length > 4)
                         {
                             string strlast4 = strPath.Substring(strPath.Length - 4, 4);
@@ -160,10 +160,10 @@ namespace MBOXConverterWizard
                         // Mode 22 is the local-folder mode; no IMAP client is passed.
                         ReadFolderStructure(strIndex, 22, null, strPstFolder, srcMboxFiles[strIndex].ToString(), "", null, null, null);
                     }
-                    catch (Exception e1)
+                    catch (Exception ex)
                     {
                         // The file is left out and the user is told why; the other files go on.
-                        DialogResult rFile = TopMostMessageBox.Show(e1.Message, messageTitle);
+                        DialogResult rFile = TopMostMessageBox.Show(ex.Message, messageTitle);
                     }
 
                     // The report and clean-up run once, inside the loop, on the last index; a stop
@@ -362,7 +362,7 @@ namespace MBOXConverterWizard
 
                 // Same root-length cut as in ProcessFilesLocal; paths must start with
                 // strSourceDirectory plus one separator.
-                int strBaseDir = strSourceDirectory.Length;
+                int baseDirLength = strSourceDirectory.Length;
                 int strIndex = 0;
                 while (strIndex < srcMboxFiles.Count)
                 {
@@ -384,7 +384,7 @@ namespace MBOXConverterWizard
                         if (advancedCheckBox.Checked)
                         {
                             string strPSTFolder = string.Empty;
-                            string strPath = srcMboxFiles[strIndex].ToString().Substring(strBaseDir + 1);
+                            string strPath = srcMboxFiles[strIndex].ToString().Substring(baseDirLength + 1);
 
                             if (strPath.Length > 4)
                             {
@@ -484,7 +484,7 @@ namespace MBOXConverterWizard
                         else
                         {
                             string strFolder = string.Empty;
-                            string strPath = srcMboxFiles[strIndex].ToString().Substring(strBaseDir + 1);
+                            string strPath = srcMboxFiles[strIndex].ToString().Substring(baseDirLength + 1);
 
                             if (strPath.Length > 4)
                             {
@@ -548,11 +548,11 @@ namespace MBOXConverterWizard
                             ReadFolderStructure(strIndex, 21, null, strDestinationFolder, srcMboxFiles[strIndex].ToString(), "", ipmap, null, null);
                         }
                     }
-                    catch (Exception e1)
+                    catch (Exception ex)
                     {
                         // Unlike ProcessFilesLocal, any error on a file ends the whole job here,
                         // and the open client is closed.
-                        DialogResult r = MessageBox.Show(e1.Message);
+                        DialogResult r = MessageBox.Show(ex.Message);
                         try
                         {
                             if (imap != null) imap.Disconnect();
@@ -636,7 +636,7 @@ namespace MBOXConverterWizard
                 Aspose.Email.MailMessage nextMessage = null;
 
 
-                System.IO.StreamReader curLine = null;
+                System.IO.StreamReader fileReader = null;
 
                 // Only files still marked 1 are opened; a result of 0 skips the probe entirely.
                 if (iResult == 1)
@@ -646,13 +646,13 @@ namespace MBOXConverterWizard
                         mboxfile = new FileStream(strTreePath, FileMode.Open, FileAccess.Read);
                         mboxfileReader = new Aspose.Email.Storage.Mbox.MboxrdStorageReader(mboxfile, false);
                     }
-                    catch (Exception e1)
+                    catch (Exception ex)
                     {
                         // A file that cannot be opened sets isCancelClicked, so
                         // the loops in ProcessFilesLocal and ProcessFiles break before the next
                         // file, and -1 is returned after the message.
                         isCancelClicked = true;
-                        DialogResult r = TopMostMessageBox.Show(e1.Message, messageTitle);
+                        DialogResult r = TopMostMessageBox.Show(ex.Message, messageTitle);
                         return -1; // return with error information
                     }
 
@@ -692,17 +692,17 @@ namespace MBOXConverterWizard
                         catch
                         { }
 
-                        curLine = new System.IO.StreamReader(strTreePath);
-                        if (curLine != null)
+                        fileReader = new System.IO.StreamReader(strTreePath);
+                        if (fileReader != null)
                         {
-                            string curLine1 = curLine.ReadLine();
+                            string firstLine = fileReader.ReadLine();
                             // A first line starting with "<EcdmeFS" or "<MBOX" keeps the result at
                             // 1.
-                            if (curLine1 != null && (curLine1.IndexOf("<EcdmeFS") == 0 ||
-                                curLine1.IndexOf("<MBOX") == 0))
+                            if (firstLine != null && (firstLine.IndexOf("<EcdmeFS") == 0 ||
+                                firstLine.IndexOf("<MBOX") == 0))
                                 iResult = 1;
 
-                            curLine.Close();
+                            fileReader.Close();
                         }
                     }
                     else

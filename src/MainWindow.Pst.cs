@@ -36,7 +36,7 @@ namespace MBOXConverterWizard
                             break;
                         }
 
-                        Boolean b_isIMPORTANT = false;
+                        Boolean bMacMBoxFile = false;
                         // A result of -1 is logged and conversion still goes on; a result of 1
                         // makes the last path part always become a new subfolder.
                         int returnValue = CheckMboxFile(srcMboxFiles[mailBoxCounter].ToString());
@@ -48,7 +48,7 @@ namespace MBOXConverterWizard
                         else
                             if (returnValue == 1)
                             {
-                                b_isIMPORTANT = true;
+                                bMacMBoxFile = true;
                             }
 
                         FolderInfo folderPredefined = null;
@@ -184,7 +184,7 @@ namespace MBOXConverterWizard
                                     // Only the last part is handled here; if it is neither flagged
                                     // nor inbox nor sent, folderPredefined stays at the parent
                                     // folder.
-                                    if (b_isIMPORTANT)
+                                    if (bMacMBoxFile)
                                         folderPredefined = folderPredefined.AddSubFolder(strSubFolder);
                                     else
                                     {
@@ -237,11 +237,11 @@ namespace MBOXConverterWizard
 
                 // The folder opened at the end is the output path up to and including its last
                 // backslash; with no backslash nothing is opened.
-                int last_inde0x = DestinationTextBox.Text.LastIndexOf('\\');
-                if (last_inde0x != -1)
+                int lastSlashIndex = DestinationTextBox.Text.LastIndexOf('\\');
+                if (lastSlashIndex != -1)
                 {
                     dir_Name = DestinationTextBox.Text.Substring(0);
-                    dir_Name = dir_Name.Remove((last_inde0x + 1));
+                    dir_Name = dir_Name.Remove((lastSlashIndex + 1));
                 }
 
                 ThreadCleanup();
@@ -411,8 +411,8 @@ namespace MBOXConverterWizard
                         fs.Write(headerInfo, 0, 10);
                         try
                         {
-                            byte[] magicNumber = { 35, 62, 167, 76 };
-                            fs.Write(magicNumber, 0, 4);
+                            byte[] dosTimeDate = { 35, 62, 167, 76 };
+                            fs.Write(dosTimeDate, 0, 4);
                         }
                         catch (Exception err)
                         {
@@ -480,11 +480,11 @@ namespace MBOXConverterWizard
                         newSize[0] = (byte)(length & 0xFF);
 
                         fs.Write(newSize, 0, 4);
-                        byte[] fileTime = { 0x00, 0x00, 0x00, 0x00 };
+                        byte[] sizeHighBytes = { 0x00, 0x00, 0x00, 0x00 };
 
-                        fs.Write(fileTime, 0, 4);
+                        fs.Write(sizeHighBytes, 0, 4);
                         fs.Write(newSize, 0, 4);
-                        fs.Write(fileTime, 0, 4);
+                        fs.Write(sizeHighBytes, 0, 4);
 
                         // The file is read a second time here to copy its bytes right after the
                         // header, so the data always follows its own local header.
@@ -519,8 +519,8 @@ namespace MBOXConverterWizard
                         fs.Write(CentralHeader, 0, 12);
                         try
                         {
-                            byte[] magicNumber = { 35, 62, 167, 76 };
-                            fs.Write(magicNumber, 0, 4);
+                            byte[] dosTimeDate = { 35, 62, 167, 76 };
+                            fs.Write(dosTimeDate, 0, 4);
                         }
                         catch (Exception err)
                         {
@@ -584,26 +584,26 @@ namespace MBOXConverterWizard
                         newSize[0] = (byte)(length & 0xFF);
 
                         fs.Write(newSize, 0, 4);
-                        byte[] fileTime = { 0x00, 0x00, 0x00, 0x00 };
+                        byte[] sizeHighBytes = { 0x00, 0x00, 0x00, 0x00 };
 
-                        fs.Write(fileTime, 0, 4);
+                        fs.Write(sizeHighBytes, 0, 4);
                         fs.Write(newSize, 0, 4);
-                        fs.Write(fileTime, 0, 4);
+                        fs.Write(sizeHighBytes, 0, 4);
 
                         // The local header offset recorded in the first pass is written as eight
                         // bytes, low byte first; an offset of 0x1234 becomes 34 12 00 00 00 00 00
                         // 00.
-                        byte[] bilbo = new byte[8];
-                        bilbo[7] = (byte)((offset[counter] >> 56) & 0xFF);
-                        bilbo[6] = (byte)((offset[counter] >> 48) & 0xFF);
-                        bilbo[5] = (byte)((offset[counter] >> 40) & 0xFF);
-                        bilbo[4] = (byte)((offset[counter] >> 32) & 0xFF);
-                        bilbo[3] = (byte)((offset[counter] >> 24) & 0xFF);
-                        bilbo[2] = (byte)((offset[counter] >> 16) & 0xFF);
-                        bilbo[1] = (byte)((offset[counter] >> 8) & 0xFF);
-                        bilbo[0] = (byte)((offset[counter] >> 0) & 0xFF);
+                        byte[] offsetBytes = new byte[8];
+                        offsetBytes[7] = (byte)((offset[counter] >> 56) & 0xFF);
+                        offsetBytes[6] = (byte)((offset[counter] >> 48) & 0xFF);
+                        offsetBytes[5] = (byte)((offset[counter] >> 40) & 0xFF);
+                        offsetBytes[4] = (byte)((offset[counter] >> 32) & 0xFF);
+                        offsetBytes[3] = (byte)((offset[counter] >> 24) & 0xFF);
+                        offsetBytes[2] = (byte)((offset[counter] >> 16) & 0xFF);
+                        offsetBytes[1] = (byte)((offset[counter] >> 8) & 0xFF);
+                        offsetBytes[0] = (byte)((offset[counter] >> 0) & 0xFF);
 
-                        fs.Write(bilbo, 0, 8);
+                        fs.Write(offsetBytes, 0, 8);
                         // The counter advances once per entry, also when its record fails, so
                         // each record picks the offset recorded for the same entry.
                         counter++;

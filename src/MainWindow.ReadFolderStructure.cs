@@ -290,7 +290,7 @@ namespace MBOXConverterWizard
                                             nNoText = nNotxt;
                                             nNotxt++;
                                             // The card runs from its BEGIN marker up to, but not
-                                            // including, "END:VCARD". Removing up to ifIndex
+                                            // including, "END:VCARD". Removing up to endIndex
                                             // leaves "END:VCARD" at the front of the rest of the
                                             // text. The next search from position 0 then finds the
                                             // following card's BEGIN after it. Example: for
@@ -301,12 +301,12 @@ namespace MBOXConverterWizard
                                             if (index == -1)
                                             { break; }
 
-                                            int ifIndex = strStr.IndexOf("END:VCARD", index);
-                                            if (ifIndex == -1)
+                                            int endIndex = strStr.IndexOf("END:VCARD", index);
+                                            if (endIndex == -1)
                                             { break; }
 
-                                            string strMsgContent = strStr.Substring(index, ifIndex - index);
-                                            strStr = strStr.Remove(0, ifIndex);
+                                            string strMsgContent = strStr.Substring(index, endIndex - index);
+                                            strStr = strStr.Remove(0, endIndex);
 
                                             string strTempPath = System.IO.Path.GetTempPath();
                                             // Every card reuses one temp file name, so an existing
@@ -822,11 +822,11 @@ namespace MBOXConverterWizard
                                             int index = strStr.IndexOf("BEGIN:VCALENDAR", 0);
                                             if (index == -1) { break; }
 
-                                            int ifIndex = strStr.IndexOf("END:VCALENDAR", index);
-                                            if (ifIndex == -1) { break; }
+                                            int endIndex = strStr.IndexOf("END:VCALENDAR", index);
+                                            if (endIndex == -1) { break; }
 
-                                            string strMsgContent = strStr.Substring(index, ifIndex - index);
-                                            strStr = strStr.Remove(0, ifIndex);
+                                            string strMsgContent = strStr.Substring(index, endIndex - index);
+                                            strStr = strStr.Remove(0, endIndex);
 
                                             string strTempPath = System.IO.Path.GetTempPath();
                                             strTempPath = strTempPath + "////Tempmbox-" + ".txt";
@@ -974,7 +974,7 @@ namespace MBOXConverterWizard
                 {
 
                     string strFolder = folderPath.Replace('\\', '/');
-                    int nNoDone = 1;
+                    int nSlashIndex = 1;
                     folderPath = string.Empty;
 
                     if (advancedCheckBox.Checked)
@@ -983,13 +983,13 @@ namespace MBOXConverterWizard
                         // "[.sbd]" on is cut off. Segments are joined with "." or, when
                         // blnWithBraces is set, with "[.". Example: "Inbox/Work" gives
                         // "Inbox.Work".
-                        while (nNoDone != -1)
+                        while (nSlashIndex != -1)
                         {
 
-                            nNoDone = strFolder.IndexOf('/');
-                            if (nNoDone != -1)
+                            nSlashIndex = strFolder.IndexOf('/');
+                            if (nSlashIndex != -1)
                             {
-                                string strMailBoxName = strFolder.Substring(0, nNoDone);
+                                string strMailBoxName = strFolder.Substring(0, nSlashIndex);
                                 int indexOfExcl = strMailBoxName.IndexOf('!', 0);
                                 if (indexOfExcl != -1)
                                 {
@@ -1123,7 +1123,7 @@ namespace MBOXConverterWizard
 
                                 // Drops the handled segment and its '/' so the next pass sees the
                                 // next level.
-                                strFolder = strFolder.Remove(0, nNoDone + 1);
+                                strFolder = strFolder.Remove(0, nSlashIndex + 1);
 
                             }
                             else
@@ -1289,13 +1289,13 @@ namespace MBOXConverterWizard
                     {
                         // The Aspose client path builds the same names as the Chilkat path above.
                         // It only checks for the folder and creates it, with no fallback names.
-                        while (nNoDone != -1)
+                        while (nSlashIndex != -1)
                         {
 
-                            nNoDone = strFolder.IndexOf('/');
-                            if (nNoDone != -1)
+                            nSlashIndex = strFolder.IndexOf('/');
+                            if (nSlashIndex != -1)
                             {
-                                string strMailBoxName = strFolder.Substring(0, nNoDone);
+                                string strMailBoxName = strFolder.Substring(0, nSlashIndex);
                                 int indexOfExcl = strMailBoxName.IndexOf('!', 0);
                                 if (indexOfExcl != -1)
                                 {
@@ -1349,7 +1349,7 @@ namespace MBOXConverterWizard
                                     folderPath = folderPath + strSeparator;
                                 }
 
-                                strFolder = strFolder.Remove(0, nNoDone + 1);
+                                strFolder = strFolder.Remove(0, nSlashIndex + 1);
 
                             }
                             else
@@ -2327,16 +2327,16 @@ namespace MBOXConverterWizard
                                 if (System.IO.File.Exists(StrConvertedMessage))
                                 {
                                     // creating a notes stream object from the html
-                                    string strTo = string.Empty;
-                                    string strDate = string.Empty;
+                                    string strFrom = string.Empty;
+                                    string strSubject = string.Empty;
                                     try
                                     {
-                                        strTo = rvMailMessage.From.ToString();
+                                        strFrom = rvMailMessage.From.ToString();
                                     }
                                     catch { }
                                     try
                                     {
-                                        strDate = rvMailMessage.Subject.ToString();
+                                        strSubject = rvMailMessage.Subject.ToString();
                                     }
                                     catch { }
 
@@ -2346,15 +2346,15 @@ namespace MBOXConverterWizard
                                         stream = m_NotesSession.CreateStream();
                                         Domino.NotesDocument doc = null;
                                         doc = m_NotesDatabase.CreateDocument();
-                                        doc.ReplaceItemValue("From", strTo);
+                                        doc.ReplaceItemValue("From", strFrom);
                                         Domino.NotesMIMEEntity mime;
                                         mime = doc.CreateMIMEEntity("Body");
                                         bool bSuccess;
-                                        bSuccess = mime.CreateHeader("Subject").SetHeaderVal(strDate);
+                                        bSuccess = mime.CreateHeader("Subject").SetHeaderVal(strSubject);
                                         Domino.NotesMIMEHeader mimeHdr;
                                         mimeHdr = mime.CreateHeader("To");
                                         bSuccess = mimeHdr.SetHeaderVal(rvMailMessage.To.ToString());
-                                        bSuccess = mime.CreateHeader("From").SetHeaderVal(strTo);
+                                        bSuccess = mime.CreateHeader("From").SetHeaderVal(strFrom);
                                         Domino.NotesItem item = null;
                                         item = doc.ReplaceItemValue("PostedDate", rvMailMessage.Date);
                                         stream.Open(StrConvertedMessage, "");
