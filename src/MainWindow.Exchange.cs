@@ -68,7 +68,7 @@ namespace MBOXConverterWizard
 
                         // previdx only acts as a flag that some backslash exists. Its value is
                         // overwritten inside the loop.
-                        int previdx = strSourceDirectory.ToString().LastIndexOf('\\');
+                        int previdx = strSourceDirectory.LastIndexOf('\\');
                         if (previdx == -1)
                             previdx = srcMboxFiles[i].ToString().LastIndexOf('\\');
 
@@ -114,7 +114,7 @@ namespace MBOXConverterWizard
                                 }
                             }
                         }
-                        DestinationRoot = DestinationTextBox.Text.ToString();
+                        DestinationRoot = DestinationTextBox.Text;
                         // This empty instance is what ReadFolderStructure receives when no folder
                         // lookup assigns one.
                         ExchangeFolderInfo exchangeFolder = new ExchangeFolderInfo();
@@ -442,7 +442,7 @@ namespace MBOXConverterWizard
                     {
                         // One unhandled error in a file ends the whole run. No completion notice
                         // is shown and no status line is written to the log.
-                        DialogResult resMessage = System.Windows.Forms.MessageBox.Show(mEx.Message.ToString());
+                        DialogResult resMessage = System.Windows.Forms.MessageBox.Show(mEx.Message);
                         ThreadCleanup();
                         return;
                     }

@@ -36,9 +36,9 @@ namespace MBOXConverterWizard
             {
                 // A null Subject throws here; the empty catch leaves strSubject empty and the
                 // prefix is built without it. The same holds for From below.
-                if (inputmsg.Subject.ToString().Length > 0)
+                if (inputmsg.Subject.Length > 0)
                 {
-                    strSubject = inputmsg.Subject.ToString();
+                    strSubject = inputmsg.Subject;
 
                     string strFirstChar = strSubject.Trim();
 
@@ -201,18 +201,18 @@ namespace MBOXConverterWizard
                             // extension; the extension is cut only from the local copy.
                             ShortFolderName = sourMBOXFileName;
 
-                            lastBackSlashIndex = sourMBOXFileName.ToString().LastIndexOf('.');
+                            lastBackSlashIndex = sourMBOXFileName.LastIndexOf('.');
                             if (lastBackSlashIndex != -1)
-                                sourMBOXFileName = sourMBOXFileName.ToString().Substring(0, lastBackSlashIndex);
+                                sourMBOXFileName = sourMBOXFileName.Substring(0, lastBackSlashIndex);
                         }
 
                         string sourceDirectory = string.Empty;
                         string lastFolderName = string.Empty;
-                        lastBackSlashIndex = strSourceDirectory.ToString().LastIndexOf('\\');
+                        lastBackSlashIndex = strSourceDirectory.LastIndexOf('\\');
 
                         if (lastBackSlashIndex != -1)
                         {
-                            lastFolderName = strSourceDirectory.ToString().Substring(lastBackSlashIndex + 1);
+                            lastFolderName = strSourceDirectory.Substring(lastBackSlashIndex + 1);
                             // Strips ".pst" from the source folder name. Replace removes every
                             // occurrence, so "a.pst.pst" becomes "a"; names of four characters or
                             // fewer are left as they are.
@@ -257,7 +257,7 @@ namespace MBOXConverterWizard
                                 strSourceDependency = strSourceDependency.Replace(@".pst", "");
                         }
 
-                        lastBackSlashIndex = strSourceDirectory.ToString().LastIndexOf('\\');
+                        lastBackSlashIndex = strSourceDirectory.LastIndexOf('\\');
                         //If we're processing a single file specifically
                         if(lastBackSlashIndex == -1) lastBackSlashIndex = srcMboxFiles[i].ToString().LastIndexOf('\\');
                         if (lastBackSlashIndex != -1)
@@ -480,11 +480,11 @@ namespace MBOXConverterWizard
                         string lastFolderName = string.Empty;
                         // Unlike the archive path, sourceDirectory here starts as the bare source
                         // folder name, not under the output folder.
-                        int lastBackSlashIndex = strSourceDirectory.ToString().LastIndexOf('\\');
+                        int lastBackSlashIndex = strSourceDirectory.LastIndexOf('\\');
 
                         if (lastBackSlashIndex != -1)
                         {
-                            lastFolderName = strSourceDirectory.ToString().Substring(lastBackSlashIndex + 1);
+                            lastFolderName = strSourceDirectory.Substring(lastBackSlashIndex + 1);
                             if (lastFolderName.Length > 4)
                             {
                                 string lastletters = lastFolderName.Substring(lastFolderName.Length - 4, 4);
@@ -516,7 +516,7 @@ namespace MBOXConverterWizard
                         // There is no fallback to the file's own path here, so with no backslash
                         // in strSourceDirectory the relative path is ignored and sourceDirectory
                         // stays the output text.
-                        lastBackSlashIndex = strSourceDirectory.ToString().LastIndexOf('\\');
+                        lastBackSlashIndex = strSourceDirectory.LastIndexOf('\\');
                         if (lastBackSlashIndex != -1)
                         {
                             // Intermediate segments are only appended to the name; no directory is
@@ -599,7 +599,7 @@ namespace MBOXConverterWizard
                 int lastBackSlashIndex1 = DestinationTextBox.Text.LastIndexOf('\\');
                 if (lastBackSlashIndex1 != -1)
                 {
-                    localsourceDirectory = DestinationTextBox.Text.Substring(0);
+                    localsourceDirectory = DestinationTextBox.Text;
                     localsourceDirectory = localsourceDirectory.Remove(lastBackSlashIndex1 + 1);
                 }
 

@@ -121,7 +121,7 @@ namespace MBOXConverterWizard
                                     string imgPath = string.Empty;
 
                                     string url11 = SavingAttachmentPath;
-                                    imgPath = url11.Remove(0, DestinationTextBox.Text.ToString().Length + 1);
+                                    imgPath = url11.Remove(0, DestinationTextBox.Text.Length + 1);
 
                                     imgPath = imgPath.Replace(Convert.ToChar(92), Convert.ToChar(47));
 
@@ -171,7 +171,7 @@ namespace MBOXConverterWizard
                                 string imgPath = string.Empty;
                                 string url11 = SavingAttachmentPath;
 
-                                imgPath = url11.Remove(0, DestinationTextBox.Text.ToString().Length + 1);
+                                imgPath = url11.Remove(0, DestinationTextBox.Text.Length + 1);
                                 imgPath = imgPath.Replace(Convert.ToChar(92), Convert.ToChar(47));
 
                                 item_info = box_Title + "<img src=" + "'" + System.Net.WebUtility.HtmlEncode(imgPath) + "'" + "></img></div>";

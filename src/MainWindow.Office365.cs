@@ -62,7 +62,7 @@ namespace MBOXConverterWizard
 
                         // pos only decides whether the path is split. When the source directory
                         // has no backslash, the file path is checked instead.
-                        int pos = strSourceDirectory.ToString().LastIndexOf('\\');
+                        int pos = strSourceDirectory.LastIndexOf('\\');
                         if (pos == -1)
                             pos = srcMboxFiles[i].ToString().LastIndexOf('\\');
 
@@ -109,7 +109,7 @@ namespace MBOXConverterWizard
                             }
                         }
 
-                        DestinationRoot = DestinationTextBox.Text.ToString();
+                        DestinationRoot = DestinationTextBox.Text;
 
                         // The resolution steps below swallow their exceptions. ReadFolderStructure
                         // therefore gets whatever destination holds at that point. That is this

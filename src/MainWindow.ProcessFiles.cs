@@ -54,19 +54,19 @@ namespace MBOXConverterWizard
                         {
                             strPstFileNamex = srcMboxFiles[strIndex].ToString().Substring((iBeginGetFileName + 1));
                             ShortFolderName = strPstFileNamex;
-                            iBeginGetFileName = strPstFileNamex.ToString().LastIndexOf('.');
+                            iBeginGetFileName = strPstFileNamex.LastIndexOf('.');
                             if ((iBeginGetFileName) != -1)
-                                strPstFileNamex = strPstFileNamex.ToString().Substring(0, iBeginGetFileName);
+                                strPstFileNamex = strPstFileNamex.Substring(0, iBeginGetFileName);
                         }
 
 
                         string strPstFolder = string.Empty;
                         string strSrcDirectory = string.Empty;
 
-                        int iBeginGetFolderName = strSourceDirectory.ToString().LastIndexOf('\\');
+                        int iBeginGetFolderName = strSourceDirectory.LastIndexOf('\\');
                         if ((iBeginGetFolderName) != -1)
                         {
-                            strSrcDirectory = strSourceDirectory.ToString().Substring((iBeginGetFolderName + 1));
+                            strSrcDirectory = strSourceDirectory.Substring((iBeginGetFolderName + 1));
 
                             // Only names longer than 4 characters can carry a ".pst" suffix;
                             // shorter ones would make Substring throw.
@@ -110,7 +110,7 @@ namespace MBOXConverterWizard
                             }
                         }
 
-                        iBeginGetFolderName = strSourceDirectory.ToString().LastIndexOf('\\');
+                        iBeginGetFolderName = strSourceDirectory.LastIndexOf('\\');
                         if (iBeginGetFolderName == -1)
                             iBeginGetFolderName = srcMboxFiles[strIndex].ToString().LastIndexOf('\\');
 
@@ -187,8 +187,8 @@ namespace MBOXConverterWizard
                             string date = oDateTimeNow.ToString("yyyy-M-d");
                             string reporthead = "PST_Error-" + date + "_for-";
 
-                            string reportfile = DestinationTextBox.Text.ToString() + "\\" + reporthead + strBasePSTName;
-                            string strReportFolder = DestinationTextBox.Text.ToString();
+                            string reportfile = DestinationTextBox.Text + "\\" + reporthead + strBasePSTName;
+                            string strReportFolder = DestinationTextBox.Text;
 
                             SaveErrorReport(strReportFolder, reportfile);
                         }
@@ -198,7 +198,7 @@ namespace MBOXConverterWizard
                         // Delete Error Report dir...
                         try
                         {
-                            string strPathFolder = DestinationTextBox.Text.ToString() + "\\" + strImportFiles;
+                            string strPathFolder = DestinationTextBox.Text + "\\" + strImportFiles;
                             // Progress is set to -2 before the import folder tree is removed
                             // recursively.
                             SetServerState(-2);
@@ -305,14 +305,14 @@ namespace MBOXConverterWizard
                     //Create Mailbox
                     try
                     {
-                        string strNewFolder = DestinationTextBox.Text.ToString();
+                        string strNewFolder = DestinationTextBox.Text;
                         // If the target cannot be created at the top level it is retried under
                         // "INBOX.", e.g. "Backup" becomes "INBOX.Backup"; only that second form
                         // calls SetTargetFolder and sets isFolderExist.
                         bEnable = imap.CreateMailbox(strNewFolder);
                         if (bEnable == false)
                         {
-                            strNewFolder = "INBOX." + DestinationTextBox.Text.ToString();
+                            strNewFolder = "INBOX." + DestinationTextBox.Text;
                             bEnable = imap.CreateMailbox(strNewFolder);
                             if (bEnable == true)
                             {
@@ -393,7 +393,7 @@ namespace MBOXConverterWizard
                                     strPath = strPath.Replace(".pst", "");
                             }
 
-                            int iBeginGetFolderName = strSourceDirectory.ToString().LastIndexOf('\\');
+                            int iBeginGetFolderName = strSourceDirectory.LastIndexOf('\\');
                             if (iBeginGetFolderName == -1)
                                 iBeginGetFolderName = srcMboxFiles[strIndex].ToString().LastIndexOf('\\');
 
@@ -449,7 +449,7 @@ namespace MBOXConverterWizard
                                 strPSTFolder = strPSTFolder.Remove(strPSTFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = DestinationTextBox.Text.ToString() + (strPSTFolder.Length > 0 ? "\\" + strPSTFolder : "");
+                            string strDestinationFolder = DestinationTextBox.Text + (strPSTFolder.Length > 0 ? "\\" + strPSTFolder : "");
 
                             // bEnable still holds the connect, login and create result from above.
                             if (bEnable == true)
@@ -493,7 +493,7 @@ namespace MBOXConverterWizard
                                     strPath = strPath.Replace(".pst", "");
                             }
 
-                            int iBeginGetFolderName = strSourceDirectory.ToString().LastIndexOf('\\');
+                            int iBeginGetFolderName = strSourceDirectory.LastIndexOf('\\');
                             if (iBeginGetFolderName == -1)
                                 iBeginGetFolderName = srcMboxFiles[strIndex].ToString().LastIndexOf('\\');
 
@@ -540,7 +540,7 @@ namespace MBOXConverterWizard
                                 strFolder = strFolder.Remove(strFolder.Length - 1);
                             }
 
-                            string strDestinationFolder = DestinationTextBox.Text.ToString() + (strFolder.Length > 0 ? "\\" + strFolder : "");
+                            string strDestinationFolder = DestinationTextBox.Text + (strFolder.Length > 0 ? "\\" + strFolder : "");
 
                             CurrentMboxPath = srcMboxFiles[strIndex].ToString();
                             // Same mode 21 with the Aspose client in its own slot; the Chilkat

@@ -55,10 +55,10 @@ namespace MBOXConverterWizard
                         string sSourceDirOnly = string.Empty;
                         // The PST root folder is named after the last part of the source
                         // directory, with the suffix built below removed when present.
-                        int position2 = strSourceDirectory.ToString().LastIndexOf('\\');
+                        int position2 = strSourceDirectory.LastIndexOf('\\');
                         if (position2 != -1)
                         {
-                            sSourceDirOnly = strSourceDirectory.ToString().Substring(position2 + 1);
+                            sSourceDirOnly = strSourceDirectory.Substring(position2 + 1);
                             if (sSourceDirOnly.Length > 4)
                             {
                                 string Extension = sSourceDirOnly.Substring(sSourceDirOnly.Length - 4, 4);
@@ -136,7 +136,7 @@ namespace MBOXConverterWizard
                                 }
                             }
 
-                        position2 = strSourceDirectory.ToString().LastIndexOf('\\');
+                        position2 = strSourceDirectory.LastIndexOf('\\');
 
                         if (position2 == -1)
                             position2 = srcMboxFiles[mailBoxCounter].ToString().LastIndexOf('\\');
@@ -240,7 +240,7 @@ namespace MBOXConverterWizard
                 int lastSlashIndex = DestinationTextBox.Text.LastIndexOf('\\');
                 if (lastSlashIndex != -1)
                 {
-                    dir_Name = DestinationTextBox.Text.Substring(0);
+                    dir_Name = DestinationTextBox.Text;
                     dir_Name = dir_Name.Remove((lastSlashIndex + 1));
                 }
 

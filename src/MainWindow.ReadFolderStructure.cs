@@ -342,18 +342,18 @@ namespace MBOXConverterWizard
                                                 // without Email2 or Email3 still keeps the others.
                                                 try
                                                 {
-                                                    email1 = Convert.ToString(rvContent.ElectronicAddresses.Email1.EmailAddress);
+                                                    email1 = rvContent.ElectronicAddresses.Email1.EmailAddress;
                                                 }
                                                 catch { }
                                                 try
                                                 {
-                                                    email2 = Convert.ToString(rvContent.ElectronicAddresses.Email2.EmailAddress);
+                                                    email2 = rvContent.ElectronicAddresses.Email2.EmailAddress;
                                                 }
                                                 catch { }
 
                                                 try
                                                 {
-                                                    email3 = Convert.ToString(rvContent.ElectronicAddresses.Email3.EmailAddress);
+                                                    email3 = rvContent.ElectronicAddresses.Email3.EmailAddress;
                                                 }
                                                 catch { }
                                                 if (email1 == null)
@@ -374,34 +374,34 @@ namespace MBOXConverterWizard
                                                 // is empty.
                                                 if (email1 != string.Empty && email2 != string.Empty && email3 != string.Empty)
                                                 {
-                                                    string[] sname = { Convert.ToString(rvContent.ElectronicAddresses.Email1.EmailAddress), "; ", Convert.ToString(rvContent.ElectronicAddresses.Email2.EmailAddress), "; ", Convert.ToString(rvContent.ElectronicAddresses.Email3.EmailAddress) };
+                                                    string[] sname = { rvContent.ElectronicAddresses.Email1.EmailAddress, "; ", rvContent.ElectronicAddresses.Email2.EmailAddress, "; ", rvContent.ElectronicAddresses.Email3.EmailAddress };
                                                     emailAddress = string.Concat(sname);
                                                 }
                                                 else if (email1 != string.Empty && email2 != string.Empty && email3 == string.Empty)
                                                 {
-                                                    emailAddress = Convert.ToString(rvContent.ElectronicAddresses.Email1.EmailAddress) + "; " + Convert.ToString(rvContent.ElectronicAddresses.Email2.EmailAddress);
+                                                    emailAddress = rvContent.ElectronicAddresses.Email1.EmailAddress + "; " + rvContent.ElectronicAddresses.Email2.EmailAddress;
                                                 }
                                                 else if (email1 != string.Empty && email2 == string.Empty && email3 != string.Empty)
                                                 {
-                                                    emailAddress = Convert.ToString(rvContent.ElectronicAddresses.Email1.EmailAddress) + "; " + Convert.ToString(rvContent.ElectronicAddresses.Email3.EmailAddress);
+                                                    emailAddress = rvContent.ElectronicAddresses.Email1.EmailAddress + "; " + rvContent.ElectronicAddresses.Email3.EmailAddress;
                                                 }
                                                 else if (email1 == string.Empty && email2 != string.Empty && email3 != string.Empty)
                                                 {
-                                                    emailAddress = Convert.ToString(rvContent.ElectronicAddresses.Email2.EmailAddress) + "; " + Convert.ToString(rvContent.ElectronicAddresses.Email3.EmailAddress);
+                                                    emailAddress = rvContent.ElectronicAddresses.Email2.EmailAddress + "; " + rvContent.ElectronicAddresses.Email3.EmailAddress;
                                                 }
                                                 else if (email1 != string.Empty && email2 == string.Empty && email3 == string.Empty)
                                                 {
-                                                    emailAddress = Convert.ToString(rvContent.ElectronicAddresses.Email1.EmailAddress);
+                                                    emailAddress = rvContent.ElectronicAddresses.Email1.EmailAddress;
 
                                                 }
                                                 else if (email1 == string.Empty && email2 != string.Empty && email3 == string.Empty)
                                                 {
-                                                    emailAddress = Convert.ToString(rvContent.ElectronicAddresses.Email2.EmailAddress);
+                                                    emailAddress = rvContent.ElectronicAddresses.Email2.EmailAddress;
 
                                                 }
                                                 else if (email1 == string.Empty && email2 == string.Empty && email3 != string.Empty)
                                                 {
-                                                    emailAddress = Convert.ToString(rvContent.ElectronicAddresses.Email3.EmailAddress);
+                                                    emailAddress = rvContent.ElectronicAddresses.Email3.EmailAddress;
 
                                                 }
                                                 else if (email1 == string.Empty && email2 == string.Empty && email3 == string.Empty)
@@ -432,12 +432,12 @@ namespace MBOXConverterWizard
                                                 catch { }
                                                 try
                                                 {
-                                                    phone1 = Convert.ToString(rvContent.Telephones.BusinessTelephoneNumber);
+                                                    phone1 = rvContent.Telephones.BusinessTelephoneNumber;
                                                 }
                                                 catch { }
                                                 try
                                                 {
-                                                    phone2 = Convert.ToString(rvContent.Telephones.Business2TelephoneNumber);
+                                                    phone2 = rvContent.Telephones.Business2TelephoneNumber;
                                                 }
                                                 catch { }
                                                 string phoneNo = string.Empty;
@@ -453,17 +453,17 @@ namespace MBOXConverterWizard
                                                 // second number is used by itself.
                                                 if (phone1 != string.Empty && phone2 != string.Empty)
                                                 {
-                                                    phoneNo = Convert.ToString(rvContent.Telephones.BusinessTelephoneNumber) + "; " + rvContent.Telephones.Business2TelephoneNumber;
+                                                    phoneNo = rvContent.Telephones.BusinessTelephoneNumber + "; " + rvContent.Telephones.Business2TelephoneNumber;
                                                 }
                                                 else if (phone1 == string.Empty && phone2 != string.Empty)
                                                 {
-                                                    phoneNo = Convert.ToString(rvContent.Telephones.Business2TelephoneNumber);
+                                                    phoneNo = rvContent.Telephones.Business2TelephoneNumber;
                                                 }
                                                 // This is a separate if, not an else-if. It covers
                                                 // the case where only the first number is set.
                                                 if (!(phone1 == string.Empty) && phone2 == string.Empty)
                                                 {
-                                                    phoneNo = Convert.ToString(rvContent.Telephones.BusinessTelephoneNumber);
+                                                    phoneNo = rvContent.Telephones.BusinessTelephoneNumber;
                                                 }
                                                 string homePhone1 = string.Empty;
                                                 string homePhone2 = string.Empty;
@@ -491,16 +491,16 @@ namespace MBOXConverterWizard
                                                 // with "; ", otherwise whichever one is present.
                                                 if (homePhone1 != string.Empty && homePhone2 != string.Empty)
                                                 {
-                                                    homePhoneNo = Convert.ToString(rvContent.Telephones.HomeTelephoneNumber) + "; " + Convert.ToString(rvContent.Telephones.Home2TelephoneNumber);
+                                                    homePhoneNo = rvContent.Telephones.HomeTelephoneNumber + "; " + rvContent.Telephones.Home2TelephoneNumber;
 
                                                 }
                                                 else if (homePhone1 != string.Empty && homePhone2 == string.Empty)
                                                 {
-                                                    homePhoneNo = Convert.ToString(rvContent.Telephones.HomeTelephoneNumber);
+                                                    homePhoneNo = rvContent.Telephones.HomeTelephoneNumber;
                                                 }
                                                 else if (homePhone1 == string.Empty && homePhone2 != string.Empty)
                                                 {
-                                                    homePhoneNo = Convert.ToString(rvContent.Telephones.Home2TelephoneNumber);
+                                                    homePhoneNo = rvContent.Telephones.Home2TelephoneNumber;
                                                 }
 
                                                 string businessFaxNo = string.Empty;
@@ -1695,12 +1695,12 @@ namespace MBOXConverterWizard
                                     catch { }
                                     try
                                     {
-                                        if (rvMailMessage.Subject.ToString().Length > 0)
-                                            tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
+                                        if (rvMailMessage.Subject.Length > 0)
+                                            tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject) + "</p>";
                                     }
                                     catch { }
                                     if (FileAttach.Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
+                                        tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach) + "</p>";
                                     tempMessage = tempMessage + Environment.NewLine;
                                     tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                     tempMessage = tempMessage + "</body></html>";
@@ -1746,7 +1746,7 @@ namespace MBOXConverterWizard
                         else if ((iSavingType == 4))
                         {
 
-                            ((Aspose.Email.Storage.Mbox.MboxStorageWriter)m_MboxWriter).WriteMessage(rvMailMessage);
+                            m_MboxWriter.WriteMessage(rvMailMessage);
                             totalEmailCount++;
 
                         }
@@ -1840,12 +1840,12 @@ namespace MBOXConverterWizard
                                 catch { }
                                 try
                                 {
-                                    if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
+                                    if (rvMailMessage.Subject.Length > 0)
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2056,12 +2056,12 @@ namespace MBOXConverterWizard
                                 catch { }
                                 try
                                 {
-                                    if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
+                                    if (rvMailMessage.Subject.Length > 0)
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2209,12 +2209,12 @@ namespace MBOXConverterWizard
                                 catch { }
                                 try
                                 {
-                                    if (rvMailMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject.ToString()) + "</p>";
+                                    if (rvMailMessage.Subject.Length > 0)
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(rvMailMessage.Subject) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";
@@ -2415,7 +2415,7 @@ namespace MBOXConverterWizard
                         }
                         else if ((iSavingType == 12))
                         {
-                            ((Aspose.Email.Storage.Mbox.MboxStorageWriter)m_MboxWriter).WriteMessage(rvMailMessage);
+                            m_MboxWriter.WriteMessage(rvMailMessage);
                             totalEmailCount++;
                         }
                         else if ((iSavingType == 16))
@@ -2439,9 +2439,9 @@ namespace MBOXConverterWizard
                                 if (nLastIndex != -1)
                                 {
                                     fileTempName = strTreePath.Substring(nLastIndex + 1);
-                                    nLastIndex = fileTempName.ToString().LastIndexOf('.');
+                                    nLastIndex = fileTempName.LastIndexOf('.');
                                     if (nLastIndex != -1)
-                                        fileTempName = fileTempName.ToString().Substring(0, nLastIndex);
+                                        fileTempName = fileTempName.Substring(0, nLastIndex);
                                 }
 
                                 string strTempMessage = string.Empty;
@@ -2579,12 +2579,12 @@ namespace MBOXConverterWizard
                                 catch { }
                                 try
                                 {
-                                    if (newsMessage.Subject.ToString().Length > 0)
-                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.Subject.ToString()) + "</p>";
+                                    if (newsMessage.Subject.Length > 0)
+                                        tempMessage = tempMessage + "<p><b>Subject: </b>" + System.Net.WebUtility.HtmlEncode(newsMessage.Subject) + "</p>";
                                 }
                                 catch { }
                                 if (FileAttach.Length > 0)
-                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach.ToString()) + "</p>";
+                                    tempMessage = tempMessage + "<p><b>Files: </b>" + System.Net.WebUtility.HtmlEncode(FileAttach) + "</p>";
                                 tempMessage = tempMessage + Environment.NewLine;
                                 tempMessage = tempMessage + System.Text.Encoding.UTF8.GetString(bMemberMimeAttachment);
                                 tempMessage = tempMessage + "</body></html>";

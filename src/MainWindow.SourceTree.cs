@@ -37,8 +37,8 @@ namespace MBOXConverterWizard
                         {
                             #region fill tree for pab and nsf
                             string strName = string.Empty;
-                            int lio = childrenStr.ToString().LastIndexOf('\\');
-                            if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
+                            int lio = childrenStr.LastIndexOf('\\');
+                            if (lio != -1) strName = childrenStr.Substring(lio + 1);
 
                             folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 22, 22);
                             #endregion
@@ -53,8 +53,8 @@ namespace MBOXConverterWizard
                         {
                             #region fill tree for mbox files
                             string strName = string.Empty;
-                            int lio = childrenStr.ToString().LastIndexOf('\\');
-                            if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
+                            int lio = childrenStr.LastIndexOf('\\');
+                            if (lio != -1) strName = childrenStr.Substring(lio + 1);
 
                             folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 22, 22);
                             #endregion
@@ -75,8 +75,8 @@ namespace MBOXConverterWizard
                             if (isMBOX == true)
                             {
                                 string strName = string.Empty;
-                                int lio = childrenStr.ToString().LastIndexOf('\\');
-                                if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
+                                int lio = childrenStr.LastIndexOf('\\');
+                                if (lio != -1) strName = childrenStr.Substring(lio + 1);
 
                                 // Strip a four-character suffix built from the dot and the mailbox
                                 // marker, compared without case, so "Inbox.mbx"-style names show
@@ -110,8 +110,8 @@ namespace MBOXConverterWizard
                     if (isScanStopped == true) break;
                     childrenStr = dirs[i].Replace('/', '\\');
                     string strName = string.Empty;
-                    int lio = childrenStr.ToString().LastIndexOf('\\');
-                    if (lio != -1) strName = childrenStr.ToString().Substring(lio + 1);
+                    int lio = childrenStr.LastIndexOf('\\');
+                    if (lio != -1) strName = childrenStr.Substring(lio + 1);
                     if (relayRadio.Checked)
                     {
                         // This scans the whole subtree, which can be slow on large folders; a
@@ -362,10 +362,10 @@ namespace MBOXConverterWizard
                     {
                         // The source folder is taken from the first picked file only; all picked
                         // files come from one dialog and so share a folder.
-                        int pos = filenames[0].ToString().LastIndexOf('\\');
+                        int pos = filenames[0].LastIndexOf('\\');
                         if (pos != -1)
                         {
-                            strSourceDirectory = filenames[0].ToString().Substring(0, pos);
+                            strSourceDirectory = filenames[0].Substring(0, pos);
                             folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), null, strSourceDirectory, 0, 0);
                             root = lastAddedNode;
 
@@ -373,10 +373,10 @@ namespace MBOXConverterWizard
                             {
                                 fileNames = filenames[i];
                                 string name = string.Empty;
-                                int posn = fileNames.ToString().LastIndexOf('\\');
+                                int posn = fileNames.LastIndexOf('\\');
                                 if (posn != -1)
                                 {
-                                    name = fileNames.ToString().Substring(posn + 1);
+                                    name = fileNames.Substring(posn + 1);
                                 }
 
                                 // Strip a five-character suffix only when it matches exactly, with
@@ -481,7 +481,7 @@ namespace MBOXConverterWizard
                     if (len > 0)
                     {
 
-                        int pos = filenames[0].ToString().LastIndexOf('\\');
+                        int pos = filenames[0].LastIndexOf('\\');
                         if (pos != -1)
                         {
                             string strDir = filenames[0].Substring(0, pos);
