@@ -30,7 +30,7 @@ namespace MBOXConverterWizard
             // The selected index is stored in the field before any branching, so code elsewhere
             // that reads the field sees the new format even when a branch returns early.
             formatIndex = formatCombo.SelectedIndex;
-            string text;
+            string timeStamp;
             if (formatIndex != 0)
             {
                 LocalizeFolderNamesCheckBox.Visible = false;
@@ -141,9 +141,8 @@ namespace MBOXConverterWizard
                     passwordTextBox.Visible = true;
                     // The timestamp is written into the path box even though that box is hidden in
                     // this group, so the box never keeps the value left by an earlier format.
-                    DateTime now = DateTime.Now;
-                    text = now.ToString(StringTable.GetString(5398));
-                    DestinationTextBox.Text = text;
+                    timeStamp = DateTime.Now.ToString(StringTable.GetString(5398));
+                    DestinationTextBox.Text = timeStamp;
                     if (formatIndex == 19)
                     {
                         ImpersonateCheckBox.Enabled = true;
@@ -197,14 +196,13 @@ namespace MBOXConverterWizard
                     DestinationTextBox.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                     saveFileDialog.InitialDirectory = DestinationTextBox.Text;
                     strOutputExtension = StringTable.GetString(5557);
-                    DateTime now2 = DateTime.Now;
                     // The suggested name is a fixed prefix followed by the current time, so two
                     // runs a moment apart give different names.
-                    text = now2.ToString(StringTable.GetString(5496));
-                    string text2 = StringTable.GetString(16837) + text;
-                    saveFileDialog.FileName = text2;
+                    timeStamp = DateTime.Now.ToString(StringTable.GetString(5496));
+                    string outputName = StringTable.GetString(16837) + timeStamp;
+                    saveFileDialog.FileName = outputName;
                     saveFileDialog.Filter = StringTable.GetString(17404);
-                    DestinationTextBox.Text = DestinationTextBox.Text + StringTable.GetString(5469) + text2 + StringTable.GetString(17435);
+                    DestinationTextBox.Text = DestinationTextBox.Text + StringTable.GetString(5469) + outputName + StringTable.GetString(17435);
                     return;
                 }
                 // The option list is enabled here but may be disabled again below for index 17 or
@@ -229,49 +227,48 @@ namespace MBOXConverterWizard
                     // find a profile, including the early return.
                     isProfileFound = false;
                     folderCombo.Enabled = false;
-                    string text3 = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                    text3 += StringTable.GetString(17444);
+                    string profilesFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                    profilesFolder += StringTable.GetString(17444);
                     // When the base folder is missing, a warning is shown and the handler returns,
                     // leaving the path box empty from the reset at the top.
-                    if (!Directory.Exists(text3))
+                    if (!Directory.Exists(profilesFolder))
                     {
-                        string text4 = StringTable.GetString(17487);
+                        string message = StringTable.GetString(17487);
                         System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(text4, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(message, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         return;
                     }
-                    string text5 = string.Empty;
+                    string profileName = string.Empty;
                     // The profile name is read from the second line of a settings file; a missing
                     // file, a read error or a file with only one line, where ReadLine returns null
                     // and Replace throws, all leave the name empty.
                     try
                     {
-                        string text6 = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                        text6 += StringTable.GetString(17627);
-                        using (StreamReader streamReader = new StreamReader(text6))
+                        string settingsPath = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                        settingsPath += StringTable.GetString(17627);
+                        using (StreamReader streamReader = new StreamReader(settingsPath))
                         {
-                            string empty = string.Empty;
-                            empty = streamReader.ReadLine();
-                            text5 = streamReader.ReadLine();
-                            text5 = text5.Replace(StringTable.GetString(17678), "");
+                            streamReader.ReadLine();
+                            profileName = streamReader.ReadLine();
+                            profileName = profileName.Replace(StringTable.GetString(17678), "");
                         }
                     }
                     catch
                     {
-                        text5 = string.Empty;
+                        profileName = string.Empty;
                     }
                     strOutputExtension = StringTable.GetString(5431);
-                    string text7 = string.Empty;
+                    string profilePath = string.Empty;
                     // The named profile folder is used only when the name is not empty and the
                     // folder exists; otherwise the first subfolder whose name ends with the
                     // expected suffix is taken.
-                    if (Directory.Exists(text3 + StringTable.GetString(5469) + text5) && text5.Length > 0)
+                    if (Directory.Exists(profilesFolder + StringTable.GetString(5469) + profileName) && profileName.Length > 0)
                     {
-                        text7 = text3 + StringTable.GetString(5469) + text5;
+                        profilePath = profilesFolder + StringTable.GetString(5469) + profileName;
                     }
                     else
                     {
-                        DirectoryInfo directoryInfo = new DirectoryInfo(text3);
+                        DirectoryInfo directoryInfo = new DirectoryInfo(profilesFolder);
                         var di = directoryInfo.EnumerateDirectories();
                         // Enumeration order is not defined, so with several matching folders the
                         // chosen one may differ between machines.
@@ -279,27 +276,27 @@ namespace MBOXConverterWizard
                         {
                             if (d.Name.EndsWith(StringTable.GetString(17713)))
                             {
-                                text7 = d.FullName;
+                                profilePath = d.FullName;
                                 break;
                             }
                         }
                     }
                     // An empty result means no profile was found; the flag stays false and the
                     // path box stays empty.
-                    if (text7.Length > 0)
+                    if (profilePath.Length > 0)
                     {
                         isProfileFound = true;
                         // The fixed subpath is appended only after a profile was found, and the
                         // same value goes to both the field and the path box.
-                        text7 += StringTable.GetString(17730);
-                        tempPath = text7;
+                        profilePath += StringTable.GetString(17730);
+                        tempPath = profilePath;
                         DestinationTextBox.Text = tempPath;
                     }
                     else
                     {
-                        string text4 = StringTable.GetString(17769);
+                        string message = StringTable.GetString(17769);
                         System.Windows.Forms.MessageBoxButtons buttons2 = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult2 = System.Windows.Forms.MessageBox.Show(text4, messageTitle, buttons2, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.DialogResult dialogResult2 = System.Windows.Forms.MessageBox.Show(message, messageTitle, buttons2, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     }
                 }
                 else
@@ -318,13 +315,12 @@ namespace MBOXConverterWizard
                         folderCombo.Visible = true;
                         folderLabel.Visible = true;
                     }
-                    DateTime now3 = DateTime.Now;
-                    text = now3.ToString(StringTable.GetString(5398));
+                    timeStamp = DateTime.Now.ToString(StringTable.GetString(5398));
                     // The default output for these formats is a folder on the Desktop whose name
                     // ends with the current time.
-                    string text8 = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                    text8 = text8 + StringTable.GetString(17937) + text;
-                    DestinationTextBox.Text = text8;
+                    string outputFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                    outputFolder = outputFolder + StringTable.GetString(17937) + timeStamp;
+                    DestinationTextBox.Text = outputFolder;
                     strOutputExtension = StringTable.GetString(5431);
                 }
             }
@@ -348,8 +344,7 @@ namespace MBOXConverterWizard
                 saveFileDialog.InitialDirectory = DestinationTextBox.Text;
                 strOutputExtension = StringTable.GetString(5557);
                 saveFileDialog.Filter = StringTable.GetString(16340);
-                DateTime now4 = DateTime.Now;
-                text = now4.ToString(StringTable.GetString(5398));
+                timeStamp = DateTime.Now.ToString(StringTable.GetString(5398));
                 // With one source file, the output name is the time stamp followed by the source
                 // name; with zero or several files, a fixed prefix and the time stamp are used
                 // instead.
@@ -364,14 +359,14 @@ namespace MBOXConverterWizard
                         sourceName = srcMboxFiles[0].ToString().Substring(separatorIndex + 1);
                         // The extension is removed, so "C:\mail\inbox.mbox" gives "inbox".
                         sourceName = Path.GetFileNameWithoutExtension(sourceName);
-                        string outputName = text + StringTable.GetString(16825) + sourceName;
+                        string outputName = timeStamp + StringTable.GetString(16825) + sourceName;
                         saveFileDialog.FileName = outputName;
                         DestinationTextBox.Text = DestinationTextBox.Text + StringTable.GetString(5469) + outputName + StringTable.GetString(16828);
                     }
                 }
                 else
                 {
-                    string outputName = StringTable.GetString(16837) + text;
+                    string outputName = StringTable.GetString(16837) + timeStamp;
                     saveFileDialog.FileName = outputName;
                     DestinationTextBox.Text = saveFileDialog.InitialDirectory + StringTable.GetString(5469) + outputName + StringTable.GetString(16828);
                 }
