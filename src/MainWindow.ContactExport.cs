@@ -37,7 +37,7 @@ namespace MBOXConverterWizard
 					if (csvDataTable.Columns[0].ColumnName == StringTable.GetString(30297))
 					{
 						currentMode = StringTable.GetString(30271);
-						BuildStringTable();
+						BuildFieldTable();
 					}
 				}
 				// Grid rows are added in column order, so Rows[column] addresses the row just
@@ -143,50 +143,50 @@ namespace MBOXConverterWizard
 					lines.Add(StringTable.GetString(30841));
 					string groupPrefix = "";
 					string groupValue = "";
-					for (int field = 0; field < folderTable.GetLength(0); field++)
+					for (int field = 0; field < fieldTable.GetLength(0); field++)
 					{
 						// A pending group is flushed as soon as a field of a different kind
 						// follows it, so grouped values must sit contiguously in the field table
 						// to share one output line.
-						if ((folderTable[field, 0] != StringTable.GetString(6067)) && (groupPrefix != "") && (groupValue.Replace(StringTable.GetString(27527), "").Trim() != ""))
+						if ((fieldTable[field, 0] != StringTable.GetString(6067)) && (groupPrefix != "") && (groupValue.Replace(StringTable.GetString(27527), "").Trim() != ""))
 						{
 							lines.Add(groupPrefix + groupValue);
 							groupPrefix = "";
 							groupValue = "";
 						}
-						if ((folderTable[field, 0] == StringTable.GetString(6006)) && (folderTable[field, 2] != ""))
+						if ((fieldTable[field, 0] == StringTable.GetString(6006)) && (fieldTable[field, 2] != ""))
 						{
-							string value = getFieldInformation(csvDataTable.Rows[row], folderTable[field, 1]);
+							string value = getFieldInformation(csvDataTable.Rows[row], fieldTable[field, 1]);
 							if (value != "")
 							{
 								value = value.Replace(StringTable.GetString(27533), StringTable.GetString(925)).Trim();
 								// These two comparisons blank a value that equals a fixed
 								// placeholder for specific targets, so the line is skipped instead
 								// of written with that placeholder.
-								if (folderTable[field, 2] == StringTable.GetString(6378) && value == StringTable.GetString(30864))
+								if (fieldTable[field, 2] == StringTable.GetString(6378) && value == StringTable.GetString(30864))
 								{
 									value = "";
 								}
-								if (folderTable[field, 2] == StringTable.GetString(6332) && value == StringTable.GetString(30887))
+								if (fieldTable[field, 2] == StringTable.GetString(6332) && value == StringTable.GetString(30887))
 								{
 									value = "";
 								}
 								if (value != "")
 								{
-									lines.Add(folderTable[field, 2] + value);
+									lines.Add(fieldTable[field, 2] + value);
 								}
 							}
 							else
 							{
-								if (folderTable[field, 1] == StringTable.GetString(6224))
+								if (fieldTable[field, 1] == StringTable.GetString(6224))
 								{
 									// Fixed rows 2 and 3 of the field table are read here
 									// regardless of the current field, so this branch depends on
 									// the table keeping those entries at those positions.
-									value = getFieldInformation(csvDataTable.Rows[row], folderTable[2, 1]);
+									value = getFieldInformation(csvDataTable.Rows[row], fieldTable[2, 1]);
 									string[] parts = new string[]
 									{
-										getFieldInformation(csvDataTable.Rows[row], folderTable[3, 1]),
+										getFieldInformation(csvDataTable.Rows[row], fieldTable[3, 1]),
 										StringTable.GetString(925),
 										getFieldInformation(csvDataTable.Rows[row], StringTable.GetString(6154)),
 										StringTable.GetString(925),
@@ -201,19 +201,19 @@ namespace MBOXConverterWizard
 										// again; the final Trim drops separators left at either
 										// end when some parts were empty.
 										value = value.Replace(StringTable.GetString(27533), StringTable.GetString(925)).Replace(StringTable.GetString(30900), StringTable.GetString(925)).Replace(StringTable.GetString(30900), StringTable.GetString(925)).Trim();
-										lines.Add(folderTable[field, 2] + value);
+										lines.Add(fieldTable[field, 2] + value);
 									}
 								}
 							}
 						}
-						if (folderTable[field, 0] == StringTable.GetString(6024) && (folderTable[field, 2] != ""))
+						if (fieldTable[field, 0] == StringTable.GetString(6024) && (fieldTable[field, 2] != ""))
 						{
-							groupPrefix = folderTable[field, 2];
+							groupPrefix = fieldTable[field, 2];
 							groupValue = "";
 						}
-						if (folderTable[field, 0] == StringTable.GetString(6067) && (groupPrefix != ""))
+						if (fieldTable[field, 0] == StringTable.GetString(6067) && (groupPrefix != ""))
 						{
-							string value = getFieldInformation(csvDataTable.Rows[row], folderTable[field, 1]);
+							string value = getFieldInformation(csvDataTable.Rows[row], fieldTable[field, 1]);
 							if (groupValue != "")
 							{
 								groupValue += StringTable.GetString(27533);

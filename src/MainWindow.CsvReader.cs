@@ -109,7 +109,7 @@ namespace MBOXConverterWizard
 		/// The first line always gives the column names, with quotes removed. The method returns
 		/// null after showing the error if reading or parsing fails.
 		/// </summary>
-		static DataTable FillDataTable(string filePath, bool header = false, bool lastone = false)
+		static DataTable FillDataTable(string filePath, bool multiLineRecords = false, bool firstLineOnly = false)
 		{
 		    DataRow dtRow;
 		    DataTable dtTable = new DataTable("FieldsTable");
@@ -127,15 +127,15 @@ namespace MBOXConverterWizard
 		
 		        int recordLenth = strLines.Length;
 		
-		        // With lastone, only line 0 is read as a record.
-		        if (lastone == true)
+		        // With firstLineOnly, only line 0 is read as a record.
+		        if (firstLineOnly == true)
 		        {
 		            recordLenth = 1;
 		        }
 		
 		        // This branch joins records that span several lines. It starts at line 0, so the
 		        // header line is also read as a record.
-		        if (header == true)
+		        if (multiLineRecords == true)
 		        {
 		            string[] strLineContents = { };
 		            for (int ctrl = 0; ctrl < recordLenth; ctrl++)
@@ -288,10 +288,10 @@ namespace MBOXConverterWizard
 		        sLowerName = sLowerName.Substring(6).Trim();
 		    }
 		
-		    for (int i = 0; i < folderTable.GetLength(0); i++)
+		    for (int i = 0; i < fieldTable.GetLength(0); i++)
 		    {
 		        // Rows with an empty column 1 are never matched.
-		        if (folderTable[i, 1] != "")
+		        if (fieldTable[i, 1] != "")
 		        {
 		            // Rows 15, 18 and 19 also answer to one fixed name each, checked before the
 		            // general comparisons.
@@ -299,50 +299,50 @@ namespace MBOXConverterWizard
 		            {
 		                if (string.Equals(sFieldName, "HTML", StringComparison.CurrentCultureIgnoreCase))
 		                {
-		                    return folderTable[i, 1];
+		                    return fieldTable[i, 1];
 		                }
 		            }
 		            else if (i == 18)
 		            {
 		                if (string.Equals(sFieldName, "IsMDNSent", StringComparison.CurrentCultureIgnoreCase))
 		                {
-		                    return folderTable[i, 1];
+		                    return fieldTable[i, 1];
 		                }
 		            }
 		            else if (i == 19)
 		            {
 		                if (string.Equals(sFieldName, "RecipientList", StringComparison.CurrentCultureIgnoreCase))
 		                {
-		                    return folderTable[i, 1];
+		                    return fieldTable[i, 1];
 		                }
 		            }
 		
 		            // Checks run in order: exact match on column 1, then column 3, then a name
 		            // followed by "*" anywhere in column 3. The same checks are then repeated with
 		            // the lowered name. The first matching row wins, and its column 1 is returned.
-		            if (string.Equals(folderTable[i, 1], sFieldName, StringComparison.CurrentCultureIgnoreCase))
+		            if (string.Equals(fieldTable[i, 1], sFieldName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return folderTable[i, 1];
+		                return fieldTable[i, 1];
 		            }
-		            else if (string.Equals(folderTable[i, 3], sFieldName, StringComparison.CurrentCultureIgnoreCase))
+		            else if (string.Equals(fieldTable[i, 3], sFieldName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return folderTable[i, 1];
+		                return fieldTable[i, 1];
 		            }
-		            else if (folderTable[i, 3].IndexOf(sFieldName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
+		            else if (fieldTable[i, 3].IndexOf(sFieldName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
 		            {
-		                return folderTable[i, 1];
+		                return fieldTable[i, 1];
 		            }
-		            else if (string.Equals(folderTable[i, 1], sLowerName, StringComparison.CurrentCultureIgnoreCase))
+		            else if (string.Equals(fieldTable[i, 1], sLowerName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return folderTable[i, 1];
+		                return fieldTable[i, 1];
 		            }
-		            else if (string.Equals(folderTable[i, 3], sLowerName, StringComparison.CurrentCultureIgnoreCase))
+		            else if (string.Equals(fieldTable[i, 3], sLowerName, StringComparison.CurrentCultureIgnoreCase))
 		            {
-		                return folderTable[i, 1];
+		                return fieldTable[i, 1];
 		            }
-		            else if (folderTable[i, 3].IndexOf(sLowerName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
+		            else if (fieldTable[i, 3].IndexOf(sLowerName + "*", StringComparison.CurrentCultureIgnoreCase) >= 0)
 		            {
-		                return folderTable[i, 1];
+		                return fieldTable[i, 1];
 		            }
 		        }
 		    }

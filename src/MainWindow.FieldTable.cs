@@ -6,7 +6,7 @@ namespace MBOXConverterWizard
 {
     public partial class MainWindow : Form
     {
-        private void BuildStringTable()
+        private void BuildFieldTable()
         {
             // The mode is compared with a localized string, so the match depends on the current
             // language's text for 30271.
@@ -81,8 +81,8 @@ namespace MBOXConverterWizard
                     }
                 }
                 // The table is assigned only after every lookup succeeds, so if any lookup throws,
-                // folderTable keeps its previous contents.
-                folderTable = table;
+                // fieldTable keeps its previous contents.
+                fieldTable = table;
             }
             catch
             {

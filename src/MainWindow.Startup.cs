@@ -46,10 +46,10 @@ namespace MBOXConverterWizard
             }
             catch { }
 
-            // fill in the folder table and add the columns of the data grid view;
+            // fill in the field table and add the columns of the data grid view;
             try
             {
-                folderTable = new string[,]
+                fieldTable = new string[,]
                 {
                     { Localization.StringTable.GetString(6006), Localization.StringTable.GetString(6009), "", "" },
                     { Localization.StringTable.GetString(6024), Localization.StringTable.GetString(6027), Localization.StringTable.GetString(6062), "" },
@@ -103,7 +103,7 @@ namespace MBOXConverterWizard
         private string strSourceDirectory = "";
         private List<string> folders = new List<string>();
         private bool filesPicked;
-        private string[,] folderTable;
+        private string[,] fieldTable;
         private string currentMode = "";
         private int folderLanguageIndex;
         private Aspose.Email.Clients.Exchange.WebService.IEWSClient Client;

@@ -189,12 +189,12 @@ public class ContactsTests
     public void AlternateCaptionsReplaceSixCaptions() => Ui.Run(() =>
     {
         var w = Ui.Open();
-        var table = w.Get<string[,]>("folderTable");
-        w.Call("BuildStringTable");
-        Assert.Equal(table, w.Get<string[,]>("folderTable"));
+        var table = w.Get<string[,]>("fieldTable");
+        w.Call("BuildFieldTable");
+        Assert.Equal(table, w.Get<string[,]>("fieldTable"));
         w.Set("currentMode", "30271|*");
-        w.Call("BuildStringTable");
-        var alternate = w.Get<string[,]>("folderTable");
+        w.Call("BuildFieldTable");
+        var alternate = w.Get<string[,]>("fieldTable");
         var changed = Enumerable.Range(0, 38).SelectMany(r => Enumerable.Range(0, 4).Where(c => alternate[r, c] != table[r, c]).Select(c => r + ":" + c + "=" + alternate[r, c]));
         Assert.Equal(new[] { "2:1=30278|*", "3:1=30297|*", "15:1=30310|*", "18:1=30347|*", "19:1=30430|*", "29:1=30515|*" }, changed);
         Assert.Equal("30310|*", w.Call("getFieldInformation", "HTML"));
