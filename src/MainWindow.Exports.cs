@@ -21,7 +21,7 @@ namespace MBOXConverterWizard
         /// </summary>
         private string getFilePrefix(Aspose.Email.Mapi.MapiMessage outMail, Aspose.Email.MailMessage inputmsg, int inputnum, string strOutputdir)
         {
-            string pidate = string.Empty;
+            string prefix = string.Empty;
 
             string strSubject = String.Empty;
             string strFrom = String.Empty;
@@ -109,54 +109,54 @@ namespace MBOXConverterWizard
             if (fileNamingOption == 0)
             {
                 //Subject_Day_Month_Year
-                pidate = strSubject + "_" + strDateDay + "_" + strDateMonth + "_" + strDateYear;
+                prefix = strSubject + "_" + strDateDay + "_" + strDateMonth + "_" + strDateYear;
             }
             else if (fileNamingOption == 1)
             {
                 //From_Subject_Year_Month_Day
-                pidate = strFrom + "_" + strSubject + "_" + strDateYear + "_" + strDateMonth + "_" + strDateDay;
+                prefix = strFrom + "_" + strSubject + "_" + strDateYear + "_" + strDateMonth + "_" + strDateDay;
             }
             else if (fileNamingOption == 2)
             {
                 //From_Subject_Day_Month_Year
-                pidate = strFrom + "_" + strSubject + "_" + strDateDay + "_" + strDateMonth + "_" + strDateYear;
+                prefix = strFrom + "_" + strSubject + "_" + strDateDay + "_" + strDateMonth + "_" + strDateYear;
             }
             else if (fileNamingOption == 3)
             {
                 //Day_Month_Year_From_Subject
-                pidate = strDateDay + "_" + strDateMonth + "_" + strDateYear + "_" + strFrom + "_" + strSubject;
+                prefix = strDateDay + "_" + strDateMonth + "_" + strDateYear + "_" + strFrom + "_" + strSubject;
             }
             else if (fileNamingOption == 4)
             {
                 //Date_Time_From_Subject
-                pidate = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + "_" + strTimeMinute + "_" + strTimeSecond + "_" + strFrom + "_" + strSubject;
+                prefix = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + "_" + strTimeMinute + "_" + strTimeSecond + "_" + strFrom + "_" + strSubject;
             }
             else if (fileNamingOption == 5)
             {
                 //Date_Time
-                pidate = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + strTimeMinute;
+                prefix = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + strTimeMinute;
             }
             else if (fileNamingOption == 6)
             {
                 //From_Date_Time
-                pidate = strFrom + "_" + strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + strTimeMinute;
+                prefix = strFrom + "_" + strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strTimeHour + strTimeMinute;
             }
             else if (fileNamingOption == 7)
             {
                 //Month_Day_Year_Subject_From
-                pidate = strDateMonth + "_" + strDateDay + "_" + strDateYear + "_" + strSubject + "_" + strFrom;
+                prefix = strDateMonth + "_" + strDateDay + "_" + strDateYear + "_" + strSubject + "_" + strFrom;
             }
             else if (fileNamingOption == 8)
             {
                 //Year_Month_Day_From_Subject
-                pidate = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strFrom + "_" + strSubject;
+                prefix = strDateYear + "_" + strDateMonth + "_" + strDateDay + "_" + strFrom + "_" + strSubject;
             }
             else if (fileNamingOption == 9)
             {
                 //numerical
-                pidate = Convert.ToString(inputnum);
+                prefix = Convert.ToString(inputnum);
             }
-            return pidate;
+            return prefix;
         }
 
 
@@ -341,12 +341,12 @@ namespace MBOXConverterWizard
                 }
                 catch { }
 
-                string outputDirLength;
+                string message;
                 if (isCancelClicked == true)
-                    outputDirLength = "CONVERSION_CANCELLED_MESSAGE";
+                    message = "CONVERSION_CANCELLED_MESSAGE";
                 else
-                    outputDirLength = "Requested Conversion Complete!";
-                outputDirLength += Environment.NewLine + Environment.NewLine + DestinationTextBox.Text.Trim();
+                    message = "Requested Conversion Complete!";
+                message += Environment.NewLine + Environment.NewLine + DestinationTextBox.Text.Trim();
                 // Explorer is opened on the parent of the output folder, since the archive step
                 // may have deleted the output folder itself. With no backslash in the text, the
                 // text is used unchanged.
@@ -359,14 +359,14 @@ namespace MBOXConverterWizard
                 }
 
                 ThreadCleanup();
-                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, messageTitle);
+                DialogResult dir12 = TopMostMessageBox.Show(message, messageTitle);
 
                 // When isDemoVersion is true a second message points to the
                 // log folder.
                 if (isDemoVersion == true)
                 {
-                    outputDirLength = "Logs are located in : Migrator\\logs";
-                    TopMostMessageBox.Show(outputDirLength, messageTitle);
+                    message = "Logs are located in : Migrator\\logs";
+                    TopMostMessageBox.Show(message, messageTitle);
                 }
 
                 if (Directory.Exists(localsourceDirectory) == true)
@@ -385,7 +385,7 @@ namespace MBOXConverterWizard
                 string strSourceDependency = string.Empty;
 
 
-                string lotusNotesPath = string.Empty;
+                string notesVersion = string.Empty;
                 string strNotesver = string.Empty;
                 Notes.NotesDatabase _NotesDatabase = null;
 
@@ -397,16 +397,16 @@ namespace MBOXConverterWizard
                     m_NotesSession = new Notes.NotesSessionClass();
                     m_NotesSession.Initialize("");
 
-                    lotusNotesPath = m_NotesSession.NotesVersion;
+                    notesVersion = m_NotesSession.NotesVersion;
 
-                    lotusNotesPath = lotusNotesPath.Replace("Release ", "");
+                    notesVersion = notesVersion.Replace("Release ", "");
 
                     // Drops "Release ", keeps the first three characters, then removes "8.5" and
                     // the dots. So "Release 9.0.1" gives "90" and the template "mail90.ntf", while
                     // any 8.5 release gives "" and "mail.ntf". A version shorter than three
                     // characters makes Substring throw, which lands in the catch below and ends
                     // the conversion.
-                    strNotesver = lotusNotesPath.Substring(0, 3);
+                    strNotesver = notesVersion.Substring(0, 3);
                     if (strNotesver.Length > 0)
                     {
                         strNotesver = strNotesver.Replace("8.5", "");
@@ -583,13 +583,13 @@ namespace MBOXConverterWizard
                 }
                 catch { }
 
-                string outputDirLength;
+                string message;
                 if (isCancelClicked == true)
-                    outputDirLength = "CONVERSION_CANCELLED_MESSAGE";
+                    message = "CONVERSION_CANCELLED_MESSAGE";
                 else
-                    outputDirLength = "Requested Conversion Complete!";
+                    message = "Requested Conversion Complete!";
                 string outputDirectory = DestinationTextBox.Text.Trim();
-                outputDirLength += Environment.NewLine + Environment.NewLine + outputDirectory;
+                message += Environment.NewLine + Environment.NewLine + outputDirectory;
                 
                 string localsourceDirectory = string.Empty;
 
@@ -604,12 +604,12 @@ namespace MBOXConverterWizard
                 }
 
                 ThreadCleanup();
-                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, messageTitle);
+                DialogResult dir12 = TopMostMessageBox.Show(message, messageTitle);
 
                 if (isDemoVersion == true)
                 {
-                    outputDirLength = "Logs are located in : Migrator\\logs";
-                    DialogResult dir13 = TopMostMessageBox.Show(outputDirLength, messageTitle);
+                    message = "Logs are located in : Migrator\\logs";
+                    DialogResult dir13 = TopMostMessageBox.Show(message, messageTitle);
                 }
 
                  if (Directory.Exists(localsourceDirectory) == true)
@@ -678,20 +678,20 @@ namespace MBOXConverterWizard
                     catch { }
                 }
 
-                string outputDirLength;
+                string message;
                 if (isCancelClicked == true)
-                    outputDirLength = "CONVERSION_CANCELLED_MESSAGE";
+                    message = "CONVERSION_CANCELLED_MESSAGE";
                 else
-                    outputDirLength = "Requested Conversion Complete!";
-                outputDirLength += Environment.NewLine + Environment.NewLine + DestinationTextBox.Text.Trim();
+                    message = "Requested Conversion Complete!";
+                message += Environment.NewLine + Environment.NewLine + DestinationTextBox.Text.Trim();
 
                 ThreadCleanup();
-                DialogResult dir12 = TopMostMessageBox.Show(outputDirLength, messageTitle);
+                DialogResult dir12 = TopMostMessageBox.Show(message, messageTitle);
 
                 if (isDemoVersion == true)
                 {
-                    outputDirLength = "Logs are located in : Migrator\\logs";
-                    TopMostMessageBox.Show(outputDirLength, messageTitle);
+                    message = "Logs are located in : Migrator\\logs";
+                    TopMostMessageBox.Show(message, messageTitle);
                 }
 
                 if (Directory.Exists(DestinationTextBox.Text) == true)
