@@ -23,7 +23,7 @@ namespace MBOXConverterWizard
             //code to loop through the hierarchy
             try
             {
-                string targetFolder = "";
+                string userEmail = "";
 
                 int srcLength = strSourceDirectory.Length;
 
@@ -124,7 +124,7 @@ namespace MBOXConverterWizard
                         {
                             try
                             {
-                                targetFolder = string.Empty;
+                                userEmail = string.Empty;
                                 string strSrcFolder = srcMboxFiles[i].ToString();
                                 // Only the first segment below the source directory names the
                                 // mailbox. For example, "C:\src\Sales\Inbox\mail" gives "Sales".
@@ -149,7 +149,7 @@ namespace MBOXConverterWizard
                                         // key is swallowed and the next key is tried.
                                         if (strSrcFolder.IndexOf(MailboxNameKeys[x], 0, strSrcFolder.Length, System.StringComparison.OrdinalIgnoreCase) == 0 || MailboxNameKeys[x].IndexOf(strSrcFolder, 0, strSrcFolder.Length, StringComparison.OrdinalIgnoreCase) == 0)
                                         {
-                                            targetFolder = MailboxAddresses[x];
+                                            userEmail = MailboxAddresses[x];
                                             break;
                                         }
                                     }
@@ -162,7 +162,7 @@ namespace MBOXConverterWizard
                                 // A file whose folder matches no key is skipped entirely, with no
                                 // folder created and nothing imported. The same happens when
                                 // GetMailboxInfo throws.
-                                if (targetFolder != String.Empty)
+                                if (userEmail != String.Empty)
                                 {
                                     try
                                     {
@@ -171,12 +171,12 @@ namespace MBOXConverterWizard
                                             // A failed impersonation is ignored so that
                                             // GetMailboxInfo still decides whether the file is
                                             // processed.
-                                            Client.ImpersonateUser(ItemChoice.SmtpAddress, targetFolder);
+                                            Client.ImpersonateUser(ItemChoice.SmtpAddress, userEmail);
                                         }
                                         catch (Exception ex)
                                         {
                                         }
-                                        ExchangeMailboxInfo ooMailboxInfo = Client.GetMailboxInfo(targetFolder);
+                                        ExchangeMailboxInfo ooMailboxInfo = Client.GetMailboxInfo(userEmail);
                                         // mailboxInfo is a field shared across iterations. Without
                                         // impersonation, the value already held there is the
                                         // mailbox every file goes to.
@@ -245,21 +245,21 @@ namespace MBOXConverterWizard
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25105), "");
                                         // Exchange folder paths here use backslashes, so the "%5C"
                                         // separators are turned back first.
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
                                         // The folder is created only when the out value is null,
                                         // so a rerun reuses an existing folder instead of adding a
                                         // duplicate. The returned bool is not consulted.
-                                        bool flag = Client.FolderExists(mailboxInfo.NotesUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        Client.FolderExists(mailboxInfo.NotesUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.NotesUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.NotesUri, folderName);
                                     }
                                     else if (targetfolderpath.IndexOf(StringTable.GetString(25118), StringComparison.OrdinalIgnoreCase) != -1)
                                     {
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25131), "");
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
-                                        bool flag = Client.FolderExists(mailboxInfo.TasksUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
+                                        Client.FolderExists(mailboxInfo.TasksUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.TasksUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.TasksUri, folderName);
                                     }
                                     else if (targetfolderpath.IndexOf(StringTable.GetString(25144), StringComparison.OrdinalIgnoreCase) != -1 || targetfolderpath.IndexOf(strInbox + "%5C", StringComparison.OrdinalIgnoreCase) != -1)
                                     {
@@ -272,10 +272,10 @@ namespace MBOXConverterWizard
                                             targetfolderpath = targetfolderpath.Replace(strInbox + "%5C", "");
                                         }
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25157), "");
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
-                                        bool flag = Client.FolderExists(mailboxInfo.InboxUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
+                                        Client.FolderExists(mailboxInfo.InboxUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.InboxUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.InboxUri, folderName);
                                     }
                                     else if (targetfolderpath.IndexOf(StringTable.GetString(25170), StringComparison.OrdinalIgnoreCase) != -1 || targetfolderpath.IndexOf(strDeletedItems + "%5C", StringComparison.OrdinalIgnoreCase) != -1)
                                     {
@@ -284,10 +284,10 @@ namespace MBOXConverterWizard
                                             targetfolderpath = targetfolderpath.Replace(strDeletedItems + "%5C", "");
                                         }
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25199), "");
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
-                                        bool flag = Client.FolderExists(mailboxInfo.DeletedItemsUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
+                                        Client.FolderExists(mailboxInfo.DeletedItemsUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.DeletedItemsUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.DeletedItemsUri, folderName);
                                     }
                                     else if (targetfolderpath.IndexOf(StringTable.GetString(25228), StringComparison.OrdinalIgnoreCase) != -1 || targetfolderpath.IndexOf(strDrafts + "%5C", StringComparison.OrdinalIgnoreCase) != -1)
                                     {
@@ -296,10 +296,10 @@ namespace MBOXConverterWizard
                                             targetfolderpath = targetfolderpath.Replace(strDrafts + "%5C", "");
                                         }
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25243), "");
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
-                                        bool flag = Client.FolderExists(mailboxInfo.DraftsUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
+                                        Client.FolderExists(mailboxInfo.DraftsUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.DraftsUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.DraftsUri, folderName);
                                     }
                                     else if (targetfolderpath.IndexOf(StringTable.GetString(25258), StringComparison.OrdinalIgnoreCase) != -1 || targetfolderpath.IndexOf(StringTable.GetString(25281), StringComparison.OrdinalIgnoreCase) != -1 || targetfolderpath.IndexOf(strSentItems + "%5C", StringComparison.OrdinalIgnoreCase) != -1)
                                     {
@@ -308,39 +308,39 @@ namespace MBOXConverterWizard
                                             targetfolderpath = targetfolderpath.Replace(strSentItems + "%5C", "");
                                         }
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25292), "");
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
-                                        bool flag = Client.FolderExists(mailboxInfo.SentItemsUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
+                                        Client.FolderExists(mailboxInfo.SentItemsUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.SentItemsUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.SentItemsUri, folderName);
                                     }
                                     else if (targetfolderpath.IndexOf(StringTable.GetString(25315), StringComparison.OrdinalIgnoreCase) != -1)
                                     {
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25330), "");
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
-                                        bool flag = Client.FolderExists(mailboxInfo.OutboxUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
+                                        Client.FolderExists(mailboxInfo.OutboxUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.OutboxUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.OutboxUri, folderName);
                                     }
                                     else if (targetfolderpath.IndexOf(StringTable.GetString(25345), StringComparison.OrdinalIgnoreCase) != -1)
                                     {
                                         targetfolderpath = targetfolderpath.Replace(StringTable.GetString(25362), "");
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
-                                        bool flag = Client.FolderExists(mailboxInfo.JournalUri, checkifInboxIsEmpty, out exchangeFolder);
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
+                                        Client.FolderExists(mailboxInfo.JournalUri, folderName, out exchangeFolder);
                                         if (exchangeFolder == null)
-                                            exchangeFolder = Client.CreateFolder(mailboxInfo.JournalUri, checkifInboxIsEmpty);
+                                            exchangeFolder = Client.CreateFolder(mailboxInfo.JournalUri, folderName);
                                     }
                                     else
                                     {
                                         //Create the root folder 
-                                        string checkifInboxIsEmpty = targetfolderpath.Replace("%5C", "\\");
+                                        string folderName = targetfolderpath.Replace("%5C", "\\");
                                         try
                                         {
                                             // Paths that match no well-known folder are placed
                                             // under the mailbox root. Errors here leave
                                             // exchangeFolder as FolderExists set it.
-                                            bool flag = Client.FolderExists(mailboxInfo.RootUri, checkifInboxIsEmpty, out exchangeFolder);
+                                            Client.FolderExists(mailboxInfo.RootUri, folderName, out exchangeFolder);
                                             if (exchangeFolder == null)
-                                                exchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, checkifInboxIsEmpty);
+                                                exchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, folderName);
                                         }
                                         catch { }
                                     }
@@ -426,7 +426,7 @@ namespace MBOXConverterWizard
                                 // is swallowed and the import still runs with the default folder.
                                 string fromUser = targetfolderpath.Replace("%5C", "\\");
                                 string uniqueTitle = DestinationRoot + "\\" + fromUser;
-                                bool flag = Client.FolderExists(mailboxInfo.RootUri, uniqueTitle, out exchangeFolder);
+                                Client.FolderExists(mailboxInfo.RootUri, uniqueTitle, out exchangeFolder);
                                 if (exchangeFolder == null)
                                     exchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, uniqueTitle);
                             }
