@@ -202,16 +202,16 @@ namespace MBOXConverterWizard
                 try
                 {
                     this.SetServerState(-1);
-                    string GognameSpace = string.Empty;
+                    string mailDomain = string.Empty;
                     if (this.formatIndex == 22 || this.formatIndex == 23)
                     {
-                        GognameSpace = "@gmail.com";
+                        mailDomain = "@gmail.com";
                         this.imapServer = "imap.gmail.com";
                         this.port = 993;
                     }
                     else if (this.formatIndex == 24)
                     {
-                        GognameSpace = "@yahoo.com";
+                        mailDomain = "@yahoo.com";
                         this.imapServer = "imap.mail.yahoo.com";
                         this.port = 993;
                     }
@@ -233,7 +233,7 @@ namespace MBOXConverterWizard
                             this.EnableDisableControls();
                             return;
                         }
-                        GognameSpace = string.Empty;
+                        mailDomain = string.Empty;
 
                         this.imapServer = this.serverTextBox.Text;
                         int.TryParse(this.portTextBox.Text, out this.port);
@@ -242,14 +242,14 @@ namespace MBOXConverterWizard
                     userName = this.userNameTextBox.Text;
                     password = this.passwordTextBox.Text;
 
-                    string folderpath = userName;
+                    string loginName = userName;
 
-                    if (userName.ToLower().Trim().Contains(GognameSpace))
-                        client = new ImapClient(imapServer, port, folderpath, password);
+                    if (userName.ToLower().Trim().Contains(mailDomain))
+                        client = new ImapClient(imapServer, port, loginName, password);
                     else
                     {
-                        client = new ImapClient(imapServer, port, folderpath + GognameSpace, password);
-                        folderpath = folderpath + GognameSpace;
+                        client = new ImapClient(imapServer, port, loginName + mailDomain, password);
+                        loginName = loginName + mailDomain;
                     } 
 
                     client.Timeout = 40000;//default extended time out
@@ -269,7 +269,7 @@ namespace MBOXConverterWizard
                         }
                     }
                     client.Dispose();
-                    userName = folderpath;
+                    userName = loginName;
                 }
                 catch
                 {

@@ -72,16 +72,16 @@ namespace MBOXConverterWizard
                             if (lastIndex != -1)
                             {
                                 string name = srcMboxFiles[i].ToString().Substring(lastIndex + 1);
-                                string result1 = name;
+                                string shortName = name;
                                 // ShortFolderName keeps at most the last 40 characters. For
                                 // example, a 55-character name loses its first 15, and table
                                 // string 5900 is put in front of the rest.
                                 if (name.Length > 40)
                                 {
-                                    result1 = name.Remove(0, name.Length - 40);
-                                    result1 = StringTable.GetString(5900) + result1;
+                                    shortName = name.Remove(0, name.Length - 40);
+                                    shortName = StringTable.GetString(5900) + shortName;
                                 }
-                                ShortFolderName = result1;
+                                ShortFolderName = shortName;
                             }
                             // This substitution runs before splitting, so only the backslashes
                             // that remain afterwards count as segment breaks.
@@ -201,12 +201,12 @@ namespace MBOXConverterWizard
                                 string folderDeleted = StringTable.GetString(24938);
                                 string folderInbox = StringTable.GetString(24036);
                                 string folderOutgoing = StringTable.GetString(24965);
-                                string folderUnsent = StringTable.GetString(24978);
+                                string folderDrafts = StringTable.GetString(24978);
                                 string folderSent = StringTable.GetString(24991);
                                 string folderExtraA = StringTable.GetString(25012);
                                 string folderExtraB = StringTable.GetString(25029);
                                 if (LocalizeFolderNamesCheckBox.Checked)
-                                    LoadStandardFolderNames(ref folderDeleted, ref folderInbox, ref folderOutgoing, ref folderUnsent, ref folderSent, ref folderExtraA, ref folderExtraB);
+                                    LoadStandardFolderNames(ref folderDeleted, ref folderInbox, ref folderOutgoing, ref folderDrafts, ref folderSent, ref folderExtraA, ref folderExtraB);
                                 try
                                 {
                                     // The path is lowercased before EndsWith, so these table
@@ -277,11 +277,11 @@ namespace MBOXConverterWizard
                                         if (destination == null)
                                             destination = Client.CreateFolder(mailboxInfo.DeletedItemsUri, folderName);
                                     }
-                                    else if (destinationFolder.IndexOf(StringTable.GetString(25228), StringComparison.OrdinalIgnoreCase) != -1 || destinationFolder.IndexOf(folderUnsent + StringTable.GetString(5469), StringComparison.OrdinalIgnoreCase) != -1)
+                                    else if (destinationFolder.IndexOf(StringTable.GetString(25228), StringComparison.OrdinalIgnoreCase) != -1 || destinationFolder.IndexOf(folderDrafts + StringTable.GetString(5469), StringComparison.OrdinalIgnoreCase) != -1)
                                     {
-                                        if (destinationFolder.IndexOf(folderUnsent + StringTable.GetString(5469), StringComparison.OrdinalIgnoreCase) != -1)
+                                        if (destinationFolder.IndexOf(folderDrafts + StringTable.GetString(5469), StringComparison.OrdinalIgnoreCase) != -1)
                                         {
-                                            destinationFolder = destinationFolder.Replace(folderUnsent + StringTable.GetString(5469), "");
+                                            destinationFolder = destinationFolder.Replace(folderDrafts + StringTable.GetString(5469), "");
                                         }
                                         destinationFolder = destinationFolder.Replace(StringTable.GetString(25243), "");
                                         string folderName = destinationFolder.Replace(StringTable.GetString(5469), StringTable.GetString(21926));
@@ -364,16 +364,16 @@ namespace MBOXConverterWizard
                                                     if (check == StringTable.GetString(25379))
                                                         temp = temp.Replace(StringTable.GetString(25379), "");
                                                 }
-                                                string invalidCharRemovedString = string.Empty;
+                                                string localizedName = string.Empty;
                                                 if (LocalizeFolderNamesCheckBox.Checked)
                                                 {
-                                                    invalidCharRemovedString = GetLocalizedFolderName(ref temp);
+                                                    localizedName = GetLocalizedFolderName(ref temp);
                                                 }
                                                 // GetLocalizedFolderName's result replaces the segment
                                                 // only when it is non-empty. Otherwise the segment
                                                 // is kept as it stands.
-                                                if (invalidCharRemovedString.Length > 0)
-                                                    temp = invalidCharRemovedString;
+                                                if (localizedName.Length > 0)
+                                                    temp = localizedName;
                                                 if (count == 0 && FlattenFoldersCheckBox.Checked)
                                                 {
                                                     temp = string.Empty;
@@ -393,13 +393,13 @@ namespace MBOXConverterWizard
                                             }
                                             else
                                             {
-                                                string invalidCharRemovedString = string.Empty;
+                                                string localizedName = string.Empty;
                                                 if (LocalizeFolderNamesCheckBox.Checked)
                                                 {
-                                                    invalidCharRemovedString = GetLocalizedFolderName(ref tempDestinationFolder);
+                                                    localizedName = GetLocalizedFolderName(ref tempDestinationFolder);
                                                 }
-                                                if (invalidCharRemovedString.Length > 0)
-                                                    tempDestinationFolder = invalidCharRemovedString;
+                                                if (localizedName.Length > 0)
+                                                    tempDestinationFolder = localizedName;
                                                 if (invalidCharRemovedDestinationFolder.Length == 0)
                                                 {
                                                     invalidCharRemovedDestinationFolder += tempDestinationFolder;

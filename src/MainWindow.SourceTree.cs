@@ -355,7 +355,7 @@ namespace MBOXConverterWizard
                 }
                 else
                 {
-                    string fileNames = string.Empty;
+                    string filePath = string.Empty;
                     string[] filenames = Array.ConvertAll(sourceFileDialog.FileNames, f => f.Replace('/', '\\'));
                     int len = filenames.Length;
                     if (filenames.Length > 0)
@@ -371,12 +371,12 @@ namespace MBOXConverterWizard
 
                             for (int i = 0; i < len; i++)
                             {
-                                fileNames = filenames[i];
+                                filePath = filenames[i];
                                 string name = string.Empty;
-                                int posn = fileNames.LastIndexOf('\\');
+                                int posn = filePath.LastIndexOf('\\');
                                 if (posn != -1)
                                 {
-                                    name = fileNames.Substring(posn + 1);
+                                    name = filePath.Substring(posn + 1);
                                 }
 
                                 // Strip a five-character suffix only when it matches exactly, with
