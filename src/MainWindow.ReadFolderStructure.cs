@@ -103,7 +103,7 @@ namespace MBOXConverterWizard
                                     {
                                         // The reader has already consumed two messages, so it is
                                         // disposed and reopened. This rewinds it, and the message
-                                        // returned by line 105 is the first one in the file.
+                                        // returned by ReadNextMessage below is the first one in the file.
                                         if (storageReader != null)
                                         {
                                             storageReader.Dispose();
@@ -142,7 +142,7 @@ namespace MBOXConverterWizard
                         catch { }
 
                         // objStreamReader stays open after the first message is found. The main
-                        // loop keeps reading further messages from it, starting near line 2607.
+                        // loop keeps reading further messages from it in its line scan.
                         objStreamReader = new StreamReader(strTreePath);
                         if (objStreamReader != null)
                         {
@@ -259,7 +259,7 @@ namespace MBOXConverterWizard
                             int nNotxt = 0;
                             strTempFilePath = System.IO.Path.GetTempPath();
                             // The extracted text of the .vcf goes to a per-file temp path. It is
-                            // deleted after all cards are processed (line 683).
+                            // deleted after all cards are processed.
                             strTempFilePath = strTempFilePath + "////Tempmbox" + iCurrentFileNo + ".txt";
                             bool blnCall = CopyTextAsUtf8(strTreePath, strTempFilePath);
                             SetStatus("", true);
@@ -2817,7 +2817,7 @@ namespace MBOXConverterWizard
                                 { break; }
                                 nTimePass++;
                                 // After 10000 lines without a new separator, ShowBusyBar(true) is
-                                // called once for this search. It is reset at line 2655.
+                                // called once for this search; ShowBusyBar(false) after the scan hides the bar.
                                 if ((nTimePass > 10000) && (blnReadNextMsg == false))
                                 {
                                     blnReadNextMsg = true;
