@@ -110,7 +110,7 @@ namespace MBOXConverterWizard
 
                         }
 
-                        // Ver3.4 - figure out .msf files
+                        // figure out .msf files
                         bool Inbox = false;
                         bool Sent = false;
                         // For inbox and sent index files the file name part is dropped, so their
@@ -375,7 +375,7 @@ namespace MBOXConverterWizard
             return result;
         } // End of GetValuesString
 
-        // Ver 2.5 - creates zip files from folders
+        // creates zip files from folders
         private void CompressFilesToZip(string inputDir, string zipFilePath)
         {
             FileStream fs = null;
