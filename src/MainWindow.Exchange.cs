@@ -442,7 +442,7 @@ namespace MBOXConverterWizard
                     {
                         // One unhandled error in a file ends the whole run. No completion notice
                         // is shown and no status line is written to the log.
-                        DialogResult resMessage = System.Windows.Forms.MessageBox.Show(mEx.Message);
+                        System.Windows.Forms.MessageBox.Show(mEx.Message);
                         ThreadCleanup();
                         return;
                     }

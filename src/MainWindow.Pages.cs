@@ -235,7 +235,7 @@ namespace MBOXConverterWizard
                     {
                         string message = StringTable.GetString(17487);
                         System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(message, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.MessageBox.Show(message, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         return;
                     }
                     string profileName = string.Empty;
@@ -296,7 +296,7 @@ namespace MBOXConverterWizard
                     {
                         string message = StringTable.GetString(17769);
                         System.Windows.Forms.MessageBoxButtons buttons2 = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult dialogResult2 = System.Windows.Forms.MessageBox.Show(message, messageTitle, buttons2, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.MessageBox.Show(message, messageTitle, buttons2, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     }
                 }
                 else

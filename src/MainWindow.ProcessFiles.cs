@@ -163,7 +163,7 @@ namespace MBOXConverterWizard
                     catch (Exception ex)
                     {
                         // The file is left out and the user is told why; the other files go on.
-                        DialogResult rFile = TopMostMessageBox.Show(ex.Message, messageTitle);
+                        TopMostMessageBox.Show(ex.Message, messageTitle);
                     }
 
                     // The report and clean-up run once, inside the loop, on the last index; a stop
@@ -552,7 +552,7 @@ namespace MBOXConverterWizard
                     {
                         // Unlike ProcessFilesLocal, any error on a file ends the whole job here,
                         // and the open client is closed.
-                        DialogResult r = MessageBox.Show(ex.Message);
+                        MessageBox.Show(ex.Message);
                         try
                         {
                             if (imap != null) imap.Disconnect();
@@ -652,7 +652,7 @@ namespace MBOXConverterWizard
                         // the loops in ProcessFilesLocal and ProcessFiles break before the next
                         // file, and -1 is returned after the message.
                         isCancelClicked = true;
-                        DialogResult r = TopMostMessageBox.Show(ex.Message, messageTitle);
+                        TopMostMessageBox.Show(ex.Message, messageTitle);
                         return -1; // return with error information
                     }
 

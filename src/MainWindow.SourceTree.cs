@@ -138,8 +138,7 @@ namespace MBOXConverterWizard
                                 // The node added by the AddTreeNode call is read back from this field, so
                                 // the Invoke must finish before it is read; Invoke is synchronous,
                                 // which keeps this order.
-                                TreeNode tn = lastAddedNode;
-                                FillTreeNode(childrenStr, tn);
+                                FillTreeNode(childrenStr, lastAddedNode);
                             }
                         }
                     }
@@ -324,8 +323,7 @@ namespace MBOXConverterWizard
             #region delete directory if it exists
             try
             {
-                bool exists = System.IO.Directory.Exists(tempDirectory);
-                if (!exists)
+                if (!System.IO.Directory.Exists(tempDirectory))
                 {
                     System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tempDirectory);
                 }
@@ -484,8 +482,7 @@ namespace MBOXConverterWizard
                         int pos = filenames[0].LastIndexOf('\\');
                         if (pos != -1)
                         {
-                            string strDir = filenames[0].Substring(0, pos);
-                            sourcePathTextBox.Text = strDir;
+                            sourcePathTextBox.Text = filenames[0].Substring(0, pos);
 
                         }
                     }
@@ -534,8 +531,7 @@ namespace MBOXConverterWizard
                     DestinationTextBox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                     saveFileDialog.InitialDirectory = DestinationTextBox.Text;
                     strOutputExtension = Name.cs_pst;
-                    DateTime dtTime = DateTime.Now;
-                    string strTime = dtTime.ToString("dd-MM-yyyy");
+                    string strTime = DateTime.Now.ToString("dd-MM-yyyy");
                     // With exactly one source the output is named after it: "Inbox.mbx" loses its
                     // extension and becomes "<date>_outport_Inbox". With none or several a generic
                     // dated name is used.
@@ -568,8 +564,7 @@ namespace MBOXConverterWizard
                         folderCombo.Enabled = false;
                     else folderCombo.Enabled = true;
                     string strDestDir = string.Empty;
-                    DateTime dtCurrentTime = DateTime.Now;
-                    string strLocalTime = dtCurrentTime.ToString("dd-MM-yyyy");
+                    string strLocalTime = DateTime.Now.ToString("dd-MM-yyyy");
 
                     strDestDir = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                     strDestDir = strDestDir + Name.cs_output_folder + strLocalTime;

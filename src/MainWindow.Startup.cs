@@ -91,8 +91,7 @@ namespace MBOXConverterWizard
                     { Localization.StringTable.GetString(6067), Localization.StringTable.GetString(9081), "", Localization.StringTable.GetString(9106) },
                 };
 
-                DataGridViewColumnCollection cols1 = fileGrid.Columns;
-                cols1.AddRange(new DataGridViewColumn[] { nameColumn, descriptionColumn, actionColumn });
+                fileGrid.Columns.AddRange(new DataGridViewColumn[] { nameColumn, descriptionColumn, actionColumn });
             }
             catch (Exception)
             {
