@@ -36,11 +36,6 @@ namespace MBOXConverterWizard
         private bool isOdc;
 
         /// <summary>
-        /// Instance of startBtn
-        /// </summary>
-        private Button startBtn;
-
-        /// <summary>
         /// Instance of folderBrowserDialog
         /// </summary>
         private FolderBrowserDialog folderBrowserDialog;
@@ -49,76 +44,6 @@ namespace MBOXConverterWizard
         /// Instance of saveFileDialog
         /// </summary>
         private SaveFileDialog saveFileDialog;
-
-        /// <summary>
-        /// Instance of panel
-        /// </summary>
-        private Panel panel;
-
-        /// <summary>
-        /// Instance of comboServerType
-        /// </summary>
-        private ComboBox comboServerType;
-
-        /// <summary>
-        /// Instance of txtPass
-        /// </summary>
-        private TextBox txtPass;
-
-        /// <summary>
-        /// Instance of txtUname
-        /// </summary>
-        private TextBox txtUname;
-
-        /// <summary>
-        /// Instance of selFileBtn
-        /// </summary>
-        private Button selFileBtn;
-
-        /// <summary>
-        /// Instance of combosaverfile
-        /// </summary>
-        private ComboBox combosaverfile;
-
-        /// <summary>
-        /// Instance of txtoutput
-        /// </summary>
-        private TextBox txtoutput;
-
-        /// <summary>
-        /// Instance of checkBox
-        /// </summary>
-        private CheckBox checkBox;
-
-        /// <summary>
-        /// Instance of textBoxImServer
-        /// </summary>
-        private TextBox textBoxImServer;
-
-        /// <summary>
-        /// Instance of textBoxImPort
-        /// </summary>
-        private TextBox textBoxImPort;
-
-        /// <summary>
-        /// Instance of label
-        /// </summary>
-        private Label label;
-
-        /// <summary>
-        /// Instance of radioToIMAP
-        /// </summary>
-        private RadioButton radioToIMAP;
-
-        /// <summary>
-        /// Instance of inputFileTypeBox
-        /// </summary>
-        private ComboBox inputFileTypeBox;
-
-        /// <summary>
-        /// Instance of checkBox1
-        /// </summary>
-        private CheckBox checkBox1;
 
         /// <summary>
         /// Instance of isFolderExist
