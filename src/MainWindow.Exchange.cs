@@ -62,8 +62,8 @@ namespace MBOXConverterWizard
                             string strToTest = input.Substring(input.Length - 4, 4);
                             // Replace removes every ".nsf" in the relative path, not only the
                             // trailing one. A name of exactly four characters is left as is.
-                            if (strToTest == ".nsf")
-                                input = input.Replace(".nsf", "");
+                            if (strToTest == Name.cs_nsf)
+                                input = input.Replace(Name.cs_nsf, "");
                         }
 
                         // previdx only acts as a flag that some backslash exists. Its value is

@@ -219,8 +219,8 @@ namespace MBOXConverterWizard
                             if (lastFolderName.Length > 4)
                             {
                                 string lastletters = lastFolderName.Substring(lastFolderName.Length - 4, 4);
-                                if (lastletters == ".pst")
-                                    lastFolderName = lastFolderName.Replace(@".pst", "");
+                                if (lastletters == Name.cs_pst)
+                                    lastFolderName = lastFolderName.Replace(Name.cs_pst, "");
                             }
 
                             sourceDirectory = lastFolderName;
@@ -253,8 +253,8 @@ namespace MBOXConverterWizard
                         if (strSourceDependency.Length > 4)
                         {
                             string lastletters = strSourceDependency.Substring(strSourceDependency.Length - 4, 4);
-                            if (lastletters == ".pst")
-                                strSourceDependency = strSourceDependency.Replace(@".pst", "");
+                            if (lastletters == Name.cs_pst)
+                                strSourceDependency = strSourceDependency.Replace(Name.cs_pst, "");
                         }
 
                         lastBackSlashIndex = strSourceDirectory.LastIndexOf('\\');
@@ -488,8 +488,8 @@ namespace MBOXConverterWizard
                             if (lastFolderName.Length > 4)
                             {
                                 string lastletters = lastFolderName.Substring(lastFolderName.Length - 4, 4);
-                                if (lastletters == ".pst")
-                                    lastFolderName = lastFolderName.Replace(@".pst", "");
+                                if (lastletters == Name.cs_pst)
+                                    lastFolderName = lastFolderName.Replace(Name.cs_pst, "");
                             }
 
                             sourceDirectory = lastFolderName;
@@ -507,8 +507,8 @@ namespace MBOXConverterWizard
                             if (strSourceDependency.Length > 4)
                             {
                                 string lastletters = strSourceDependency.Substring(strSourceDependency.Length - 4, 4);
-                                if (lastletters == ".pst")
-                                    strSourceDependency = strSourceDependency.Replace(@".pst", "");
+                                if (lastletters == Name.cs_pst)
+                                    strSourceDependency = strSourceDependency.Replace(Name.cs_pst, "");
                             }
                         }
                         catch { strSourceDependency = string.Empty; }

@@ -73,8 +73,8 @@ namespace MBOXConverterWizard
                             if (strSrcDirectory.Length > 4)
                             {
                                 string strlast4 = strSrcDirectory.Substring(strSrcDirectory.Length - 4, 4);
-                                if (strlast4 == ".pst")
-                                    strSrcDirectory = strSrcDirectory.Replace(".pst", "");
+                                if (strlast4 == Name.cs_pst)
+                                    strSrcDirectory = strSrcDirectory.Replace(Name.cs_pst, "");
                             }
 
                             strPstFolder = strSrcDirectory;
@@ -104,9 +104,9 @@ namespace MBOXConverterWizard
                         if (strPath.Length > 4)
                         {
                             string strlast4 = strPath.Substring(strPath.Length - 4, 4);
-                            if (strlast4 == ".pst")
+                            if (strlast4 == Name.cs_pst)
                             {
-                                strPath = strPath.Replace(".pst", "");
+                                strPath = strPath.Replace(Name.cs_pst, "");
                             }
                         }
 
@@ -389,8 +389,8 @@ namespace MBOXConverterWizard
                             if (strPath.Length > 4)
                             {
                                 string strlast4 = strPath.Substring(strPath.Length - 4, 4);
-                                if (strlast4 == ".pst")
-                                    strPath = strPath.Replace(".pst", "");
+                                if (strlast4 == Name.cs_pst)
+                                    strPath = strPath.Replace(Name.cs_pst, "");
                             }
 
                             int iBeginGetFolderName = strSourceDirectory.LastIndexOf('\\');
@@ -489,8 +489,8 @@ namespace MBOXConverterWizard
                             if (strPath.Length > 4)
                             {
                                 string strlast4 = strPath.Substring(strPath.Length - 4, 4);
-                                if (strlast4 == ".pst")
-                                    strPath = strPath.Replace(".pst", "");
+                                if (strlast4 == Name.cs_pst)
+                                    strPath = strPath.Replace(Name.cs_pst, "");
                             }
 
                             int iBeginGetFolderName = strSourceDirectory.LastIndexOf('\\');

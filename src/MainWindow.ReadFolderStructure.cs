@@ -47,7 +47,7 @@ namespace MBOXConverterWizard
             {
                 // A .pst path is never read as an mbox stream. Any other path keeps blIsContact
                 // true unless it ends in .vcf or .ics.
-                if (strTreePath.ToLower().EndsWith(".pst"))
+                if (strTreePath.ToLower().EndsWith(Name.cs_pst))
                 {
                     blIsContact = false;
                 }
