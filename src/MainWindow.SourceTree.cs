@@ -86,7 +86,7 @@ namespace MBOXConverterWizard
                                 {
                                     string extn = strName.Substring(strName.Length - 4, 4);
 
-                                    if (String.Compare(extn, Name.cs_dot + Name.cs_mbox1, true) == 0)
+                                    if (String.Compare(extn, Name.cs_dot + Name.cs_mbxFile, true) == 0)
                                     {
                                         strName = strName.Substring(0, strName.Length - 4);
                                     }
@@ -193,7 +193,7 @@ namespace MBOXConverterWizard
                                     // their own; their contents are merged under a node of the
                                     // same name in the parent, created only if missing, so several
                                     // such folders share one node.
-                                    if (strName != Name.cs_InboxFolder && strName != Name.cs_OutboxFrom7 && strName != Name.cs_SentItemsFolder)
+                                    if (strName != Name.cs_InboxFolder && strName != Name.cs_OutboxFolder && strName != Name.cs_SentItemsFolder)
                                     {
                                         // if it is outlook "Inbox" then don't show it as separate node
                                         folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 21, 21);
@@ -205,7 +205,7 @@ namespace MBOXConverterWizard
                                         if (strName.Length > 4)
                                         {
                                             string extn = strName.Substring(strName.Length - 4, 4);
-                                            if (String.Compare(extn, Name.cs_dot + Name.cs_mbox1, true) == 0) strName = strName.Substring(0, strName.Length - 4);
+                                            if (String.Compare(extn, Name.cs_dot + Name.cs_mbxFile, true) == 0) strName = strName.Substring(0, strName.Length - 4);
                                         }
 
                                         TreeNode tn = null;
@@ -497,7 +497,7 @@ namespace MBOXConverterWizard
 
         private void OnStopScanClicked(object sender, EventArgs e)
         {
-            String message = Name.cs_checkoption1;
+            String message = Name.cs_StopScanQuestion;
 
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
 

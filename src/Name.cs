@@ -14,9 +14,9 @@ namespace MBOXConverterWizard
             public const string cs_wab = ".wab";
             public const string cs_mbx = ".mbx";
             public const string cs_dot = ".";
-            public const string cs_mbox1 = "mbx";
+            public const string cs_mbxFile = "mbx";
             public const string cs_InboxFolder = "Inbox";
-            public const string cs_OutboxFrom7 = "Outbox";
+            public const string cs_OutboxFolder = "Outbox";
             public const string cs_SentItemsFolder = "Sent";
             public const string tb_outlookfolder = ".olk";
             public const string cs_nsfFiles = "nsf";
@@ -30,7 +30,7 @@ namespace MBOXConverterWizard
             public const string cs_dB = ".mbox";
             public const string cs_BinaryFilter = "Mailbox files|*.*";
             public const string cs_AscfilesFilter = "Mailbox files (*.mbox;*.mbx)|*.mbox;*.mbx|All files|*.*";
-            public const string cs_checkoption1 = "Do you want to stop the scan?";
+            public const string cs_StopScanQuestion = "Do you want to stop the scan?";
             public const string cs_slash = "\\";
             public const string cs_extnOFPST = ".pst";
             public const string cs_output_folder = "\\Output_";
