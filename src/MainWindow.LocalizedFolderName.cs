@@ -7,7 +7,7 @@ namespace MBOXConverterWizard
     public partial class MainWindow : System.Windows.Forms.Form
     {
         /// <summary>
-        /// Maps a trailing name in strPath to the name that the language in folderLanguageIndex (1 to 8)
+        /// Maps a trailing name in strPath to its name in the language of folderLanguageIndex (1 to 8)
         /// uses, and returns that name. strPath is passed by ref because, when it ends with one
         /// of the group's names, the whole string is replaced by the matching shared key, not just
         /// its ending. The caller sees the replaced value. A null strPath throws on the first
@@ -15,12 +15,12 @@ namespace MBOXConverterWizard
         /// </summary>
         private string GetLocalizedFolderName(ref string strPath)
         {
-            // Stays empty when folderLanguageIndex is outside 1 to 8 or when the second pass finds no key,
+            // Stays empty when folderLanguageIndex is outside 1 to 8 or the second pass finds no key,
             // so callers must read an empty result as "no target name". For a language outside 1 to 8,
             // strPath is also left exactly as passed in.
             string strTemp = string.Empty;
             // Every language runs the same two passes with its own name table. Some names appear in
-            // more than one language: 26354 in languages 3, 5 and 6, 26518 in languages 4 and 7, and 26620 in
+            // more than one language: 26354 in 3, 5 and 6, 26518 in 4 and 7, and 26620 in
             // languages 5 and 6. Editing one of those entries changes every language that uses it.
             if (folderLanguageIndex == 1)
             {
@@ -255,7 +255,7 @@ namespace MBOXConverterWizard
             }
             else if (folderLanguageIndex == 5)
             {
-                // Language 5 shares 26620 with language 6 for key 25029 and 26354 with languages 3 and 6 for
+                // Language 5 shares 26620 with 6 for key 25029 and 26354 with languages 3 and 6 for
                 // key 25012. A path ending in either of these names yields the same key whichever
                 // of these languages is active.
                 if (strPath.EndsWith(StringTable.GetString(26558)) == true)
@@ -317,7 +317,7 @@ namespace MBOXConverterWizard
             }
             else if (folderLanguageIndex == 6)
             {
-                // Language 6 reuses language 5's names for keys 25029 and 25012, so its output for those
+                // Language 6 reuses 5's names for keys 25029 and 25012, so its output for those
                 // two keys cannot be told apart from language 5's.
                 if (strPath.EndsWith(StringTable.GetString(26639)) == true)
                     strPath = StringTable.GetString(24938);
@@ -434,7 +434,7 @@ namespace MBOXConverterWizard
             }
             else if (folderLanguageIndex == 8)
             {
-                // Language 8 is the last group handled. Any higher or lower folderLanguageIndex skips both
+                // Language 8 is the last group handled. Any other folderLanguageIndex skips both
                 // passes and leaves the result empty.
                 if (strPath.EndsWith(StringTable.GetString(26820)) == true)
                     strPath = StringTable.GetString(24938);

@@ -103,7 +103,7 @@ namespace MBOXConverterWizard
                                     {
                                         // The reader has already consumed two messages, so it is
                                         // disposed and reopened. This rewinds it, and the message
-                                        // returned by ReadNextMessage below is the first one in the file.
+                                        // returned by ReadNextMessage below is the file's first.
                                         if (storageReader != null)
                                         {
                                             storageReader.Dispose();
@@ -2817,7 +2817,7 @@ namespace MBOXConverterWizard
                                 { break; }
                                 nTimePass++;
                                 // After 10000 lines without a new separator, ShowBusyBar(true) is
-                                // called once for this search; ShowBusyBar(false) after the scan hides the bar.
+                                // called once for this search; ShowBusyBar(false) hides it after.
                                 if ((nTimePass > 10000) && (blnReadNextMsg == false))
                                 {
                                     blnReadNextMsg = true;

@@ -135,7 +135,7 @@ namespace MBOXConverterWizard
                             if (isFileExist == true)
                             {
                                 folderTree.Invoke(new AddTreeNodeHandler(AddTreeNode), root, strName, 21, 21);
-                                // The node added by the AddTreeNode call is read back from this field, so
+                                // The node added by AddTreeNode is read back from this field, so
                                 // the Invoke must finish before it is read; Invoke is synchronous,
                                 // which keeps this order.
                                 FillTreeNode(childrenStr, lastAddedNode);

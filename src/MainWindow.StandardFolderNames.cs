@@ -5,7 +5,7 @@ namespace MBOXConverterWizard {
     public partial class MainWindow : Form {
         /// <summary>
         /// Gives the standard folder names (deleted, inbox, outbox, drafts, sent and two more) in
-        /// the language chosen in the language combo (folderLanguageIndex). Arguments are ref, so any name
+        /// the language of folderLanguageIndex. Arguments are ref, so any name
         /// a branch does not assign keeps the caller's value. A language outside 1 to 8 leaves every
         /// name unchanged.
         /// </summary>
@@ -50,7 +50,7 @@ namespace MBOXConverterWizard {
                 outbox = StringTable.GetString(0x67E2);
                 drafts = StringTable.GetString(0x67EF);
                 otherName1 = StringTable.GetString(0x66F2);
-                // This key is also used by language 6. A language-specific second other name needs a new key
+                // This key is also used by language 6. A name of its own for language 5 needs a new key
                 // rather than an edit to this one.
                 otherName2 = StringTable.GetString(0x67FC);
             } else if (folderLanguageIndex == 6) {
